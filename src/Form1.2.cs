@@ -35,6 +35,7 @@ namespace FlowPulsePC
             FlowPulse.MyGraph.Title.FontSpec.Size = (float)14;
             FlowPulse.MyGraph.Title.Text = MyLanguage.Phrases[12];
             FlowPulse.SendDefaultParamMsgFlag = true;
+            ShowInitParamForm();
             InitialiseParam();          // initialise parameter settings using /H
             //***********************small bit of code to save previous COM settings****************
             try

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ZedGraph;
-using ClockControl;
 using System.IO;
 using System.Diagnostics;
 using System.IO.Ports;

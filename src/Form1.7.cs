@@ -4,7 +4,6 @@ using System.IO;
 using System.Drawing;
 using System.Collections.Generic;
 using Microsoft.VisualBasic.PowerPacks;
-using ClockControl;
 
 namespace FlowPulsePC
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Text;
 using System.IO.Ports;
 using System.Drawing.Printing;
-using Clock;
 using System.Windows.Threading;
 using ZedGraph;
 using System.IO;

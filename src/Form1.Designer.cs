@@ -665,6 +665,1781 @@ namespace FlowPulsePC
 
 		#region Windows Form Designer generated code
 
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
+			this.toolTip2 = new System.Windows.Forms.ToolTip(this.components);
+			this.SecTimer = new System.Windows.Forms.Timer(this.components);
+			this.RecordTimer = new System.Windows.Forms.Timer(this.components);
+			this.ReplayTimer = new System.Windows.Forms.Timer(this.components);
+			this.OpenFD = new System.Windows.Forms.OpenFileDialog();
+			this.SpeedoWorker = new System.ComponentModel.BackgroundWorker();
+			this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
+			this.menuStrip1 = new System.Windows.Forms.MenuStrip();
+			this.setupToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.serialPortRS232ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.setDefaultFolderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.languageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.englishToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.newLanguageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.recordingIntervalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.secToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.secToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+			this.secToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+			this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+			this.secToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
+			this.clearFlowRecordChartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.systemToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.saveParametersFromDeviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.loadParametersToDeviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.bootloaderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.resetToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.deviceFactoryResetToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.toolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.exportDataCsvToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.ChartDataToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.modbusToPC485ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.writeModbusRegisterToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.administratorModeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.advancedTestOptionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.testScoringSystemToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.scoringSystemOptionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.flowPulsePCToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.flowPulseDeviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.dataFolderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.panel1 = new System.Windows.Forms.Panel();
+			this.ConnectDeviceButton = new System.Windows.Forms.Button();
+			this.RecordButton = new System.Windows.Forms.Button();
+			this.TraceButton = new System.Windows.Forms.Button();
+			this.ReplayButton = new System.Windows.Forms.Button();
+			this.MinusButton = new System.Windows.Forms.Button();
+			this.PlusButton = new System.Windows.Forms.Button();
+			this.ChartButton = new System.Windows.Forms.Button();
+			this.ExitButton = new System.Windows.Forms.Button();
+			this.TabControl = new System.Windows.Forms.TabControl();
+			this.FlowTab = new System.Windows.Forms.TabPage();
+			this.ParamTab = new System.Windows.Forms.TabPage();
+			this.TraceTab = new System.Windows.Forms.TabPage();
+			this.TerminalTab = new System.Windows.Forms.TabPage();
+			this.RecordTab = new System.Windows.Forms.TabPage();
+			this.FlowRateLabel = new System.Windows.Forms.Label();
+			this.FlowRateDisplay = new System.Windows.Forms.Label();
+			this.VolumetricText = new System.Windows.Forms.Label();
+			this.PipeIDDisplayLabel = new System.Windows.Forms.Label();
+			this.PipeIDDisplay = new System.Windows.Forms.TextBox();
+			this.LengthUnitDisplay = new System.Windows.Forms.TextBox();
+			this.label5 = new System.Windows.Forms.Label();
+			this.SigStrengthBar = new System.Windows.Forms.ProgressBar();
+			this.SignalStrengthValue = new System.Windows.Forms.Label();
+			this.label6 = new System.Windows.Forms.Label();
+			this.ConfidenceBar = new System.Windows.Forms.ProgressBar();
+			this.ConfidenceValue = new System.Windows.Forms.Label();
+			this.mALabel = new System.Windows.Forms.Label();
+			this.mAOutputText = new System.Windows.Forms.Label();
+			this.label26 = new System.Windows.Forms.Label();
+			this.TiltAngle = new System.Windows.Forms.Label();
+			this.FlowDistUnitCombo = new System.Windows.Forms.ComboBox();
+			this.FlowTimeUnitCombo = new System.Windows.Forms.ComboBox();
+			this.ClockLabel = new System.Windows.Forms.Label();
+			this.timestamp = new System.Windows.Forms.TextBox();
+			this.textBox1 = new System.Windows.Forms.TextBox();
+			this.label30 = new System.Windows.Forms.Label();
+			this.Flow_r = new System.Windows.Forms.Label();
+			this.label19 = new System.Windows.Forms.Label();
+			this.stddev = new System.Windows.Forms.Label();
+			this.label20 = new System.Windows.Forms.Label();
+			this.label18 = new System.Windows.Forms.Label();
+			this.label28 = new System.Windows.Forms.Label();
+			this.label27 = new System.Windows.Forms.Label();
+			this.RecordFlowRateDisplay_r = new System.Windows.Forms.Label();
+			this.label29 = new System.Windows.Forms.Label();
+			this.PipeID = new System.Windows.Forms.Label();
+			this.PipeIDEdit = new System.Windows.Forms.TextBox();
+			this.LengthUnitCombo = new System.Windows.Forms.ComboBox();
+			this.label4 = new System.Windows.Forms.Label();
+			this.AdjFacEdit = new System.Windows.Forms.TextBox();
+			this.label10 = new System.Windows.Forms.Label();
+			this.GainCombo = new System.Windows.Forms.ComboBox();
+			this.label11 = new System.Windows.Forms.Label();
+			this.DampingCombo = new System.Windows.Forms.ComboBox();
+			this.groupBox1 = new System.Windows.Forms.GroupBox();
+			this.StepLabel = new System.Windows.Forms.Label();
+			this.StepRespCombo = new System.Windows.Forms.ComboBox();
+			this.StepPersistLabel = new System.Windows.Forms.Label();
+			this.StepPersistCombo = new System.Windows.Forms.ComboBox();
+			this.DampPersistLabel = new System.Windows.Forms.Label();
+			this.DampPersistCombo = new System.Windows.Forms.ComboBox();
+			this.label13 = new System.Windows.Forms.Label();
+			this.AppTypeCombo = new System.Windows.Forms.ComboBox();
+			this.label22 = new System.Windows.Forms.Label();
+			this.DefaultBox = new System.Windows.Forms.ComboBox();
+			this.UnitVolumeLabel = new System.Windows.Forms.Label();
+			this.UnitVolumeCombo = new System.Windows.Forms.ComboBox();
+			this.UnitTimeLabel = new System.Windows.Forms.Label();
+			this.UnitTimeCombo = new System.Windows.Forms.ComboBox();
+			this.ModbusAddrLabel = new System.Windows.Forms.Label();
+			this.ModbusSlaveIDBox = new System.Windows.Forms.TextBox();
+			this.AccessLevelLabel = new System.Windows.Forms.Label();
+			this.AccessLevelCombo = new System.Windows.Forms.ComboBox();
+			this.UserSetButton = new System.Windows.Forms.Button();
+			this.label12 = new System.Windows.Forms.Label();
+			this.mALowLabel = new System.Windows.Forms.Label();
+			this.mALowBox = new System.Windows.Forms.TextBox();
+			this.mAHighLabel = new System.Windows.Forms.Label();
+			this.mAHighBox = new System.Windows.Forms.TextBox();
+			this.FlowLowLabel = new System.Windows.Forms.Label();
+			this.FlowLowBox = new System.Windows.Forms.TextBox();
+			this.FlowHighLabel = new System.Windows.Forms.Label();
+			this.FlowHighBox = new System.Windows.Forms.TextBox();
+			this.label23 = new System.Windows.Forms.Label();
+			this.LowTrimBox = new System.Windows.Forms.TextBox();
+			this.label24 = new System.Windows.Forms.Label();
+			this.HighTrimBox = new System.Windows.Forms.TextBox();
+			this.label7 = new System.Windows.Forms.Label();
+			this.label8 = new System.Windows.Forms.Label();
+			this.ParamAddressBox = new System.Windows.Forms.TextBox();
+			this.label9 = new System.Windows.Forms.Label();
+			this.ParamValueBox = new System.Windows.Forms.TextBox();
+			this.QueryParamButton = new System.Windows.Forms.Button();
+			this.ParamSendButton = new System.Windows.Forms.Button();
+			this.label15 = new System.Windows.Forms.Label();
+			this.GetButton = new System.Windows.Forms.Button();
+			this.ClearButton = new System.Windows.Forms.Button();
+			this.label17 = new System.Windows.Forms.Label();
+			this.CalibrateButton = new System.Windows.Forms.Button();
+			this.NoiseLogCheckBox = new System.Windows.Forms.CheckBox();
+			this.SimFlowCombo = new System.Windows.Forms.ComboBox();
+			this.QCLabel = new System.Windows.Forms.Label();
+			this.QCComLabel = new System.Windows.Forms.Label();
+			this.TraceGraph = new ZedGraph.ZedGraphControl();
+			this.TraceFlowRateDisplay = new System.Windows.Forms.Label();
+			this.TraceVolumetricText = new System.Windows.Forms.Label();
+			this.ParamBox = new System.Windows.Forms.TextBox();
+			this.label21 = new System.Windows.Forms.Label();
+			this.RecordGraph = new ZedGraph.ZedGraphControl();
+			this.label1 = new System.Windows.Forms.Label();
+			this.label2 = new System.Windows.Forms.Label();
+			this.label3 = new System.Windows.Forms.Label();
+			this.label25 = new System.Windows.Forms.Label();
+			this.RecordFlowRateDisplay = new System.Windows.Forms.Label();
+			this.RecordVolumetricText = new System.Windows.Forms.Label();
+			this.label14 = new System.Windows.Forms.Label();
+			this.RecordFlowRateDisplay2 = new System.Windows.Forms.Label();
+			this.RecordVolumetricText2 = new System.Windows.Forms.Label();
+			this.label16 = new System.Windows.Forms.Label();
+			this.SiteLabel = new System.Windows.Forms.Label();
+			this.SiteText = new System.Windows.Forms.Label();
+			this.statusStrip1 = new System.Windows.Forms.StatusStrip();
+			this.shapeContainer1 = new Microsoft.VisualBasic.PowerPacks.ShapeContainer();
+			this.DeviceBulb = new Microsoft.VisualBasic.PowerPacks.OvalShape();
+			this.FlowBulb = new Microsoft.VisualBasic.PowerPacks.OvalShape();
+			this.SystemBulb = new Microsoft.VisualBasic.PowerPacks.OvalShape();
+			this.rectangleShape1 = new Microsoft.VisualBasic.PowerPacks.RectangleShape();
+			this.rectangleShape2 = new Microsoft.VisualBasic.PowerPacks.RectangleShape();
+			this.lineShape1 = new Microsoft.VisualBasic.PowerPacks.LineShape();
+			this.menuStrip1.SuspendLayout();
+			this.panel1.SuspendLayout();
+			this.TabControl.SuspendLayout();
+			this.FlowTab.SuspendLayout();
+			this.ParamTab.SuspendLayout();
+			this.TraceTab.SuspendLayout();
+			this.TerminalTab.SuspendLayout();
+			this.RecordTab.SuspendLayout();
+			this.groupBox1.SuspendLayout();
+			this.statusStrip1.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// menuStrip1
+			// 
+			this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.setupToolStripMenuItem,
+			this.systemToolStripMenuItem,
+			this.toolsToolStripMenuItem,
+			this.aboutToolStripMenuItem});
+			this.menuStrip1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.menuStrip1.Name = "menuStrip1";
+			// 
+			// setupToolStripMenuItem
+			// 
+			this.setupToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.serialPortRS232ToolStripMenuItem,
+			this.setDefaultFolderToolStripMenuItem,
+			this.languageToolStripMenuItem,
+			this.recordingIntervalToolStripMenuItem,
+			this.clearFlowRecordChartToolStripMenuItem});
+			this.setupToolStripMenuItem.Text = "Setup";
+			this.setupToolStripMenuItem.Name = "setupToolStripMenuItem";
+			this.setupToolStripMenuItem.Click += new System.EventHandler(this.setupToolStripMenuItem_Click_1);
+			// 
+			// serialPortRS232ToolStripMenuItem
+			// 
+			this.serialPortRS232ToolStripMenuItem.Text = "Serial Port (RS232)";
+			this.serialPortRS232ToolStripMenuItem.Name = "serialPortRS232ToolStripMenuItem";
+			this.serialPortRS232ToolStripMenuItem.Click += new System.EventHandler(this.serialPortRS232ToolStripMenuItem_Click);
+			// 
+			// setDefaultFolderToolStripMenuItem
+			// 
+			this.setDefaultFolderToolStripMenuItem.Text = "Set Default Folder";
+			this.setDefaultFolderToolStripMenuItem.Name = "setDefaultFolderToolStripMenuItem";
+			this.setDefaultFolderToolStripMenuItem.Click += new System.EventHandler(this.setDefaultFolderToolStripMenuItem_Click);
+			// 
+			// languageToolStripMenuItem
+			// 
+			this.languageToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.englishToolStripMenuItem,
+			this.newLanguageToolStripMenuItem});
+			this.languageToolStripMenuItem.Text = "Language";
+			this.languageToolStripMenuItem.Name = "languageToolStripMenuItem";
+			// 
+			// englishToolStripMenuItem
+			// 
+			this.englishToolStripMenuItem.Text = "English";
+			this.englishToolStripMenuItem.Name = "englishToolStripMenuItem";
+			this.englishToolStripMenuItem.Click += new System.EventHandler(this.englishToolStripMenuItem_Click);
+			// 
+			// newLanguageToolStripMenuItem
+			// 
+			this.newLanguageToolStripMenuItem.Text = "Spanish";
+			this.newLanguageToolStripMenuItem.Name = "newLanguageToolStripMenuItem";
+			this.newLanguageToolStripMenuItem.Click += new System.EventHandler(this.newLanguageToolStripMenuItem_Click);
+			// 
+			// recordingIntervalToolStripMenuItem
+			// 
+			this.recordingIntervalToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.secToolStripMenuItem,
+			this.secToolStripMenuItem1,
+			this.secToolStripMenuItem2,
+			this.toolStripMenuItem2,
+			this.secToolStripMenuItem3});
+			this.recordingIntervalToolStripMenuItem.Text = "Recording Interval";
+			this.recordingIntervalToolStripMenuItem.Name = "recordingIntervalToolStripMenuItem";
+			// 
+			// secToolStripMenuItem
+			// 
+			this.secToolStripMenuItem.Text = "1 sec";
+			this.secToolStripMenuItem.Name = "secToolStripMenuItem";
+			this.secToolStripMenuItem.Click += new System.EventHandler(this.secToolStripMenuItem_Click);
+			// 
+			// secToolStripMenuItem1
+			// 
+			this.secToolStripMenuItem1.Text = "2 sec";
+			this.secToolStripMenuItem1.Name = "secToolStripMenuItem1";
+			this.secToolStripMenuItem1.Click += new System.EventHandler(this.secToolStripMenuItem1_Click);
+			// 
+			// secToolStripMenuItem2
+			// 
+			this.secToolStripMenuItem2.Text = "5 sec";
+			this.secToolStripMenuItem2.Name = "secToolStripMenuItem2";
+			this.secToolStripMenuItem2.Click += new System.EventHandler(this.secToolStripMenuItem2_Click);
+			// 
+			// toolStripMenuItem2
+			// 
+			this.toolStripMenuItem2.Text = "10 sec";
+			this.toolStripMenuItem2.Name = "toolStripMenuItem2";
+			this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+			// 
+			// secToolStripMenuItem3
+			// 
+			this.secToolStripMenuItem3.Text = "30 sec";
+			this.secToolStripMenuItem3.Name = "secToolStripMenuItem3";
+			this.secToolStripMenuItem3.Click += new System.EventHandler(this.secToolStripMenuItem3_Click);
+			// 
+			// clearFlowRecordChartToolStripMenuItem
+			// 
+			this.clearFlowRecordChartToolStripMenuItem.Text = "Clear Flow Record Chart";
+			this.clearFlowRecordChartToolStripMenuItem.Name = "clearFlowRecordChartToolStripMenuItem";
+			this.clearFlowRecordChartToolStripMenuItem.Click += new System.EventHandler(this.clearFlowRecordChartToolStripMenuItem_Click);
+			// 
+			// systemToolStripMenuItem
+			// 
+			this.systemToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.saveParametersFromDeviceToolStripMenuItem,
+			this.loadParametersToDeviceToolStripMenuItem,
+			this.bootloaderToolStripMenuItem,
+			this.resetToolStripMenuItem,
+			this.deviceFactoryResetToolStripMenuItem});
+			this.systemToolStripMenuItem.Text = "System";
+			this.systemToolStripMenuItem.Name = "systemToolStripMenuItem";
+			// 
+			// saveParametersFromDeviceToolStripMenuItem
+			// 
+			this.saveParametersFromDeviceToolStripMenuItem.Text = "Save Parameters from Device";
+			this.saveParametersFromDeviceToolStripMenuItem.Name = "saveParametersFromDeviceToolStripMenuItem";
+			this.saveParametersFromDeviceToolStripMenuItem.Click += new System.EventHandler(this.saveParametersFromDeviceToolStripMenuItem_Click);
+			// 
+			// loadParametersToDeviceToolStripMenuItem
+			// 
+			this.loadParametersToDeviceToolStripMenuItem.Text = "Load Parameters to Device";
+			this.loadParametersToDeviceToolStripMenuItem.Name = "loadParametersToDeviceToolStripMenuItem";
+			this.loadParametersToDeviceToolStripMenuItem.Click += new System.EventHandler(this.loadParametersToDeviceToolStripMenuItem_Click);
+			// 
+			// bootloaderToolStripMenuItem
+			// 
+			this.bootloaderToolStripMenuItem.Text = "Bootloader";
+			this.bootloaderToolStripMenuItem.Enabled = false;
+			this.bootloaderToolStripMenuItem.Name = "bootloaderToolStripMenuItem";
+			this.bootloaderToolStripMenuItem.Click += new System.EventHandler(this.bootloaderToolStripMenuItem_Click);
+			// 
+			// resetToolStripMenuItem
+			// 
+			this.resetToolStripMenuItem.Text = "Reset";
+			this.resetToolStripMenuItem.Enabled = false;
+			this.resetToolStripMenuItem.Name = "resetToolStripMenuItem";
+			this.resetToolStripMenuItem.Click += new System.EventHandler(this.resetToolStripMenuItem_Click);
+			// 
+			// deviceFactoryResetToolStripMenuItem
+			// 
+			this.deviceFactoryResetToolStripMenuItem.Text = "Device Factory Reset";
+			this.deviceFactoryResetToolStripMenuItem.Name = "deviceFactoryResetToolStripMenuItem";
+			this.deviceFactoryResetToolStripMenuItem.Click += new System.EventHandler(this.deviceFactoryResetToolStripMenuItem_Click);
+			// 
+			// toolsToolStripMenuItem
+			// 
+			this.toolsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.exportDataCsvToolStripMenuItem,
+			this.ChartDataToolStripMenuItem,
+			this.modbusToPC485ToolStripMenuItem,
+			this.writeModbusRegisterToolStripMenuItem,
+			this.administratorModeToolStripMenuItem,
+			this.advancedTestOptionsToolStripMenuItem});
+			this.toolsToolStripMenuItem.Text = "Tools";
+			this.toolsToolStripMenuItem.Name = "toolsToolStripMenuItem";
+			// 
+			// exportDataCsvToolStripMenuItem
+			// 
+			this.exportDataCsvToolStripMenuItem.Text = "Export Data to CSV";
+			this.exportDataCsvToolStripMenuItem.Name = "exportDataCsvToolStripMenuItem";
+			this.exportDataCsvToolStripMenuItem.Click += new System.EventHandler(this.exportDataCsvToolStripMenuItem_Click);
+			// 
+			// ChartDataToolStripMenuItem
+			// 
+			this.ChartDataToolStripMenuItem.Text = "Chart Data";
+			this.ChartDataToolStripMenuItem.Name = "ChartDataToolStripMenuItem";
+			this.ChartDataToolStripMenuItem.Click += new System.EventHandler(this.ChartDataToolStripMenuItem_Click);
+			// 
+			// modbusToPC485ToolStripMenuItem
+			// 
+			this.modbusToPC485ToolStripMenuItem.Text = "Modbus to PC/485";
+			this.modbusToPC485ToolStripMenuItem.Name = "modbusToPC485ToolStripMenuItem";
+			this.modbusToPC485ToolStripMenuItem.Click += new System.EventHandler(this.modbusToPC485ToolStripMenuItem_Click);
+			// 
+			// writeModbusRegisterToolStripMenuItem
+			// 
+			this.writeModbusRegisterToolStripMenuItem.Text = "Write Modbus Register";
+			this.writeModbusRegisterToolStripMenuItem.Name = "writeModbusRegisterToolStripMenuItem";
+			this.writeModbusRegisterToolStripMenuItem.Click += new System.EventHandler(this.writeModbusRegisterToolStripMenuItem_Click);
+			// 
+			// administratorModeToolStripMenuItem
+			// 
+			this.administratorModeToolStripMenuItem.Text = "Administrator Mode";
+			this.administratorModeToolStripMenuItem.Name = "administratorModeToolStripMenuItem";
+			this.administratorModeToolStripMenuItem.Click += new System.EventHandler(this.administratorModeToolStripMenuItem_Click);
+			// 
+			// advancedTestOptionsToolStripMenuItem
+			// 
+			this.advancedTestOptionsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.testScoringSystemToolStripMenuItem,
+			this.scoringSystemOptionsToolStripMenuItem});
+			this.advancedTestOptionsToolStripMenuItem.Text = "Advanced Test Options";
+			this.advancedTestOptionsToolStripMenuItem.Visible = false;
+			this.advancedTestOptionsToolStripMenuItem.Name = "advancedTestOptionsToolStripMenuItem";
+			// 
+			// testScoringSystemToolStripMenuItem
+			// 
+			this.testScoringSystemToolStripMenuItem.Text = "Test Scoring System";
+			this.testScoringSystemToolStripMenuItem.CheckOnClick = true;
+			this.testScoringSystemToolStripMenuItem.Visible = false;
+			this.testScoringSystemToolStripMenuItem.Name = "testScoringSystemToolStripMenuItem";
+			this.testScoringSystemToolStripMenuItem.CheckedChanged += new System.EventHandler(this.testScoringSystemToolStripMenuItem_CheckedChanged);
+			// 
+			// scoringSystemOptionsToolStripMenuItem
+			// 
+			this.scoringSystemOptionsToolStripMenuItem.Text = "Scoring System Options";
+			this.scoringSystemOptionsToolStripMenuItem.Name = "scoringSystemOptionsToolStripMenuItem";
+			this.scoringSystemOptionsToolStripMenuItem.Click += new System.EventHandler(this.scoringSystemOptionsToolStripMenuItem_Click);
+			// 
+			// aboutToolStripMenuItem
+			// 
+			this.aboutToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.flowPulsePCToolStripMenuItem,
+			this.flowPulseDeviceToolStripMenuItem,
+			this.dataFolderToolStripMenuItem});
+			this.aboutToolStripMenuItem.Text = "About";
+			this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+			// 
+			// flowPulsePCToolStripMenuItem
+			// 
+			this.flowPulsePCToolStripMenuItem.Text = "FlowPulse PC";
+			this.flowPulsePCToolStripMenuItem.Name = "flowPulsePCToolStripMenuItem";
+			this.flowPulsePCToolStripMenuItem.Click += new System.EventHandler(this.flowPulsePCToolStripMenuItem_Click);
+			// 
+			// flowPulseDeviceToolStripMenuItem
+			// 
+			this.flowPulseDeviceToolStripMenuItem.Text = "FlowPulse Device";
+			this.flowPulseDeviceToolStripMenuItem.Name = "flowPulseDeviceToolStripMenuItem";
+			this.flowPulseDeviceToolStripMenuItem.Click += new System.EventHandler(this.flowPulseDeviceToolStripMenuItem_Click);
+			// 
+			// dataFolderToolStripMenuItem
+			// 
+			this.dataFolderToolStripMenuItem.Text = "Data Folder";
+			this.dataFolderToolStripMenuItem.Name = "dataFolderToolStripMenuItem";
+			this.dataFolderToolStripMenuItem.Click += new System.EventHandler(this.dataFolderToolStripMenuItem_Click);
+			// 
+			// panel1
+			// 
+			this.panel1.Controls.Add(this.label16);
+			this.panel1.Controls.Add(this.RecordVolumetricText2);
+			this.panel1.Controls.Add(this.RecordFlowRateDisplay2);
+			this.panel1.Controls.Add(this.label14);
+			this.panel1.Controls.Add(this.RecordVolumetricText);
+			this.panel1.Controls.Add(this.RecordFlowRateDisplay);
+			this.panel1.Controls.Add(this.label25);
+			this.panel1.Controls.Add(this.ExitButton);
+			this.panel1.Controls.Add(this.ChartButton);
+			this.panel1.Controls.Add(this.PlusButton);
+			this.panel1.Controls.Add(this.MinusButton);
+			this.panel1.Controls.Add(this.ReplayButton);
+			this.panel1.Controls.Add(this.TraceButton);
+			this.panel1.Controls.Add(this.RecordButton);
+			this.panel1.Controls.Add(this.ConnectDeviceButton);
+			this.panel1.Location = new System.Drawing.Point(0, 24);
+			this.panel1.Size = new System.Drawing.Size(1010, 56);
+			this.panel1.BackColor = System.Drawing.Color.DarkSlateGray;
+			this.panel1.Name = "panel1";
+			// 
+			// ConnectDeviceButton
+			// 
+			this.ConnectDeviceButton.Location = new System.Drawing.Point(6, 3);
+			this.ConnectDeviceButton.Size = new System.Drawing.Size(60, 50);
+			this.ConnectDeviceButton.Text = "Connect";
+			this.ConnectDeviceButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.ConnectDeviceButton.FlatAppearance.BorderColor = System.Drawing.Color.White;
+			this.ConnectDeviceButton.FlatAppearance.BorderSize = 2;
+			this.ConnectDeviceButton.ForeColor = System.Drawing.Color.White;
+			this.ConnectDeviceButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+			this.ConnectDeviceButton.BackgroundImage = global::FlowPulsePC.Properties.Resources.Connect;
+			this.ConnectDeviceButton.Name = "ConnectDeviceButton";
+			this.ConnectDeviceButton.Click += new System.EventHandler(this.ConnectDeviceButton_Click);
+			// 
+			// RecordButton
+			// 
+			this.RecordButton.Location = new System.Drawing.Point(70, 3);
+			this.RecordButton.Size = new System.Drawing.Size(60, 50);
+			this.RecordButton.Text = "Record";
+			this.RecordButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.RecordButton.FlatAppearance.BorderColor = System.Drawing.Color.White;
+			this.RecordButton.FlatAppearance.BorderSize = 2;
+			this.RecordButton.ForeColor = System.Drawing.Color.White;
+			this.RecordButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+			this.RecordButton.BackgroundImage = global::FlowPulsePC.Properties.Resources.SaveOff;
+			this.RecordButton.Name = "RecordButton";
+			this.RecordButton.Click += new System.EventHandler(this.RecordButton_Click);
+			// 
+			// TraceButton
+			// 
+			this.TraceButton.Location = new System.Drawing.Point(134, 3);
+			this.TraceButton.Size = new System.Drawing.Size(60, 50);
+			this.TraceButton.Text = "Trace";
+			this.TraceButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.TraceButton.FlatAppearance.BorderColor = System.Drawing.Color.White;
+			this.TraceButton.FlatAppearance.BorderSize = 2;
+			this.TraceButton.ForeColor = System.Drawing.Color.White;
+			this.TraceButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+			this.TraceButton.BackgroundImage = global::FlowPulsePC.Properties.Resources.PlotTrace;
+			this.TraceButton.Name = "TraceButton";
+			this.TraceButton.Click += new System.EventHandler(this.TraceButton_Click);
+			// 
+			// ReplayButton
+			// 
+			this.ReplayButton.Location = new System.Drawing.Point(198, 3);
+			this.ReplayButton.Size = new System.Drawing.Size(60, 50);
+			this.ReplayButton.Text = "Replay";
+			this.ReplayButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.ReplayButton.FlatAppearance.BorderColor = System.Drawing.Color.White;
+			this.ReplayButton.FlatAppearance.BorderSize = 2;
+			this.ReplayButton.ForeColor = System.Drawing.Color.White;
+			this.ReplayButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+			this.ReplayButton.BackgroundImage = global::FlowPulsePC.Properties.Resources.Replay;
+			this.ReplayButton.Name = "ReplayButton";
+			this.ReplayButton.Click += new System.EventHandler(this.ReplayButton_Click);
+			// 
+			// MinusButton
+			// 
+			this.MinusButton.Location = new System.Drawing.Point(262, 3);
+			this.MinusButton.Size = new System.Drawing.Size(60, 50);
+			this.MinusButton.Text = "-";
+			this.MinusButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.MinusButton.FlatAppearance.BorderColor = System.Drawing.Color.White;
+			this.MinusButton.FlatAppearance.BorderSize = 2;
+			this.MinusButton.ForeColor = System.Drawing.Color.White;
+			this.MinusButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+			this.MinusButton.BackgroundImage = global::FlowPulsePC.Properties.Resources.Minus;
+			this.MinusButton.Name = "MinusButton";
+			this.MinusButton.Click += new System.EventHandler(this.MinusButton_Click);
+			// 
+			// PlusButton
+			// 
+			this.PlusButton.Location = new System.Drawing.Point(326, 3);
+			this.PlusButton.Size = new System.Drawing.Size(60, 50);
+			this.PlusButton.Text = "+";
+			this.PlusButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.PlusButton.FlatAppearance.BorderColor = System.Drawing.Color.White;
+			this.PlusButton.FlatAppearance.BorderSize = 2;
+			this.PlusButton.ForeColor = System.Drawing.Color.White;
+			this.PlusButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+			this.PlusButton.BackgroundImage = global::FlowPulsePC.Properties.Resources.Plus;
+			this.PlusButton.Name = "PlusButton";
+			this.PlusButton.Click += new System.EventHandler(this.PlusButton_Click);
+			// 
+			// ChartButton
+			// 
+			this.ChartButton.Location = new System.Drawing.Point(390, 3);
+			this.ChartButton.Size = new System.Drawing.Size(60, 50);
+			this.ChartButton.Text = "Chart";
+			this.ChartButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.ChartButton.FlatAppearance.BorderColor = System.Drawing.Color.White;
+			this.ChartButton.FlatAppearance.BorderSize = 2;
+			this.ChartButton.ForeColor = System.Drawing.Color.White;
+			this.ChartButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+			this.ChartButton.Name = "ChartButton";
+			this.ChartButton.Click += new System.EventHandler(this.ChartButton_Click);
+			// 
+			// ExitButton
+			// 
+			this.ExitButton.Location = new System.Drawing.Point(454, 3);
+			this.ExitButton.Size = new System.Drawing.Size(60, 50);
+			this.ExitButton.Text = "Exit";
+			this.ExitButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.ExitButton.FlatAppearance.BorderColor = System.Drawing.Color.White;
+			this.ExitButton.FlatAppearance.BorderSize = 2;
+			this.ExitButton.ForeColor = System.Drawing.Color.White;
+			this.ExitButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+			this.ExitButton.BackgroundImage = global::FlowPulsePC.Properties.Resources.Exit;
+			this.ExitButton.Name = "ExitButton";
+			this.ExitButton.Click += new System.EventHandler(this.ExitButton_Click);
+			// 
+			// TabControl
+			// 
+			this.TabControl.Controls.Add(this.FlowTab);
+			this.TabControl.Controls.Add(this.ParamTab);
+			this.TabControl.Controls.Add(this.TraceTab);
+			this.TabControl.Controls.Add(this.TerminalTab);
+			this.TabControl.Controls.Add(this.RecordTab);
+			this.TabControl.Location = new System.Drawing.Point(0, 82);
+			this.TabControl.Size = new System.Drawing.Size(1010, 612);
+			this.TabControl.SizeMode = System.Windows.Forms.TabSizeMode.Fixed;
+			this.TabControl.ItemSize = new System.Drawing.Size(150, 30);
+			this.TabControl.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.TabControl.Name = "TabControl";
+			this.TabControl.SelectedIndexChanged += new System.EventHandler(this.TabControl_SelectedIndexChanged);
+			// 
+			// FlowTab
+			// 
+			this.FlowTab.Controls.Add(this.SiteText);
+			this.FlowTab.Controls.Add(this.SiteLabel);
+			this.FlowTab.Controls.Add(this.label3);
+			this.FlowTab.Controls.Add(this.label2);
+			this.FlowTab.Controls.Add(this.label1);
+			this.FlowTab.Controls.Add(this.label29);
+			this.FlowTab.Controls.Add(this.RecordFlowRateDisplay_r);
+			this.FlowTab.Controls.Add(this.label27);
+			this.FlowTab.Controls.Add(this.label28);
+			this.FlowTab.Controls.Add(this.label18);
+			this.FlowTab.Controls.Add(this.label20);
+			this.FlowTab.Controls.Add(this.stddev);
+			this.FlowTab.Controls.Add(this.label19);
+			this.FlowTab.Controls.Add(this.Flow_r);
+			this.FlowTab.Controls.Add(this.label30);
+			this.FlowTab.Controls.Add(this.textBox1);
+			this.FlowTab.Controls.Add(this.timestamp);
+			this.FlowTab.Controls.Add(this.ClockLabel);
+			this.FlowTab.Controls.Add(this.FlowTimeUnitCombo);
+			this.FlowTab.Controls.Add(this.FlowDistUnitCombo);
+			this.FlowTab.Controls.Add(this.TiltAngle);
+			this.FlowTab.Controls.Add(this.label26);
+			this.FlowTab.Controls.Add(this.mAOutputText);
+			this.FlowTab.Controls.Add(this.mALabel);
+			this.FlowTab.Controls.Add(this.ConfidenceValue);
+			this.FlowTab.Controls.Add(this.ConfidenceBar);
+			this.FlowTab.Controls.Add(this.label6);
+			this.FlowTab.Controls.Add(this.SignalStrengthValue);
+			this.FlowTab.Controls.Add(this.SigStrengthBar);
+			this.FlowTab.Controls.Add(this.label5);
+			this.FlowTab.Controls.Add(this.LengthUnitDisplay);
+			this.FlowTab.Controls.Add(this.PipeIDDisplay);
+			this.FlowTab.Controls.Add(this.PipeIDDisplayLabel);
+			this.FlowTab.Controls.Add(this.VolumetricText);
+			this.FlowTab.Controls.Add(this.FlowRateDisplay);
+			this.FlowTab.Controls.Add(this.FlowRateLabel);
+			this.FlowTab.Controls.Add(this.shapeContainer1);
+			this.FlowTab.Text = "Flow";
+			this.FlowTab.BackColor = System.Drawing.Color.Snow;
+			this.FlowTab.Name = "FlowTab";
+			this.FlowTab.Click += new System.EventHandler(this.FlowTab_Click_1);
+			this.FlowTab.Paint += new System.Windows.Forms.PaintEventHandler(this.Form1_Paint);
+			// 
+			// ParamTab
+			// 
+			this.ParamTab.Controls.Add(this.QCComLabel);
+			this.ParamTab.Controls.Add(this.QCLabel);
+			this.ParamTab.Controls.Add(this.SimFlowCombo);
+			this.ParamTab.Controls.Add(this.NoiseLogCheckBox);
+			this.ParamTab.Controls.Add(this.CalibrateButton);
+			this.ParamTab.Controls.Add(this.label17);
+			this.ParamTab.Controls.Add(this.ClearButton);
+			this.ParamTab.Controls.Add(this.GetButton);
+			this.ParamTab.Controls.Add(this.label15);
+			this.ParamTab.Controls.Add(this.ParamSendButton);
+			this.ParamTab.Controls.Add(this.QueryParamButton);
+			this.ParamTab.Controls.Add(this.ParamValueBox);
+			this.ParamTab.Controls.Add(this.label9);
+			this.ParamTab.Controls.Add(this.ParamAddressBox);
+			this.ParamTab.Controls.Add(this.label8);
+			this.ParamTab.Controls.Add(this.label7);
+			this.ParamTab.Controls.Add(this.HighTrimBox);
+			this.ParamTab.Controls.Add(this.label24);
+			this.ParamTab.Controls.Add(this.LowTrimBox);
+			this.ParamTab.Controls.Add(this.label23);
+			this.ParamTab.Controls.Add(this.FlowHighBox);
+			this.ParamTab.Controls.Add(this.FlowHighLabel);
+			this.ParamTab.Controls.Add(this.FlowLowBox);
+			this.ParamTab.Controls.Add(this.FlowLowLabel);
+			this.ParamTab.Controls.Add(this.mAHighBox);
+			this.ParamTab.Controls.Add(this.mAHighLabel);
+			this.ParamTab.Controls.Add(this.mALowBox);
+			this.ParamTab.Controls.Add(this.mALowLabel);
+			this.ParamTab.Controls.Add(this.label12);
+			this.ParamTab.Controls.Add(this.UserSetButton);
+			this.ParamTab.Controls.Add(this.AccessLevelCombo);
+			this.ParamTab.Controls.Add(this.AccessLevelLabel);
+			this.ParamTab.Controls.Add(this.ModbusSlaveIDBox);
+			this.ParamTab.Controls.Add(this.ModbusAddrLabel);
+			this.ParamTab.Controls.Add(this.UnitTimeCombo);
+			this.ParamTab.Controls.Add(this.UnitTimeLabel);
+			this.ParamTab.Controls.Add(this.UnitVolumeCombo);
+			this.ParamTab.Controls.Add(this.UnitVolumeLabel);
+			this.ParamTab.Controls.Add(this.DefaultBox);
+			this.ParamTab.Controls.Add(this.label22);
+			this.ParamTab.Controls.Add(this.AppTypeCombo);
+			this.ParamTab.Controls.Add(this.label13);
+			this.ParamTab.Controls.Add(this.groupBox1);
+			this.ParamTab.Controls.Add(this.DampingCombo);
+			this.ParamTab.Controls.Add(this.label11);
+			this.ParamTab.Controls.Add(this.GainCombo);
+			this.ParamTab.Controls.Add(this.label10);
+			this.ParamTab.Controls.Add(this.AdjFacEdit);
+			this.ParamTab.Controls.Add(this.label4);
+			this.ParamTab.Controls.Add(this.LengthUnitCombo);
+			this.ParamTab.Controls.Add(this.PipeIDEdit);
+			this.ParamTab.Controls.Add(this.PipeID);
+			this.ParamTab.Text = "Parameters";
+			this.ParamTab.BackColor = System.Drawing.Color.Snow;
+			this.ParamTab.Name = "ParamTab";
+			this.ParamTab.Click += new System.EventHandler(this.ParamTab_Click);
+			this.ParamTab.Leave += new System.EventHandler(this.ParamTab_Leave);
+			// 
+			// TraceTab
+			// 
+			this.TraceTab.Controls.Add(this.TraceVolumetricText);
+			this.TraceTab.Controls.Add(this.TraceFlowRateDisplay);
+			this.TraceTab.Controls.Add(this.TraceGraph);
+			this.TraceTab.Text = "Trace";
+			this.TraceTab.BackColor = System.Drawing.Color.Snow;
+			this.TraceTab.Name = "TraceTab";
+			this.TraceTab.Click += new System.EventHandler(this.TraceTab_Click);
+			// 
+			// TerminalTab
+			// 
+			this.TerminalTab.Controls.Add(this.ParamBox);
+			this.TerminalTab.Text = "Terminal";
+			this.TerminalTab.BackColor = System.Drawing.Color.Snow;
+			this.TerminalTab.Name = "TerminalTab";
+			this.TerminalTab.Click += new System.EventHandler(this.TerminalTab_Click);
+			// 
+			// RecordTab
+			// 
+			this.RecordTab.Controls.Add(this.RecordGraph);
+			this.RecordTab.Controls.Add(this.label21);
+			this.RecordTab.Text = "Record";
+			this.RecordTab.BackColor = System.Drawing.Color.Snow;
+			this.RecordTab.Name = "RecordTab";
+			// 
+			// FlowRateLabel
+			// 
+			this.FlowRateLabel.Location = new System.Drawing.Point(410, 53);
+			this.FlowRateLabel.AutoSize = true;
+			this.FlowRateLabel.Font = new System.Drawing.Font("Verdana", 20.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.FlowRateLabel.Text = "Flow Velocity";
+			this.FlowRateLabel.Name = "FlowRateLabel";
+			// 
+			// FlowRateDisplay
+			// 
+			this.FlowRateDisplay.Location = new System.Drawing.Point(410, 95);
+			this.FlowRateDisplay.Size = new System.Drawing.Size(250, 60);
+			this.FlowRateDisplay.Font = new System.Drawing.Font("Verdana", 30F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.FlowRateDisplay.ForeColor = System.Drawing.Color.MediumBlue;
+			this.FlowRateDisplay.Text = "0.0";
+			this.FlowRateDisplay.Name = "FlowRateDisplay";
+			this.FlowRateDisplay.TextChanged += new System.EventHandler(this.FlowRateDisplay_TextChanged);
+			// 
+			// VolumetricText
+			// 
+			this.VolumetricText.Location = new System.Drawing.Point(665, 115);
+			this.VolumetricText.AutoSize = true;
+			this.VolumetricText.Font = new System.Drawing.Font("Verdana", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.VolumetricText.Text = "m/s";
+			this.VolumetricText.Name = "VolumetricText";
+			// 
+			// PipeIDDisplayLabel
+			// 
+			this.PipeIDDisplayLabel.Location = new System.Drawing.Point(410, 185);
+			this.PipeIDDisplayLabel.AutoSize = true;
+			this.PipeIDDisplayLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.PipeIDDisplayLabel.Text = "Pipe ID";
+			this.PipeIDDisplayLabel.Name = "PipeIDDisplayLabel";
+			// 
+			// PipeIDDisplay
+			// 
+			this.PipeIDDisplay.Location = new System.Drawing.Point(580, 182);
+			this.PipeIDDisplay.Size = new System.Drawing.Size(70, 26);
+			this.PipeIDDisplay.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.PipeIDDisplay.ReadOnly = true;
+			this.PipeIDDisplay.Name = "PipeIDDisplay";
+			// 
+			// LengthUnitDisplay
+			// 
+			this.LengthUnitDisplay.Location = new System.Drawing.Point(655, 182);
+			this.LengthUnitDisplay.Size = new System.Drawing.Size(45, 26);
+			this.LengthUnitDisplay.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.LengthUnitDisplay.ReadOnly = true;
+			this.LengthUnitDisplay.Text = "mm";
+			this.LengthUnitDisplay.Name = "LengthUnitDisplay";
+			// 
+			// label5
+			// 
+			this.label5.Location = new System.Drawing.Point(410, 225);
+			this.label5.AutoSize = true;
+			this.label5.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label5.Text = "Signal Strength";
+			this.label5.Name = "label5";
+			// 
+			// SigStrengthBar
+			// 
+			this.SigStrengthBar.Location = new System.Drawing.Point(580, 225);
+			this.SigStrengthBar.Size = new System.Drawing.Size(150, 20);
+			this.SigStrengthBar.Minimum = 0;
+			this.SigStrengthBar.Maximum = 100;
+			this.SigStrengthBar.Value = 1;
+			this.SigStrengthBar.Name = "SigStrengthBar";
+			// 
+			// SignalStrengthValue
+			// 
+			this.SignalStrengthValue.Location = new System.Drawing.Point(740, 225);
+			this.SignalStrengthValue.AutoSize = true;
+			this.SignalStrengthValue.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.SignalStrengthValue.Text = "0";
+			this.SignalStrengthValue.Name = "SignalStrengthValue";
+			// 
+			// label6
+			// 
+			this.label6.Location = new System.Drawing.Point(410, 260);
+			this.label6.AutoSize = true;
+			this.label6.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label6.Text = "Confidence";
+			this.label6.Name = "label6";
+			// 
+			// ConfidenceBar
+			// 
+			this.ConfidenceBar.Location = new System.Drawing.Point(580, 260);
+			this.ConfidenceBar.Size = new System.Drawing.Size(150, 20);
+			this.ConfidenceBar.Minimum = 0;
+			this.ConfidenceBar.Maximum = 100;
+			this.ConfidenceBar.Value = 1;
+			this.ConfidenceBar.Name = "ConfidenceBar";
+			// 
+			// ConfidenceValue
+			// 
+			this.ConfidenceValue.Location = new System.Drawing.Point(740, 260);
+			this.ConfidenceValue.AutoSize = true;
+			this.ConfidenceValue.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ConfidenceValue.Text = "0";
+			this.ConfidenceValue.Name = "ConfidenceValue";
+			// 
+			// mALabel
+			// 
+			this.mALabel.Location = new System.Drawing.Point(410, 295);
+			this.mALabel.AutoSize = true;
+			this.mALabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mALabel.Text = "mA";
+			this.mALabel.Name = "mALabel";
+			// 
+			// mAOutputText
+			// 
+			this.mAOutputText.Location = new System.Drawing.Point(580, 295);
+			this.mAOutputText.AutoSize = true;
+			this.mAOutputText.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mAOutputText.Text = "0.0";
+			this.mAOutputText.Name = "mAOutputText";
+			// 
+			// label26
+			// 
+			this.label26.Location = new System.Drawing.Point(410, 330);
+			this.label26.AutoSize = true;
+			this.label26.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label26.Text = "Tilt Angle";
+			this.label26.Visible = false;
+			this.label26.Name = "label26";
+			// 
+			// TiltAngle
+			// 
+			this.TiltAngle.Location = new System.Drawing.Point(580, 330);
+			this.TiltAngle.AutoSize = true;
+			this.TiltAngle.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.TiltAngle.Text = "0.0";
+			this.TiltAngle.Visible = false;
+			this.TiltAngle.Name = "TiltAngle";
+			// 
+			// FlowDistUnitCombo
+			// 
+			this.FlowDistUnitCombo.Location = new System.Drawing.Point(410, 400);
+			this.FlowDistUnitCombo.Size = new System.Drawing.Size(70, 24);
+			this.FlowDistUnitCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.FlowDistUnitCombo.Items.AddRange(new object[] { "m", "mm", "ft" });
+			this.FlowDistUnitCombo.SelectedIndex = 0;
+			this.FlowDistUnitCombo.Name = "FlowDistUnitCombo";
+			this.FlowDistUnitCombo.SelectedIndexChanged += new System.EventHandler(this.FlowDistUnitCombo_SelectedIndexChanged);
+			// 
+			// FlowTimeUnitCombo
+			// 
+			this.FlowTimeUnitCombo.Location = new System.Drawing.Point(490, 400);
+			this.FlowTimeUnitCombo.Size = new System.Drawing.Size(70, 24);
+			this.FlowTimeUnitCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.FlowTimeUnitCombo.Items.AddRange(new object[] { "s", "min", "h" });
+			this.FlowTimeUnitCombo.SelectedIndex = 0;
+			this.FlowTimeUnitCombo.Name = "FlowTimeUnitCombo";
+			this.FlowTimeUnitCombo.SelectedIndexChanged += new System.EventHandler(this.FlowTimeUnitCombo_SelectedIndexChanged);
+			// 
+			// ClockLabel
+			// 
+			this.ClockLabel.Location = new System.Drawing.Point(20, 390);
+			this.ClockLabel.AutoSize = true;
+			this.ClockLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ClockLabel.Text = "";
+			this.ClockLabel.Name = "ClockLabel";
+			// 
+			// timestamp
+			// 
+			this.timestamp.Location = new System.Drawing.Point(20, 420);
+			this.timestamp.Size = new System.Drawing.Size(300, 22);
+			this.timestamp.ReadOnly = true;
+			this.timestamp.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.timestamp.BackColor = System.Drawing.Color.Snow;
+			this.timestamp.Name = "timestamp";
+			// 
+			// textBox1
+			// 
+			this.textBox1.Location = new System.Drawing.Point(20, 450);
+			this.textBox1.Size = new System.Drawing.Size(300, 22);
+			this.textBox1.ReadOnly = true;
+			this.textBox1.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.textBox1.BackColor = System.Drawing.Color.Snow;
+			this.textBox1.Name = "textBox1";
+			// 
+			// label30
+			// 
+			this.label30.Location = new System.Drawing.Point(410, 440);
+			this.label30.AutoSize = true;
+			this.label30.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label30.Text = "Flow_r:";
+			this.label30.Visible = false;
+			this.label30.Name = "label30";
+			// 
+			// Flow_r
+			// 
+			this.Flow_r.Location = new System.Drawing.Point(520, 440);
+			this.Flow_r.AutoSize = true;
+			this.Flow_r.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.Flow_r.Text = "0.0";
+			this.Flow_r.Visible = false;
+			this.Flow_r.Name = "Flow_r";
+			// 
+			// label19
+			// 
+			this.label19.Location = new System.Drawing.Point(410, 462);
+			this.label19.AutoSize = true;
+			this.label19.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label19.Text = "Std dev:";
+			this.label19.Visible = false;
+			this.label19.Name = "label19";
+			// 
+			// stddev
+			// 
+			this.stddev.Location = new System.Drawing.Point(520, 462);
+			this.stddev.AutoSize = true;
+			this.stddev.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.stddev.Text = "0";
+			this.stddev.Visible = false;
+			this.stddev.Name = "stddev";
+			// 
+			// label20
+			// 
+			this.label20.Location = new System.Drawing.Point(410, 484);
+			this.label20.AutoSize = true;
+			this.label20.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label20.Text = "DelIndex_r:";
+			this.label20.Visible = false;
+			this.label20.Name = "label20";
+			// 
+			// label18
+			// 
+			this.label18.Location = new System.Drawing.Point(520, 484);
+			this.label18.AutoSize = true;
+			this.label18.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label18.Text = "0";
+			this.label18.Visible = false;
+			this.label18.Name = "label18";
+			// 
+			// label28
+			// 
+			this.label28.Location = new System.Drawing.Point(410, 506);
+			this.label28.AutoSize = true;
+			this.label28.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label28.Text = "Resets:";
+			this.label28.Visible = false;
+			this.label28.Name = "label28";
+			// 
+			// label27
+			// 
+			this.label27.Location = new System.Drawing.Point(520, 506);
+			this.label27.AutoSize = true;
+			this.label27.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label27.Text = "0";
+			this.label27.Visible = false;
+			this.label27.Name = "label27";
+			// 
+			// RecordFlowRateDisplay_r
+			// 
+			this.RecordFlowRateDisplay_r.Location = new System.Drawing.Point(410, 528);
+			this.RecordFlowRateDisplay_r.AutoSize = true;
+			this.RecordFlowRateDisplay_r.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.RecordFlowRateDisplay_r.Text = "0.0";
+			this.RecordFlowRateDisplay_r.Visible = false;
+			this.RecordFlowRateDisplay_r.Name = "RecordFlowRateDisplay_r";
+			// 
+			// label29
+			// 
+			this.label29.Location = new System.Drawing.Point(520, 528);
+			this.label29.AutoSize = true;
+			this.label29.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label29.Text = "Normal";
+			this.label29.Visible = false;
+			this.label29.Name = "label29";
+			// 
+			// PipeID
+			// 
+			this.PipeID.Location = new System.Drawing.Point(10, 15);
+			this.PipeID.AutoSize = true;
+			this.PipeID.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.PipeID.Text = "Pipe ID (mm):";
+			this.PipeID.Name = "PipeID";
+			this.PipeID.Click += new System.EventHandler(this.PipeID_Click);
+			// 
+			// PipeIDEdit
+			// 
+			this.PipeIDEdit.Location = new System.Drawing.Point(200, 12);
+			this.PipeIDEdit.Size = new System.Drawing.Size(80, 24);
+			this.PipeIDEdit.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.PipeIDEdit.Name = "PipeIDEdit";
+			this.PipeIDEdit.Leave += new System.EventHandler(this.PipeIDEdit_Leave);
+			// 
+			// LengthUnitCombo
+			// 
+			this.LengthUnitCombo.Location = new System.Drawing.Point(290, 12);
+			this.LengthUnitCombo.Size = new System.Drawing.Size(60, 24);
+			this.LengthUnitCombo.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.LengthUnitCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.LengthUnitCombo.Items.AddRange(new object[] { "mm", "in" });
+			this.LengthUnitCombo.Name = "LengthUnitCombo";
+			this.LengthUnitCombo.SelectedIndexChanged += new System.EventHandler(this.LengthUnitCombo_SelectedIndexChanged);
+			// 
+			// label4
+			// 
+			this.label4.Location = new System.Drawing.Point(10, 45);
+			this.label4.AutoSize = true;
+			this.label4.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label4.Text = "Adjustment Factor:";
+			this.label4.Name = "label4";
+			this.label4.Click += new System.EventHandler(this.label4_Click);
+			// 
+			// AdjFacEdit
+			// 
+			this.AdjFacEdit.Location = new System.Drawing.Point(200, 42);
+			this.AdjFacEdit.Size = new System.Drawing.Size(80, 24);
+			this.AdjFacEdit.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.AdjFacEdit.Name = "AdjFacEdit";
+			this.AdjFacEdit.Leave += new System.EventHandler(this.AdjFacEdit_Leave);
+			// 
+			// label10
+			// 
+			this.label10.Location = new System.Drawing.Point(10, 75);
+			this.label10.AutoSize = true;
+			this.label10.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label10.Text = "Sensitivity:";
+			this.label10.Name = "label10";
+			this.label10.Click += new System.EventHandler(this.label10_Click);
+			// 
+			// GainCombo
+			// 
+			this.GainCombo.Location = new System.Drawing.Point(200, 72);
+			this.GainCombo.Size = new System.Drawing.Size(110, 24);
+			this.GainCombo.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.GainCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.GainCombo.Items.AddRange(new object[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10" });
+			this.GainCombo.Name = "GainCombo";
+			this.GainCombo.SelectedIndexChanged += new System.EventHandler(this.GainCombo_SelectedIndexChanged);
+			// 
+			// label11
+			// 
+			this.label11.Location = new System.Drawing.Point(10, 105);
+			this.label11.AutoSize = true;
+			this.label11.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label11.Text = "Damping:";
+			this.label11.Name = "label11";
+			// 
+			// DampingCombo
+			// 
+			this.DampingCombo.Location = new System.Drawing.Point(200, 102);
+			this.DampingCombo.Size = new System.Drawing.Size(110, 24);
+			this.DampingCombo.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.DampingCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.DampingCombo.Items.AddRange(new object[] { "0", "2", "4", "6", "8", "10", "12", "14", "16", "18", "20", "22", "24", "26", "28", "30", "32", "34", "36", "38", "40", "42", "44", "46", "48", "50", "52", "54", "56", "58", "60" });
+			this.DampingCombo.Name = "DampingCombo";
+			this.DampingCombo.SelectedIndexChanged += new System.EventHandler(this.DampingCombo_SelectedIndexChanged);
+			// 
+			// groupBox1
+			// 
+			this.groupBox1.Controls.Add(this.DampPersistCombo);
+			this.groupBox1.Controls.Add(this.DampPersistLabel);
+			this.groupBox1.Controls.Add(this.StepPersistCombo);
+			this.groupBox1.Controls.Add(this.StepPersistLabel);
+			this.groupBox1.Controls.Add(this.StepRespCombo);
+			this.groupBox1.Controls.Add(this.StepLabel);
+			this.groupBox1.Location = new System.Drawing.Point(5, 130);
+			this.groupBox1.Size = new System.Drawing.Size(380, 112);
+			this.groupBox1.Name = "groupBox1";
+			// 
+			// StepLabel
+			// 
+			this.StepLabel.Location = new System.Drawing.Point(11, 20);
+			this.StepLabel.AutoSize = true;
+			this.StepLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.StepLabel.Text = "Step Response:";
+			this.StepLabel.Name = "StepLabel";
+			// 
+			// StepRespCombo
+			// 
+			this.StepRespCombo.Location = new System.Drawing.Point(195, 17);
+			this.StepRespCombo.Size = new System.Drawing.Size(110, 24);
+			this.StepRespCombo.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.StepRespCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.StepRespCombo.Name = "StepRespCombo";
+			this.StepRespCombo.SelectedIndexChanged += new System.EventHandler(this.StepRespBox_SelectedIndexChanged);
+			// 
+			// StepPersistLabel
+			// 
+			this.StepPersistLabel.Location = new System.Drawing.Point(11, 50);
+			this.StepPersistLabel.AutoSize = true;
+			this.StepPersistLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.StepPersistLabel.Text = "Step Persistence:";
+			this.StepPersistLabel.Name = "StepPersistLabel";
+			// 
+			// StepPersistCombo
+			// 
+			this.StepPersistCombo.Location = new System.Drawing.Point(195, 47);
+			this.StepPersistCombo.Size = new System.Drawing.Size(110, 24);
+			this.StepPersistCombo.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.StepPersistCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.StepPersistCombo.Items.AddRange(new object[] { "0", "2", "4", "6", "8", "10", "12", "14", "16", "18", "20", "22", "24", "26", "28", "30" });
+			this.StepPersistCombo.Name = "StepPersistCombo";
+			this.StepPersistCombo.SelectedIndexChanged += new System.EventHandler(this.StepPersistCombo_SelectedIndexChanged);
+			// 
+			// DampPersistLabel
+			// 
+			this.DampPersistLabel.Location = new System.Drawing.Point(11, 80);
+			this.DampPersistLabel.AutoSize = true;
+			this.DampPersistLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.DampPersistLabel.Text = "Damping Persistence:";
+			this.DampPersistLabel.Name = "DampPersistLabel";
+			// 
+			// DampPersistCombo
+			// 
+			this.DampPersistCombo.Location = new System.Drawing.Point(195, 77);
+			this.DampPersistCombo.Size = new System.Drawing.Size(110, 24);
+			this.DampPersistCombo.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.DampPersistCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.DampPersistCombo.Items.AddRange(new object[] { "0", "2", "4", "6", "8", "10", "12", "14", "16", "18", "20", "22", "24", "26", "28", "30" });
+			this.DampPersistCombo.Name = "DampPersistCombo";
+			this.DampPersistCombo.SelectedIndexChanged += new System.EventHandler(this.DampPersistCombo_SelectedIndexChanged);
+			// 
+			// label13
+			// 
+			this.label13.Location = new System.Drawing.Point(10, 255);
+			this.label13.AutoSize = true;
+			this.label13.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label13.Text = "Application:";
+			this.label13.Name = "label13";
+			// 
+			// AppTypeCombo
+			// 
+			this.AppTypeCombo.Location = new System.Drawing.Point(200, 252);
+			this.AppTypeCombo.Size = new System.Drawing.Size(170, 24);
+			this.AppTypeCombo.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.AppTypeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.AppTypeCombo.Name = "AppTypeCombo";
+			this.AppTypeCombo.SelectedIndexChanged += new System.EventHandler(this.AppTypeCombo_SelectedIndexChanged);
+			// 
+			// label22
+			// 
+			this.label22.Location = new System.Drawing.Point(10, 285);
+			this.label22.AutoSize = true;
+			this.label22.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label22.Text = "Default:";
+			this.label22.Name = "label22";
+			// 
+			// DefaultBox
+			// 
+			this.DefaultBox.Location = new System.Drawing.Point(200, 282);
+			this.DefaultBox.Size = new System.Drawing.Size(170, 24);
+			this.DefaultBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.DefaultBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.DefaultBox.Name = "DefaultBox";
+			this.DefaultBox.SelectedIndexChanged += new System.EventHandler(this.DefaultBox_SelectedIndexChanged);
+			// 
+			// UnitVolumeLabel
+			// 
+			this.UnitVolumeLabel.Location = new System.Drawing.Point(10, 315);
+			this.UnitVolumeLabel.AutoSize = true;
+			this.UnitVolumeLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.UnitVolumeLabel.Text = "Volume Unit:";
+			this.UnitVolumeLabel.Name = "UnitVolumeLabel";
+			// 
+			// UnitVolumeCombo
+			// 
+			this.UnitVolumeCombo.Location = new System.Drawing.Point(200, 312);
+			this.UnitVolumeCombo.Size = new System.Drawing.Size(170, 24);
+			this.UnitVolumeCombo.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.UnitVolumeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.UnitVolumeCombo.Items.AddRange(new object[] { "Litres", "Cubic metres", "Cubic feet", "UK gallons" });
+			this.UnitVolumeCombo.SelectedIndex = 0;
+			this.UnitVolumeCombo.Enabled = false;
+			this.UnitVolumeCombo.Name = "UnitVolumeCombo";
+			this.UnitVolumeCombo.Enter += new System.EventHandler(this.UnitVolumeCombo_Enter);
+			this.UnitVolumeCombo.SelectedIndexChanged += new System.EventHandler(this.UnitVolumeCombo_SelectedIndexChanged);
+			// 
+			// UnitTimeLabel
+			// 
+			this.UnitTimeLabel.Location = new System.Drawing.Point(10, 345);
+			this.UnitTimeLabel.AutoSize = true;
+			this.UnitTimeLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.UnitTimeLabel.Text = "Time:";
+			this.UnitTimeLabel.Name = "UnitTimeLabel";
+			// 
+			// UnitTimeCombo
+			// 
+			this.UnitTimeCombo.Location = new System.Drawing.Point(200, 342);
+			this.UnitTimeCombo.Size = new System.Drawing.Size(170, 24);
+			this.UnitTimeCombo.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.UnitTimeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.UnitTimeCombo.Items.AddRange(new object[] { "sec", "min", "hour", "day" });
+			this.UnitTimeCombo.Name = "UnitTimeCombo";
+			// 
+			// ModbusAddrLabel
+			// 
+			this.ModbusAddrLabel.Location = new System.Drawing.Point(10, 375);
+			this.ModbusAddrLabel.AutoSize = true;
+			this.ModbusAddrLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ModbusAddrLabel.Text = "Modbus ID:";
+			this.ModbusAddrLabel.Name = "ModbusAddrLabel";
+			// 
+			// ModbusSlaveIDBox
+			// 
+			this.ModbusSlaveIDBox.Location = new System.Drawing.Point(200, 372);
+			this.ModbusSlaveIDBox.Size = new System.Drawing.Size(80, 24);
+			this.ModbusSlaveIDBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ModbusSlaveIDBox.Name = "ModbusSlaveIDBox";
+			this.ModbusSlaveIDBox.Leave += new System.EventHandler(this.ModbusSlaveIDBox_Leave);
+			// 
+			// AccessLevelLabel
+			// 
+			this.AccessLevelLabel.Location = new System.Drawing.Point(10, 405);
+			this.AccessLevelLabel.AutoSize = true;
+			this.AccessLevelLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.AccessLevelLabel.Text = "Access Level:";
+			this.AccessLevelLabel.Name = "AccessLevelLabel";
+			// 
+			// AccessLevelCombo
+			// 
+			this.AccessLevelCombo.Location = new System.Drawing.Point(200, 402);
+			this.AccessLevelCombo.Size = new System.Drawing.Size(170, 24);
+			this.AccessLevelCombo.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.AccessLevelCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.AccessLevelCombo.Enabled = false;
+			this.AccessLevelCombo.Name = "AccessLevelCombo";
+			this.AccessLevelCombo.SelectedIndexChanged += new System.EventHandler(this.AccessLevelCombo_SelectedIndexChanged);
+			// 
+			// UserSetButton
+			// 
+			this.UserSetButton.Location = new System.Drawing.Point(200, 440);
+			this.UserSetButton.Size = new System.Drawing.Size(170, 45);
+			this.UserSetButton.Font = new System.Drawing.Font("Verdana", 15F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.UserSetButton.Text = "Save";
+			this.UserSetButton.BackColor = System.Drawing.Color.Gray;
+			this.UserSetButton.Enabled = false;
+			this.UserSetButton.Name = "UserSetButton";
+			this.UserSetButton.Click += new System.EventHandler(this.UserSetButton_Click);
+			// 
+			// label12
+			// 
+			this.label12.Location = new System.Drawing.Point(410, 15);
+			this.label12.AutoSize = true;
+			this.label12.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label12.Text = "Device Settings";
+			this.label12.Name = "label12";
+			// 
+			// mALowLabel
+			// 
+			this.mALowLabel.Location = new System.Drawing.Point(410, 45);
+			this.mALowLabel.AutoSize = true;
+			this.mALowLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mALowLabel.Text = "mA Low:";
+			this.mALowLabel.Name = "mALowLabel";
+			// 
+			// mALowBox
+			// 
+			this.mALowBox.Location = new System.Drawing.Point(600, 42);
+			this.mALowBox.Size = new System.Drawing.Size(80, 24);
+			this.mALowBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mALowBox.Name = "mALowBox";
+			// 
+			// mAHighLabel
+			// 
+			this.mAHighLabel.Location = new System.Drawing.Point(410, 75);
+			this.mAHighLabel.AutoSize = true;
+			this.mAHighLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mAHighLabel.Text = "mA High:";
+			this.mAHighLabel.Name = "mAHighLabel";
+			// 
+			// mAHighBox
+			// 
+			this.mAHighBox.Location = new System.Drawing.Point(600, 72);
+			this.mAHighBox.Size = new System.Drawing.Size(80, 24);
+			this.mAHighBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.mAHighBox.Name = "mAHighBox";
+			// 
+			// FlowLowLabel
+			// 
+			this.FlowLowLabel.Location = new System.Drawing.Point(410, 105);
+			this.FlowLowLabel.AutoSize = true;
+			this.FlowLowLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.FlowLowLabel.Text = "Flow Low:";
+			this.FlowLowLabel.Name = "FlowLowLabel";
+			// 
+			// FlowLowBox
+			// 
+			this.FlowLowBox.Location = new System.Drawing.Point(600, 102);
+			this.FlowLowBox.Size = new System.Drawing.Size(80, 24);
+			this.FlowLowBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.FlowLowBox.Enabled = false;
+			this.FlowLowBox.Name = "FlowLowBox";
+			// 
+			// FlowHighLabel
+			// 
+			this.FlowHighLabel.Location = new System.Drawing.Point(410, 135);
+			this.FlowHighLabel.AutoSize = true;
+			this.FlowHighLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.FlowHighLabel.Text = "Flow High:";
+			this.FlowHighLabel.Name = "FlowHighLabel";
+			// 
+			// FlowHighBox
+			// 
+			this.FlowHighBox.Location = new System.Drawing.Point(600, 132);
+			this.FlowHighBox.Size = new System.Drawing.Size(80, 24);
+			this.FlowHighBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.FlowHighBox.Enabled = false;
+			this.FlowHighBox.Name = "FlowHighBox";
+			// 
+			// label23
+			// 
+			this.label23.Location = new System.Drawing.Point(410, 165);
+			this.label23.AutoSize = true;
+			this.label23.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label23.Text = "Low mA Trim:";
+			this.label23.Name = "label23";
+			// 
+			// LowTrimBox
+			// 
+			this.LowTrimBox.Location = new System.Drawing.Point(600, 162);
+			this.LowTrimBox.Size = new System.Drawing.Size(80, 24);
+			this.LowTrimBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.LowTrimBox.Name = "LowTrimBox";
+			this.LowTrimBox.Leave += new System.EventHandler(this.LowTrimBox_Leave);
+			// 
+			// label24
+			// 
+			this.label24.Location = new System.Drawing.Point(410, 195);
+			this.label24.AutoSize = true;
+			this.label24.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label24.Text = "High mA Trim:";
+			this.label24.Name = "label24";
+			// 
+			// HighTrimBox
+			// 
+			this.HighTrimBox.Location = new System.Drawing.Point(600, 192);
+			this.HighTrimBox.Size = new System.Drawing.Size(80, 24);
+			this.HighTrimBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.HighTrimBox.Name = "HighTrimBox";
+			this.HighTrimBox.Leave += new System.EventHandler(this.HighTrimBox_Leave);
+			this.HighTrimBox.TextChanged += new System.EventHandler(this.HiTrimBox_TextChanged);
+			// 
+			// label7
+			// 
+			this.label7.Location = new System.Drawing.Point(410, 235);
+			this.label7.AutoSize = true;
+			this.label7.Font = new System.Drawing.Font("Verdana", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label7.Text = "Parameter:";
+			this.label7.Name = "label7";
+			// 
+			// label8
+			// 
+			this.label8.Location = new System.Drawing.Point(410, 270);
+			this.label8.AutoSize = true;
+			this.label8.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label8.Text = "Address:";
+			this.label8.Name = "label8";
+			// 
+			// ParamAddressBox
+			// 
+			this.ParamAddressBox.Location = new System.Drawing.Point(520, 267);
+			this.ParamAddressBox.Size = new System.Drawing.Size(70, 24);
+			this.ParamAddressBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ParamAddressBox.Name = "ParamAddressBox";
+			this.ParamAddressBox.Leave += new System.EventHandler(this.ParamAddressBox_Leave);
+			this.ParamAddressBox.GotFocus += new System.EventHandler(this.ParamAddressBox_GotFocus);
+			this.ParamAddressBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ParamAddressBox_MouseUp);
+			this.ParamAddressBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ParamAddressBox_KeyPress);
+			// 
+			// label9
+			// 
+			this.label9.Location = new System.Drawing.Point(410, 300);
+			this.label9.AutoSize = true;
+			this.label9.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label9.Text = "Value:";
+			this.label9.Name = "label9";
+			// 
+			// ParamValueBox
+			// 
+			this.ParamValueBox.Location = new System.Drawing.Point(520, 297);
+			this.ParamValueBox.Size = new System.Drawing.Size(70, 24);
+			this.ParamValueBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ParamValueBox.Name = "ParamValueBox";
+			this.ParamValueBox.Leave += new System.EventHandler(this.ParamValueBox_Leave);
+			this.ParamValueBox.GotFocus += new System.EventHandler(this.ParamValueBox_GotFocus);
+			this.ParamValueBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ParamValueBox_MouseUp);
+			this.ParamValueBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ParamValueBox_KeyPress);
+			// 
+			// QueryParamButton
+			// 
+			this.QueryParamButton.Location = new System.Drawing.Point(600, 265);
+			this.QueryParamButton.Size = new System.Drawing.Size(110, 28);
+			this.QueryParamButton.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.QueryParamButton.Text = "Query";
+			this.QueryParamButton.Name = "QueryParamButton";
+			this.QueryParamButton.Click += new System.EventHandler(this.QueryParamButton_Click);
+			// 
+			// ParamSendButton
+			// 
+			this.ParamSendButton.Location = new System.Drawing.Point(600, 295);
+			this.ParamSendButton.Size = new System.Drawing.Size(110, 28);
+			this.ParamSendButton.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ParamSendButton.Text = "Send";
+			this.ParamSendButton.Name = "ParamSendButton";
+			this.ParamSendButton.Click += new System.EventHandler(this.ParamSendButton_Click);
+			// 
+			// label15
+			// 
+			this.label15.Location = new System.Drawing.Point(410, 340);
+			this.label15.AutoSize = true;
+			this.label15.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label15.Text = "Registers:";
+			this.label15.Visible = false;
+			this.label15.Name = "label15";
+			// 
+			// GetButton
+			// 
+			this.GetButton.Location = new System.Drawing.Point(520, 335);
+			this.GetButton.Size = new System.Drawing.Size(80, 28);
+			this.GetButton.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.GetButton.Text = "Get";
+			this.GetButton.Visible = false;
+			this.GetButton.Name = "GetButton";
+			this.GetButton.Click += new System.EventHandler(this.GetButton_Click);
+			// 
+			// ClearButton
+			// 
+			this.ClearButton.Location = new System.Drawing.Point(610, 335);
+			this.ClearButton.Size = new System.Drawing.Size(80, 28);
+			this.ClearButton.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ClearButton.Text = "Clear";
+			this.ClearButton.Visible = false;
+			this.ClearButton.Name = "ClearButton";
+			this.ClearButton.Click += new System.EventHandler(this.ClearButton_Click);
+			// 
+			// label17
+			// 
+			this.label17.Location = new System.Drawing.Point(410, 375);
+			this.label17.AutoSize = true;
+			this.label17.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label17.Text = "Calibration:";
+			this.label17.Visible = false;
+			this.label17.Name = "label17";
+			// 
+			// CalibrateButton
+			// 
+			this.CalibrateButton.Location = new System.Drawing.Point(520, 370);
+			this.CalibrateButton.Size = new System.Drawing.Size(110, 28);
+			this.CalibrateButton.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.CalibrateButton.Text = "Calibrate";
+			this.CalibrateButton.Visible = false;
+			this.CalibrateButton.Name = "CalibrateButton";
+			this.CalibrateButton.Click += new System.EventHandler(this.CalibrateButton_Click);
+			// 
+			// NoiseLogCheckBox
+			// 
+			this.NoiseLogCheckBox.Location = new System.Drawing.Point(410, 410);
+			this.NoiseLogCheckBox.AutoSize = true;
+			this.NoiseLogCheckBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.NoiseLogCheckBox.Text = "Noise Log";
+			this.NoiseLogCheckBox.Visible = false;
+			this.NoiseLogCheckBox.Name = "NoiseLogCheckBox";
+			this.NoiseLogCheckBox.CheckedChanged += new System.EventHandler(this.NoiseLogCheckBox_CheckedChanged);
+			// 
+			// SimFlowCombo
+			// 
+			this.SimFlowCombo.Location = new System.Drawing.Point(560, 407);
+			this.SimFlowCombo.Size = new System.Drawing.Size(150, 24);
+			this.SimFlowCombo.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.SimFlowCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.SimFlowCombo.Visible = false;
+			this.SimFlowCombo.Name = "SimFlowCombo";
+			this.SimFlowCombo.SelectedIndexChanged += new System.EventHandler(this.SimFlowCombo_SelectedIndexChanged);
+			// 
+			// QCLabel
+			// 
+			this.QCLabel.Location = new System.Drawing.Point(410, 445);
+			this.QCLabel.AutoSize = true;
+			this.QCLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.QCLabel.Text = "QC";
+			this.QCLabel.Visible = false;
+			this.QCLabel.Name = "QCLabel";
+			// 
+			// QCComLabel
+			// 
+			this.QCComLabel.Location = new System.Drawing.Point(560, 445);
+			this.QCComLabel.AutoSize = true;
+			this.QCComLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.QCComLabel.Text = "";
+			this.QCComLabel.Visible = false;
+			this.QCComLabel.Name = "QCComLabel";
+			// 
+			// TraceGraph
+			// 
+			this.TraceGraph.Location = new System.Drawing.Point(0, 0);
+			this.TraceGraph.Size = new System.Drawing.Size(1000, 520);
+			this.TraceGraph.Name = "TraceGraph";
+			this.TraceGraph.Load += new System.EventHandler(this.TraceGraph_Load);
+			// 
+			// TraceFlowRateDisplay
+			// 
+			this.TraceFlowRateDisplay.Location = new System.Drawing.Point(20, 530);
+			this.TraceFlowRateDisplay.AutoSize = true;
+			this.TraceFlowRateDisplay.Font = new System.Drawing.Font("Verdana", 16F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.TraceFlowRateDisplay.Text = "0.0";
+			this.TraceFlowRateDisplay.Name = "TraceFlowRateDisplay";
+			this.TraceFlowRateDisplay.TextChanged += new System.EventHandler(this.TraceFlowRateDisplay_TextChanged);
+			// 
+			// TraceVolumetricText
+			// 
+			this.TraceVolumetricText.Location = new System.Drawing.Point(150, 534);
+			this.TraceVolumetricText.AutoSize = true;
+			this.TraceVolumetricText.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.TraceVolumetricText.Text = "m/s";
+			this.TraceVolumetricText.Name = "TraceVolumetricText";
+			// 
+			// ParamBox
+			// 
+			this.ParamBox.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.ParamBox.Multiline = true;
+			this.ParamBox.ReadOnly = true;
+			this.ParamBox.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+			this.ParamBox.Font = new System.Drawing.Font("Courier New", 10F);
+			this.ParamBox.Name = "ParamBox";
+			// 
+			// label21
+			// 
+			this.label21.Location = new System.Drawing.Point(520, 45);
+			this.label21.AutoSize = true;
+			this.label21.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label21.Text = "Flow History";
+			this.label21.Name = "label21";
+			// 
+			// RecordGraph
+			// 
+			this.RecordGraph.Location = new System.Drawing.Point(0, 70);
+			this.RecordGraph.Size = new System.Drawing.Size(1000, 500);
+			this.RecordGraph.Name = "RecordGraph";
+			// 
+			// label1
+			// 
+			this.label1.Location = new System.Drawing.Point(819, 100);
+			this.label1.AutoSize = true;
+			this.label1.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label1.Text = "Device";
+			this.label1.Name = "label1";
+			// 
+			// label2
+			// 
+			this.label2.Location = new System.Drawing.Point(819, 135);
+			this.label2.AutoSize = true;
+			this.label2.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label2.Text = "Flow";
+			this.label2.Name = "label2";
+			// 
+			// label3
+			// 
+			this.label3.Location = new System.Drawing.Point(819, 170);
+			this.label3.AutoSize = true;
+			this.label3.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label3.Text = "System";
+			this.label3.Name = "label3";
+			// 
+			// label25
+			// 
+			this.label25.Location = new System.Drawing.Point(880, 16);
+			this.label25.AutoSize = true;
+			this.label25.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label25.Text = "FlowPulse";
+			this.label25.ForeColor = System.Drawing.Color.White;
+			this.label25.Name = "label25";
+			// 
+			// RecordFlowRateDisplay
+			// 
+			this.RecordFlowRateDisplay.Location = new System.Drawing.Point(530, 20);
+			this.RecordFlowRateDisplay.AutoSize = true;
+			this.RecordFlowRateDisplay.Font = new System.Drawing.Font("Verdana", 14F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.RecordFlowRateDisplay.ForeColor = System.Drawing.Color.Yellow;
+			this.RecordFlowRateDisplay.Text = "0.0";
+			this.RecordFlowRateDisplay.Name = "RecordFlowRateDisplay";
+			this.RecordFlowRateDisplay.TextChanged += new System.EventHandler(this.RecordFlowRateDisplay_TextChanged);
+			// 
+			// RecordVolumetricText
+			// 
+			this.RecordVolumetricText.Location = new System.Drawing.Point(620, 26);
+			this.RecordVolumetricText.AutoSize = true;
+			this.RecordVolumetricText.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.RecordVolumetricText.Text = "m/s";
+			this.RecordVolumetricText.ForeColor = System.Drawing.Color.White;
+			this.RecordVolumetricText.Name = "RecordVolumetricText";
+			// 
+			// label14
+			// 
+			this.label14.Location = new System.Drawing.Point(530, 3);
+			this.label14.AutoSize = true;
+			this.label14.Font = new System.Drawing.Font("Verdana", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label14.Text = "Flow";
+			this.label14.ForeColor = System.Drawing.Color.White;
+			this.label14.Visible = false;
+			this.label14.Name = "label14";
+			// 
+			// RecordFlowRateDisplay2
+			// 
+			this.RecordFlowRateDisplay2.Location = new System.Drawing.Point(690, 20);
+			this.RecordFlowRateDisplay2.AutoSize = true;
+			this.RecordFlowRateDisplay2.Font = new System.Drawing.Font("Verdana", 14F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.RecordFlowRateDisplay2.ForeColor = System.Drawing.Color.Yellow;
+			this.RecordFlowRateDisplay2.Text = "0.0";
+			this.RecordFlowRateDisplay2.Visible = false;
+			this.RecordFlowRateDisplay2.Name = "RecordFlowRateDisplay2";
+			this.RecordFlowRateDisplay2.TextChanged += new System.EventHandler(this.RecordFlowRateDisplay2_TextChanged);
+			// 
+			// RecordVolumetricText2
+			// 
+			this.RecordVolumetricText2.Location = new System.Drawing.Point(780, 26);
+			this.RecordVolumetricText2.AutoSize = true;
+			this.RecordVolumetricText2.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.RecordVolumetricText2.Text = "m/s";
+			this.RecordVolumetricText2.ForeColor = System.Drawing.Color.White;
+			this.RecordVolumetricText2.Visible = false;
+			this.RecordVolumetricText2.Name = "RecordVolumetricText2";
+			// 
+			// label16
+			// 
+			this.label16.Location = new System.Drawing.Point(690, 3);
+			this.label16.AutoSize = true;
+			this.label16.Font = new System.Drawing.Font("Verdana", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.label16.Text = "Flow 2";
+			this.label16.ForeColor = System.Drawing.Color.White;
+			this.label16.Visible = false;
+			this.label16.Name = "label16";
+			// 
+			// SiteLabel
+			// 
+			this.SiteLabel.Location = new System.Drawing.Point(819, 361);
+			this.SiteLabel.AutoSize = true;
+			this.SiteLabel.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.SiteLabel.Text = "Site ID";
+			this.SiteLabel.Name = "SiteLabel";
+			// 
+			// SiteText
+			// 
+			this.SiteText.Location = new System.Drawing.Point(819, 392);
+			this.SiteText.AutoSize = true;
+			this.SiteText.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.SiteText.Text = "";
+			this.SiteText.ForeColor = System.Drawing.Color.MediumBlue;
+			this.SiteText.MinimumSize = new System.Drawing.Size(150, 22);
+			this.SiteText.Name = "SiteText";
+			this.SiteText.Click += new System.EventHandler(this.SiteText_Click);
+			// 
+			// statusStrip1
+			// 
+			this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.toolStripStatusLabel1});
+			this.statusStrip1.Name = "statusStrip1";
+			// 
+			// shapeContainer1
+			// 
+			this.shapeContainer1.Location = new System.Drawing.Point(805, 0);
+			this.shapeContainer1.Size = new System.Drawing.Size(195, 470);
+			this.shapeContainer1.BackColor = System.Drawing.Color.Snow;
+			this.shapeContainer1.Name = "shapeContainer1";
+			// 
+			// DeviceBulb
+			// 
+			this.DeviceBulb.Parent = this.shapeContainer1;
+			this.DeviceBulb.Location = new System.Drawing.Point(125, 94);
+			this.DeviceBulb.Size = new System.Drawing.Size(26, 26);
+			this.DeviceBulb.BackStyle = Microsoft.VisualBasic.PowerPacks.BackStyle.Opaque;
+			this.DeviceBulb.BackColor = System.Drawing.Color.DimGray;
+			this.DeviceBulb.BackgroundImage = global::FlowPulsePC.Properties.Resources.DimBulb;
+			this.DeviceBulb.Name = "DeviceBulb";
+			// 
+			// FlowBulb
+			// 
+			this.FlowBulb.Parent = this.shapeContainer1;
+			this.FlowBulb.Location = new System.Drawing.Point(125, 129);
+			this.FlowBulb.Size = new System.Drawing.Size(26, 26);
+			this.FlowBulb.BackStyle = Microsoft.VisualBasic.PowerPacks.BackStyle.Opaque;
+			this.FlowBulb.BackColor = System.Drawing.Color.DimGray;
+			this.FlowBulb.BackgroundImage = global::FlowPulsePC.Properties.Resources.DimBulb;
+			this.FlowBulb.Name = "FlowBulb";
+			// 
+			// SystemBulb
+			// 
+			this.SystemBulb.Parent = this.shapeContainer1;
+			this.SystemBulb.Location = new System.Drawing.Point(125, 164);
+			this.SystemBulb.Size = new System.Drawing.Size(26, 26);
+			this.SystemBulb.BackStyle = Microsoft.VisualBasic.PowerPacks.BackStyle.Opaque;
+			this.SystemBulb.BackColor = System.Drawing.Color.DimGray;
+			this.SystemBulb.BackgroundImage = global::FlowPulsePC.Properties.Resources.DimBulb;
+			this.SystemBulb.Name = "SystemBulb";
+			// 
+			// rectangleShape1
+			// 
+			this.rectangleShape1.Parent = this.shapeContainer1;
+			this.rectangleShape1.Location = new System.Drawing.Point(5, 85);
+			this.rectangleShape1.Size = new System.Drawing.Size(185, 115);
+			this.rectangleShape1.BorderColor = System.Drawing.Color.DarkSlateGray;
+			this.rectangleShape1.BorderWidth = 2;
+			this.rectangleShape1.Name = "rectangleShape1";
+			// 
+			// rectangleShape2
+			// 
+			this.rectangleShape2.Parent = this.shapeContainer1;
+			this.rectangleShape2.Location = new System.Drawing.Point(5, 352);
+			this.rectangleShape2.Size = new System.Drawing.Size(185, 72);
+			this.rectangleShape2.BorderColor = System.Drawing.Color.DarkSlateGray;
+			this.rectangleShape2.BorderWidth = 2;
+			this.rectangleShape2.Name = "rectangleShape2";
+			// 
+			// lineShape1
+			// 
+			this.lineShape1.Parent = this.shapeContainer1;
+			this.lineShape1.X1 = 5;
+			this.lineShape1.Y1 = 215;
+			this.lineShape1.X2 = 190;
+			this.lineShape1.Y2 = 215;
+			this.lineShape1.BorderColor = System.Drawing.Color.DarkSlateGray;
+			this.lineShape1.BorderWidth = 2;
+			this.lineShape1.Name = "lineShape1";
+			// 
+			// toolStripStatusLabel1
+			// 
+			this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
+			this.toolStripStatusLabel1.Text = "Ready";
+			// 
+			// timers, dialogs
+			// 
+			this.SecTimer.Enabled = true;
+			this.SecTimer.Interval = 1000;
+			this.SecTimer.Tick += new System.EventHandler(this.SecTimer_Tick);
+			this.RecordTimer.Interval = 2000;
+			this.RecordTimer.Tick += new System.EventHandler(this.RecordTimer_Tick_1);
+			this.ReplayTimer.Interval = 500;
+			this.ReplayTimer.Tick += new System.EventHandler(this.ReplayTimer_Tick);
+			this.OpenFD.FileName = "";
+			// 
+			// Form1
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+			this.BackColor = System.Drawing.Color.White;
+			this.ClientSize = new System.Drawing.Size(1010, 718);
+			this.Controls.Add(this.menuStrip1);
+			this.Controls.Add(this.panel1);
+			this.Controls.Add(this.TabControl);
+			this.Controls.Add(this.statusStrip1);
+			this.MainMenuStrip = this.menuStrip1;
+			this.Name = "Form1";
+			this.Text = "FlowPulse PC";
+			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Move += new System.EventHandler(this.Form1_Move);
+			this.Paint += new System.Windows.Forms.PaintEventHandler(this.Form1_Paint);
+			this.statusStrip1.ResumeLayout(false);
+			this.statusStrip1.PerformLayout();
+			this.groupBox1.ResumeLayout(false);
+			this.groupBox1.PerformLayout();
+			this.RecordTab.ResumeLayout(false);
+			this.RecordTab.PerformLayout();
+			this.TerminalTab.ResumeLayout(false);
+			this.TerminalTab.PerformLayout();
+			this.TraceTab.ResumeLayout(false);
+			this.TraceTab.PerformLayout();
+			this.ParamTab.ResumeLayout(false);
+			this.ParamTab.PerformLayout();
+			this.FlowTab.ResumeLayout(false);
+			this.FlowTab.PerformLayout();
+			this.TabControl.ResumeLayout(false);
+			this.TabControl.PerformLayout();
+			this.panel1.ResumeLayout(false);
+			this.panel1.PerformLayout();
+			this.menuStrip1.ResumeLayout(false);
+			this.menuStrip1.PerformLayout();
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+
 		private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
 		private ZedGraph.ZedGraphControl TraceGraph;
 		private System.Windows.Forms.Label PipeID;
@@ -699,6 +2474,144 @@ namespace FlowPulsePC
 		private System.Windows.Forms.Label stddev;
 		private System.Windows.Forms.ToolStripMenuItem testScoringSystemToolStripMenuItem;
 		private System.ComponentModel.BackgroundWorker SpeedoWorker;
+		private System.Windows.Forms.MenuStrip menuStrip1;
+		private System.Windows.Forms.ToolStripMenuItem setupToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem serialPortRS232ToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem setDefaultFolderToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem languageToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem englishToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem newLanguageToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem recordingIntervalToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem secToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem secToolStripMenuItem1;
+		private System.Windows.Forms.ToolStripMenuItem secToolStripMenuItem2;
+		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
+		private System.Windows.Forms.ToolStripMenuItem secToolStripMenuItem3;
+		private System.Windows.Forms.ToolStripMenuItem clearFlowRecordChartToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem systemToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem saveParametersFromDeviceToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem loadParametersToDeviceToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem bootloaderToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem resetToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem deviceFactoryResetToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem toolsToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem exportDataCsvToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem ChartDataToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem modbusToPC485ToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem writeModbusRegisterToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem administratorModeToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem advancedTestOptionsToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem scoringSystemOptionsToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem flowPulsePCToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem flowPulseDeviceToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem dataFolderToolStripMenuItem;
+		private System.Windows.Forms.Panel panel1;
+		private System.Windows.Forms.Button ConnectDeviceButton;
+		private System.Windows.Forms.Button RecordButton;
+		private System.Windows.Forms.Button TraceButton;
+		private System.Windows.Forms.Button MinusButton;
+		private System.Windows.Forms.Button PlusButton;
+		private System.Windows.Forms.Button ChartButton;
+		private System.Windows.Forms.Button ExitButton;
+		private System.Windows.Forms.TabControl TabControl;
+		private System.Windows.Forms.TabPage FlowTab;
+		private System.Windows.Forms.TabPage ParamTab;
+		private System.Windows.Forms.TabPage TraceTab;
+		private System.Windows.Forms.TabPage TerminalTab;
+		private System.Windows.Forms.TabPage RecordTab;
+		private System.Windows.Forms.Label FlowRateLabel;
+		private System.Windows.Forms.Label PipeIDDisplayLabel;
+		private System.Windows.Forms.Label label5;
+		private System.Windows.Forms.Label label6;
+		private System.Windows.Forms.Label mALabel;
+		private System.Windows.Forms.Label label26;
+		private System.Windows.Forms.Label ClockLabel;
+		private System.Windows.Forms.Label label30;
+		private System.Windows.Forms.Label Flow_r;
+		private System.Windows.Forms.Label label19;
+		private System.Windows.Forms.Label label20;
+		private System.Windows.Forms.Label label18;
+		private System.Windows.Forms.Label label28;
+		private System.Windows.Forms.ComboBox LengthUnitCombo;
+		private System.Windows.Forms.Label label4;
+		private System.Windows.Forms.TextBox AdjFacEdit;
+		private System.Windows.Forms.Label label10;
+		private System.Windows.Forms.ComboBox GainCombo;
+		private System.Windows.Forms.Label label11;
+		private System.Windows.Forms.ComboBox DampingCombo;
+		private System.Windows.Forms.GroupBox groupBox1;
+		private System.Windows.Forms.Label StepLabel;
+		private System.Windows.Forms.ComboBox StepRespCombo;
+		private System.Windows.Forms.Label StepPersistLabel;
+		private System.Windows.Forms.ComboBox StepPersistCombo;
+		private System.Windows.Forms.Label DampPersistLabel;
+		private System.Windows.Forms.ComboBox DampPersistCombo;
+		private System.Windows.Forms.Label label13;
+		private System.Windows.Forms.ComboBox AppTypeCombo;
+		private System.Windows.Forms.Label label22;
+		private System.Windows.Forms.ComboBox DefaultBox;
+		private System.Windows.Forms.Label UnitVolumeLabel;
+		private System.Windows.Forms.ComboBox UnitVolumeCombo;
+		private System.Windows.Forms.Label UnitTimeLabel;
+		private System.Windows.Forms.ComboBox UnitTimeCombo;
+		private System.Windows.Forms.Label ModbusAddrLabel;
+		private System.Windows.Forms.TextBox ModbusSlaveIDBox;
+		private System.Windows.Forms.Label AccessLevelLabel;
+		private System.Windows.Forms.ComboBox AccessLevelCombo;
+		private System.Windows.Forms.Button UserSetButton;
+		private System.Windows.Forms.Label label12;
+		private System.Windows.Forms.Label mALowLabel;
+		private System.Windows.Forms.TextBox mALowBox;
+		private System.Windows.Forms.Label mAHighLabel;
+		private System.Windows.Forms.TextBox mAHighBox;
+		private System.Windows.Forms.Label FlowLowLabel;
+		private System.Windows.Forms.TextBox FlowLowBox;
+		private System.Windows.Forms.Label FlowHighLabel;
+		private System.Windows.Forms.TextBox FlowHighBox;
+		private System.Windows.Forms.Label label23;
+		private System.Windows.Forms.TextBox LowTrimBox;
+		private System.Windows.Forms.Label label24;
+		private System.Windows.Forms.TextBox HighTrimBox;
+		private System.Windows.Forms.Label label7;
+		private System.Windows.Forms.Label label8;
+		private System.Windows.Forms.TextBox ParamAddressBox;
+		private System.Windows.Forms.Label label9;
+		private System.Windows.Forms.TextBox ParamValueBox;
+		private System.Windows.Forms.Button QueryParamButton;
+		private System.Windows.Forms.Button ParamSendButton;
+		private System.Windows.Forms.Label label15;
+		private System.Windows.Forms.Button GetButton;
+		private System.Windows.Forms.Button ClearButton;
+		private System.Windows.Forms.Label label17;
+		private System.Windows.Forms.Button CalibrateButton;
+		private System.Windows.Forms.CheckBox NoiseLogCheckBox;
+		private System.Windows.Forms.ComboBox SimFlowCombo;
+		private System.Windows.Forms.Label QCLabel;
+		private System.Windows.Forms.Label QCComLabel;
+		private System.Windows.Forms.TextBox ParamBox;
+		private System.Windows.Forms.Label label21;
+		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Label label25;
+		private System.Windows.Forms.Label label14;
+		private System.Windows.Forms.Label label16;
+		private System.Windows.Forms.Label SiteLabel;
+		private System.Windows.Forms.StatusStrip statusStrip1;
+		private Microsoft.VisualBasic.PowerPacks.ShapeContainer shapeContainer1;
+		private Microsoft.VisualBasic.PowerPacks.OvalShape DeviceBulb;
+		private Microsoft.VisualBasic.PowerPacks.OvalShape FlowBulb;
+		private Microsoft.VisualBasic.PowerPacks.OvalShape SystemBulb;
+		private Microsoft.VisualBasic.PowerPacks.RectangleShape rectangleShape1;
+		private Microsoft.VisualBasic.PowerPacks.RectangleShape rectangleShape2;
+		private Microsoft.VisualBasic.PowerPacks.LineShape lineShape1;
+		private System.Windows.Forms.ToolTip toolTip1;
+		private System.Windows.Forms.ToolTip toolTip2;
+		private System.Windows.Forms.Timer SecTimer;
+		private System.Windows.Forms.Timer RecordTimer;
+		private System.Windows.Forms.OpenFileDialog OpenFD;
+		private System.ComponentModel.IContainer components;
 	#endregion
 	}
 }

@@ -8,13 +8,217 @@ using System.IO.Ports;
 using System.Diagnostics;
 using ZedGraph;
 using System.Xml;
-using ClockControl;
+using System.Reflection;
+using System.Text;
+using System.Threading;
 using System.Drawing.Drawing2D;
 
 namespace FlowPulsePC
 {
     public partial class Form1 : Form
     {
+        private SerialPort myComPort;
+        private Form2 SPFormHandle, SPFormHandle2, SPFormHandle3, SPFormHandle4;
+        private Form3 InitParamFormHandle;
+        private Form4 SaveParamFormHandle;
+
+        public Form1()
+        {
+            InitializeComponent();
+            LanguageCustomiseForm1();
+            CompanyCustomiseForm1();
+            ScaleFontForm1();
+            myComPort = new SerialPort();
+            SaveParamFormHandle = new Form4();
+            InitParamFormHandle = new Form3();
+
+            // Mono never raises SerialPort.DataReceived, so there the open port is polled and the
+            // subscribed handler is called when bytes wait, one call at a time.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                FieldInfo dataReceivedKey = typeof(SerialPort).GetField("data_received", BindingFlags.NonPublic | BindingFlags.Instance);
+                PropertyInfo events = typeof(Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance);
+                new Thread(() =>
+                {
+                    while (true)
+                    {
+                        Thread.Sleep(20);
+                        try
+                        {
+                            SerialPort port = myComPort;
+                            SerialDataReceivedEventHandler handler = (SerialDataReceivedEventHandler)((EventHandlerList)events.GetValue(port, null))[dataReceivedKey.GetValue(port)];
+                            if (handler != null && port.IsOpen && port.BytesToRead > 0)
+                            {
+                                handler(port, null);
+                            }
+                        }
+                        catch (Exception) { }
+                    }
+                }) { IsBackground = true }.Start();
+            }
+        }
+
+        /// <summary>
+        /// Shows the init-progress form on a thread of its own while the parameter list loads;
+        /// Form1 reaches it through Invoke and closes it when the list is in.
+        /// </summary>
+        private void ShowInitParamForm()
+        {
+            InitParamFormHandle = new Form3();
+            ManualResetEvent shown = new ManualResetEvent(false);
+            InitParamFormHandle.Shown += (s, ev) => shown.Set();
+            Form3 form = InitParamFormHandle;
+            new Thread(() => Application.Run(form)) { IsBackground = true }.Start();
+            shown.WaitOne(2000);
+        }
+
+        /// <summary>
+        /// Reads what is waiting, cuts it into lines at ComTerminator and hands each line on by
+        /// connection state and content; every line resets the watchdog.
+        /// </summary>
+        private void myComPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
+        {
+            try
+            {
+                int bytes = myComPort.Read(ComPortSettings.ByteBuffer, 0, Math.Min(myComPort.BytesToRead, ComPortSettings.ByteBuffer.Length));
+                ComPortSettings.HoldingString = ComPortSettings.HoldingString + Encoding.ASCII.GetString(ComPortSettings.ByteBuffer, 0, bytes);
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            while (ComPortSettings.HoldingString.IndexOf(ComPortSettings.ComTerminator) > -1)
+            {
+                string line = ComPortSettings.HoldingString.Substring(0, ComPortSettings.HoldingString.IndexOf(ComPortSettings.ComTerminator)).Replace("\0", String.Empty);
+                ComPortSettings.HoldingString = ComPortSettings.HoldingString.Substring(ComPortSettings.HoldingString.IndexOf(ComPortSettings.ComTerminator) + 1);
+                if (line.Length == 0)
+                {
+                    continue;
+                }
+                ComPortSettings.WorkingString = line;
+                FlowPulse.ConnCheck = 0;
+                bool paramList = line.Contains("\n") && line.EndsWith("^");
+                if (ComPortSettings.ConnStatus <= -2 && ComPortSettings.ConnStatus >= -8)
+                {
+                    ComPortSettings.ConnStatus = -9;    // greeting answered
+                }
+                else if (ComPortSettings.ConnStatus == 10 && paramList)
+                {
+                    FlowPulse.SaveParamString = line;
+                    FlowPulse.ProcessInitParamFlag = true;
+                }
+                else if (ComPortSettings.ConnStatus == 1 && paramList)
+                {
+                    FlowPulse.SaveParamString = line;
+                    if (FlowPulse.SaveParamToCSVFlag)
+                    {
+                        FlowPulse.SaveParamToCSVFlag = false;
+                        FlowPulse.ProcessSaveParamCSVFlag = true;
+                    }
+                    else
+                    {
+                        FlowPulse.ProcessSaveParamFlag = true;
+                    }
+                }
+                else if (ComPortSettings.ConnStatus == 1 && line.StartsWith("/p") && line.Contains(":"))
+                {
+                    FlowPulse.ParamReplyString = line;
+                    FlowPulse.ProcessParamReplyFlag = true;
+                }
+                else if (ComPortSettings.ConnStatus == 1)
+                {
+                    FlowPulse.TraceString = line;
+                    FlowPulse.ProcessTraceFlag = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Renders the speedometer buffer onto FlowTab, the buffer's own target.
+        /// </summary>
+        private void Form1_Paint(object sender, PaintEventArgs e)
+        {
+            lock (FlowSpeedo.buff)
+            {
+                FlowSpeedo.buff.Render();
+            }
+        }
+
+        /// <summary>
+        /// Moves the needle from current to final a few degrees a step, drawing the dial and the
+        /// hand into the speedometer buffer and rendering it each step.
+        /// </summary>
+        private void Animate(double current, double final, BackgroundWorker worker, DoWorkEventArgs e)
+        {
+            double step = (final >= current) ? 2 : -2;
+            double angle = current;
+            do
+            {
+                angle = (Math.Abs(final - angle) <= 2) ? final : angle + step;
+                lock (FlowSpeedo.buff)
+                {
+                    FlowSpeedo.surface.FillRectangle(Brushes.Snow, FlowSpeedo.DrawingRectangle);
+                    FlowSpeedo.surface.DrawImageUnscaled(FlowSpeedo.img1, new Point(30, 30));
+                    FlowSpeedo.surface.TranslateTransform(30 + FlowSpeedo.img1.Width / 2, 30 + FlowSpeedo.img1.Height / 2);
+                    FlowSpeedo.surface.RotateTransform((float)angle);
+                    FlowSpeedo.surface.DrawImage(FlowSpeedo.hand, -FlowSpeedo.hand.Width / 2, -FlowSpeedo.hand.Height);
+                    FlowSpeedo.surface.ResetTransform();
+                    FlowSpeedo.buff.Render();
+                }
+                FlowSpeedo.CurrentAngle = angle;
+                Thread.Sleep(10);
+            } while (angle != final);
+        }
+
+        private void RefreshFormLanguage()
+        {
+            LanguageCustomiseForm1();
+        }
+
+        private void ConnectDeviceButton_Click(object sender, EventArgs e)
+        {
+            if (ComPortSettings.ConnStatus == 0 && !ComPortSettings.autoConn)
+            {
+                ComPortSettings.autoConn = true;
+                ConnectDeviceButton.Enabled = false;
+            }
+            else
+            {
+                Disconnected();
+            }
+        }
+
+        private void ExitButton_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void serialPortRS232ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SPFormHandle.ShowDialog(this);
+        }
+
+        private void englishToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SetLanguage("English");
+        }
+
+        private void newLanguageToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SetLanguage("Spanish");
+        }
+
+        /// <summary>
+        /// Writes Language.ini, which Form1_Load reads at the next start, and shows the texts now.
+        /// </summary>
+        private void SetLanguage(string language)
+        {
+            MyLanguage.LanguageType = language;
+            System.IO.File.WriteAllLines(FlowPulse.MyFolder + "\\Init\\Language.ini", new string[] { language });
+            RefreshFormLanguage();
+            UpdateGraphLanguage();
+        }
+
         private void Form1_Load(object sender, EventArgs e)
         {
             //Initialized the Graphs
@@ -87,8 +291,9 @@ namespace FlowPulsePC
             mAOutputText.ForeColor = Color.Gray;
 
             // GetPathRoot keeps the trailing backslash, so a system directory on drive C gives
-            // "C:\MicroFlowData".
-            FlowPulse.MyDrive = Path.GetPathRoot(Environment.SystemDirectory);
+            // "C:\MicroFlowData". Where there is no system directory (Mono), the folder is relative
+            // to the working directory.
+            FlowPulse.MyDrive = (Environment.SystemDirectory.Length > 0) ? Path.GetPathRoot(Environment.SystemDirectory) : "";
             FlowPulse.MyFolder = FlowPulse.MyDrive + "MicroFlowData";
 
             // A failed create shows a message and falls back to SetDefaultFolder. Loading then

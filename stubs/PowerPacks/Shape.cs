@@ -27,12 +27,12 @@ namespace Microsoft.VisualBasic.PowerPacks
 
         public void Invalidate()
         {
-            if (parent != null) parent.Invalidate();
+            if (parent != null) parent.InvalidateShapes(false);
         }
 
         public void Refresh()
         {
-            if (parent != null) parent.Refresh();
+            if (parent != null) parent.InvalidateShapes(true);
         }
 
         internal abstract void Draw(Graphics g);
