@@ -696,16 +696,17 @@ namespace FlowPulsePC
             {
                 return;
             }
-            float maxHeight = FlowRateDisplay.Height * .99f;
+            float maxHeight = FlowRateDisplay.Height * .95f;
             float maxWidth = FlowRateDisplay.Width * .99f;
             FlowRateDisplay.SuspendLayout();
             Font font = FlowRateDisplay.Font;
             Size size = TextRenderer.MeasureText(FlowRateDisplay.Text, font);
             float heightRatio = maxHeight/size.Height;
             float widthRatio = maxWidth/size.Width;
-            // The font is scaled by the smaller ratio so the text fits both ways in 99% of the
-            // box. For example, a 200 x 50 box with text measuring 400 x 20 gives ratios of 0.495
-            // and 2.475, so the font shrinks to 0.495 of its size.
+            // The font is scaled by the smaller ratio so the text fits in 99% of the box's width
+            // and 95% of its height (Mono draws no text taller than the label). For example, a
+            // 200 x 50 box with text measuring 400 x 20 gives ratios of 0.495 and 2.375, so the
+            // font shrinks to 0.495 of its size.
             font = new Font(font.FontFamily, font.Size*Math.Min(widthRatio,heightRatio), font.Style);
             FlowRateDisplay.Font = font;
             FlowRateDisplay.ResumeLayout();
@@ -717,7 +718,7 @@ namespace FlowPulsePC
             {
                 return;
             }
-            float maxHeight = RecordFlowRateDisplay.Height * .99f;
+            float maxHeight = RecordFlowRateDisplay.Height * .95f;
             float maxWidth = RecordFlowRateDisplay.Width * .99f;
             RecordFlowRateDisplay.SuspendLayout();
             Font font = RecordFlowRateDisplay.Font;
@@ -735,7 +736,7 @@ namespace FlowPulsePC
             {
                 return;
             }
-            float maxHeight = RecordFlowRateDisplay2.Height * .99f;
+            float maxHeight = RecordFlowRateDisplay2.Height * .95f;
             float maxWidth = RecordFlowRateDisplay2.Width * .99f;
             RecordFlowRateDisplay2.SuspendLayout();
             Font font = RecordFlowRateDisplay2.Font;
@@ -753,7 +754,7 @@ namespace FlowPulsePC
             {
                 return;
             }
-            float maxHeight = TraceFlowRateDisplay.Height * .99f;
+            float maxHeight = TraceFlowRateDisplay.Height * .95f;
             float maxWidth = TraceFlowRateDisplay.Width * .99f;
             TraceFlowRateDisplay.SuspendLayout();
             Font font = TraceFlowRateDisplay.Font;

@@ -2162,8 +2162,8 @@ namespace FlowPulsePC
 			// 
 			// TraceFlowRateDisplay
 			// 
-			this.TraceFlowRateDisplay.Location = new System.Drawing.Point(20, 530);
-			this.TraceFlowRateDisplay.AutoSize = true;
+			this.TraceFlowRateDisplay.Location = new System.Drawing.Point(20, 525);
+			this.TraceFlowRateDisplay.Size = new System.Drawing.Size(120, 40);
 			this.TraceFlowRateDisplay.Font = new System.Drawing.Font("Verdana", 16F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.TraceFlowRateDisplay.Text = "0.0";
 			this.TraceFlowRateDisplay.Name = "TraceFlowRateDisplay";
@@ -2235,8 +2235,8 @@ namespace FlowPulsePC
 			// 
 			// RecordFlowRateDisplay
 			// 
-			this.RecordFlowRateDisplay.Location = new System.Drawing.Point(530, 20);
-			this.RecordFlowRateDisplay.AutoSize = true;
+			this.RecordFlowRateDisplay.Location = new System.Drawing.Point(530, 16);
+			this.RecordFlowRateDisplay.Size = new System.Drawing.Size(85, 34);
 			this.RecordFlowRateDisplay.Font = new System.Drawing.Font("Verdana", 14F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.RecordFlowRateDisplay.ForeColor = System.Drawing.Color.Yellow;
 			this.RecordFlowRateDisplay.Text = "0.0";
@@ -2245,7 +2245,7 @@ namespace FlowPulsePC
 			// 
 			// RecordVolumetricText
 			// 
-			this.RecordVolumetricText.Location = new System.Drawing.Point(620, 26);
+			this.RecordVolumetricText.Location = new System.Drawing.Point(620, 28);
 			this.RecordVolumetricText.AutoSize = true;
 			this.RecordVolumetricText.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.RecordVolumetricText.Text = "m/s";
@@ -2264,8 +2264,8 @@ namespace FlowPulsePC
 			// 
 			// RecordFlowRateDisplay2
 			// 
-			this.RecordFlowRateDisplay2.Location = new System.Drawing.Point(690, 20);
-			this.RecordFlowRateDisplay2.AutoSize = true;
+			this.RecordFlowRateDisplay2.Location = new System.Drawing.Point(690, 16);
+			this.RecordFlowRateDisplay2.Size = new System.Drawing.Size(85, 34);
 			this.RecordFlowRateDisplay2.Font = new System.Drawing.Font("Verdana", 14F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.RecordFlowRateDisplay2.ForeColor = System.Drawing.Color.Yellow;
 			this.RecordFlowRateDisplay2.Text = "0.0";
@@ -2275,7 +2275,7 @@ namespace FlowPulsePC
 			// 
 			// RecordVolumetricText2
 			// 
-			this.RecordVolumetricText2.Location = new System.Drawing.Point(780, 26);
+			this.RecordVolumetricText2.Location = new System.Drawing.Point(780, 28);
 			this.RecordVolumetricText2.AutoSize = true;
 			this.RecordVolumetricText2.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.RecordVolumetricText2.Text = "m/s";
