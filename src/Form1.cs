@@ -329,7 +329,7 @@ namespace FlowPulsePC
             string file_name = ComPortSettings.FolderName + "\\" + ComPortSettings.FileName2;
 
             // The first line of this file is taken as the work folder. When the file is missing it
-            // is created holding MyFolder, and MyWorkFolder keeps its current value for this run.
+            // is created holding MyFolder, which is then the work folder for this run too.
             if (System.IO.File.Exists(file_name))
             {
                 ComPortSettings.InitRec = System.IO.File.ReadAllLines(file_name);
@@ -337,6 +337,7 @@ namespace FlowPulsePC
             }
             else
             {
+                FlowPulse.MyWorkFolder = FlowPulse.MyFolder;
                 // Passing false overwrites any existing file instead of appending.
                 using (StreamWriter file2 = new StreamWriter(file_name, false))
                 {
