@@ -180,7 +180,6 @@ namespace FlowPulsePC
             if (ComPortSettings.ConnStatus == 0 && !ComPortSettings.autoConn)
             {
                 ComPortSettings.autoConn = true;
-                ConnectDeviceButton.Enabled = false;
             }
             else
             {

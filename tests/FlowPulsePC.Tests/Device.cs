@@ -25,6 +25,12 @@ namespace FlowPulsePC.Tests
             Run("stop " + Dir);
         }
 
+        /// <summary>The stand-in stops answering; its port stays.</summary>
+        public void Silence()
+        {
+            Process.Start("kill", File.ReadAllLines(Path.Combine(Dir, ".flowmeter.pids"))[1]).WaitForExit();
+        }
+
         static void Run(string args)
         {
             using (Process p = Process.Start(new ProcessStartInfo("bash", Script + " " + args) { UseShellExecute = false }))

@@ -27,6 +27,16 @@ namespace FlowPulsePC.Tests
 
         public static Form1 Start(string dir)
         {
+            // Each start of the real program is a new process: the shared state starts over.
+            ComPortSettings.ConnStatus = 0;
+            ComPortSettings.autoConn = false;
+            ComPortSettings.ManualCom = false;
+            ComPortSettings.ComPortFileExist = false;
+            ComPortSettings.HoldingString = string.Empty;
+            FlowPulse.TraceStatus = 0;
+            Recorder.RecordOn = 0;
+            Replayer.ReplayerStatus = 0;
+            MyLanguage.LanguageType = "English";
             Directory.SetCurrentDirectory(dir);
             Form1 form = new Form1();
             form.Show();

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace FlowPulsePC.Tests
+{
+    /// <summary>
+    /// Answers the modal dialogs the program opens while it lives, as a user would: it notes each
+    /// one's text, types an answer into a text box where there is one, and presses the first
+    /// button (OK or Yes) unless told otherwise.
+    /// </summary>
+    internal sealed class Dialogs : IDisposable
+    {
+        public readonly List<string> Seen = new List<string>();
+        readonly HashSet<Form> handled = new HashSet<Form>();
+        readonly Timer timer = new Timer { Interval = 100 };
+        public string Typed = "";
+        public string Button;
+
+        public Dialogs()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Modal || !f.Visible || handled.Contains(f)) continue;
+                    handled.Add(f);
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Seen.Add(text != null ? (string)text.GetValue(f) : f.Text);
+                    foreach (TextBox box in f.Controls.OfType<TextBox>()) box.Text = Typed;
+                    List<Button> buttons = f.Controls.OfType<Button>().Where(b => b.Visible).ToList();
+                    FieldInfo boxButtons = f.GetType().GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (boxButtons != null) buttons = ((Button[])boxButtons.GetValue(f)).Where(b => b != null).ToList();
+                    Button press = buttons.FirstOrDefault(b => Button != null && b.Text.Replace("&", "") == Button) ?? buttons.OrderBy(b => b.TabIndex).FirstOrDefault();
+                    if (press != null) press.PerformClick(); else f.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        public string Last
+        {
+            get { return Seen.LastOrDefault() ?? ""; }
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+}
