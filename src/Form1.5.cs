@@ -351,6 +351,54 @@ namespace FlowPulsePC
             }
         }
 
+        /// <summary>
+        /// The low and high flow limits go to the device as a whole part and a fraction, which
+        /// the save chain sends on two ticks (176/177 and 178/179).
+        /// </summary>
+        private void FlowLowBox_Leave(object sender, EventArgs e)
+        {
+            try
+            {
+                float testtoken = Convert.ToSingle(FlowLowBox.Text);
+                if (FlowPulse.MinFlowRate != testtoken && ComPortSettings.ConnStatus == 1)
+                {
+                    FlowPulse.MinFlowRate = testtoken;
+                    FlowPulse.MinFlowRateDec = (float)Math.Floor(testtoken);
+                    FlowPulse.MinFlowRateFrac = testtoken - FlowPulse.MinFlowRateDec;
+                    FlowPulse.MinFlowChanged = true;
+                    FlowPulse.ManualSetParamFlag = true;
+                }
+            }
+            catch (System.Exception)
+            {
+                MessageBox.Show(MyLanguage.Phrases[150]);
+                TabControl.SelectedTab = ParamTab;
+                FlowLowBox.Focus();
+            }
+        }
+
+        private void FlowHighBox_Leave(object sender, EventArgs e)
+        {
+            try
+            {
+                float testtoken = Convert.ToSingle(FlowHighBox.Text);
+                if (FlowPulse.MaxFlowRate != testtoken && ComPortSettings.ConnStatus == 1)
+                {
+                    FlowPulse.MaxFlowRate = testtoken;
+                    FlowPulse.MaxFlowRateDec = (float)Math.Floor(testtoken);
+                    FlowPulse.MaxFlowRateFrac = testtoken - FlowPulse.MaxFlowRateDec;
+                    FlowPulse.MaxFlowChanged = true;
+                    FlowPulse.ManualSetParamFlag = true;
+                }
+            }
+            catch (System.Exception)
+            {
+                MessageBox.Show(MyLanguage.Phrases[150]);
+                TabControl.SelectedTab = ParamTab;
+                FlowHighBox.Focus();
+            }
+        }
+
         private void PipeID_Click(object sender, EventArgs e)
         {
 

@@ -446,7 +446,8 @@ namespace FlowPulsePC
         void AccessLevelCombo_SelectedIndexChanged(object sender, EventArgs e)
         {         
             Prompt UserPrompt = new Prompt();
-            if (AccessLevelCombo.SelectedIndex != FlowPulse.AccessLevel)
+            // Levels beyond the list show as its last entry, so that entry is no change.
+            if (AccessLevelCombo.SelectedIndex != Math.Min(FlowPulse.AccessLevel, AccessLevelCombo.Items.Count - 1))
             {
                 try
                 {

@@ -1953,6 +1953,7 @@ namespace FlowPulsePC
 			this.FlowLowBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.FlowLowBox.Enabled = false;
 			this.FlowLowBox.Name = "FlowLowBox";
+			this.FlowLowBox.Leave += new System.EventHandler(this.FlowLowBox_Leave);
 			// 
 			// FlowHighLabel
 			// 
@@ -1969,6 +1970,7 @@ namespace FlowPulsePC
 			this.FlowHighBox.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.FlowHighBox.Enabled = false;
 			this.FlowHighBox.Name = "FlowHighBox";
+			this.FlowHighBox.Leave += new System.EventHandler(this.FlowHighBox_Leave);
 			// 
 			// label23
 			// 

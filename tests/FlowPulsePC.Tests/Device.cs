@@ -39,16 +39,27 @@ namespace FlowPulsePC.Tests
             }
         }
 
+        /// <summary>Sets up a Form2 dialog as a user does once it shows, then presses OK.</summary>
+        public static void OnShown(Form2 dialog, Action<Form2> fill)
+        {
+            EventHandler shown = null;
+            shown = (s, e) =>
+            {
+                dialog.Shown -= shown;
+                fill(dialog);
+                ((Button)dialog.Controls["button1"]).PerformClick();
+            };
+            dialog.Shown += shown;
+        }
+
         /// <summary>Setup, Serial Port: COM 3, Use Setting, OK; then the Connect button.</summary>
         public static void Connect(Form1 form)
         {
-            Form2 dialog = Program.Get<Form2>(form, "SPFormHandle");
-            dialog.Shown += (s, e) =>
+            OnShown(Program.Get<Form2>(form, "SPFormHandle"), dialog =>
             {
                 dialog.ComPort_Combo.SelectedIndex = 2;
                 ((CheckBox)dialog.Controls["ManualCom"]).Checked = true;
-                ((Button)dialog.Controls["button1"]).PerformClick();
-            };
+            });
             Program.Get<ToolStripMenuItem>(form, "serialPortRS232ToolStripMenuItem").PerformClick();
             Program.Get<Button>(form, "ConnectDeviceButton").PerformClick();
             if (!Program.PumpUntil(() => ComPortSettings.ConnStatus == 1, 20000))

@@ -18,6 +18,8 @@ namespace FlowPulsePC.Tests
         readonly Timer timer = new Timer { Interval = 100 };
         public string Typed = "";
         public string Button;
+        /// <summary>What to pick in a file dialog; with none, it is cancelled.</summary>
+        public string[] Files;
 
         public Dialogs()
         {
@@ -25,10 +27,18 @@ namespace FlowPulsePC.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!f.Modal || !f.Visible || handled.Contains(f)) continue;
+                    if (!f.Modal || !f.Visible || handled.Contains(f) || f is Form2) continue;
                     handled.Add(f);
                     FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     Seen.Add(text != null ? (string)text.GetValue(f) : f.Text);
+                    ComboBox fileName = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (fileName != null && f.Controls.OfType<Button>().Any(b => b.Text == "Open"))
+                    {
+                        if (Files == null) { f.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick(); continue; }
+                        fileName.Text = Files.Length == 1 ? Files[0] : string.Join(" ", Files.Select(n => "\"" + n + "\""));
+                        f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                        continue;
+                    }
                     foreach (TextBox box in f.Controls.OfType<TextBox>()) box.Text = Typed;
                     List<Button> buttons = f.Controls.OfType<Button>().Where(b => b.Visible).ToList();
                     FieldInfo boxButtons = f.GetType().GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance);
