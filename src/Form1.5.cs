@@ -498,7 +498,7 @@ namespace FlowPulsePC
                             SiteText.Text = "-";
                             // The replay folder is the directory of the first chosen file. Every
                             // .csv in that folder is scanned, whichever logs were chosen.
-                            Replayer.FolderName = Replayer.ChosenFiles[0].Remove(OpenFD.FileNames[0].LastIndexOf("\\"));
+                            Replayer.FolderName = Replayer.ChosenFiles[0].Remove(OpenFD.FileNames[0].LastIndexOf(Path.DirectorySeparatorChar));
                             Replayer.CSVFiles = Directory.GetFiles(Replayer.FolderName, "*.csv");
                             if (Replayer.CSVFiles.Length != 0)
                             {
@@ -538,7 +538,7 @@ namespace FlowPulsePC
                             FlowPulse.MyGraph.Title.Text = MyLanguage.Phrases[241] + ": " + Replayer.CurFile.ToString() + " ...";
                             toolStripStatusLabel1.Text = MyLanguage.Phrases[172];
                             toolTip1.SetToolTip(ReplayButton, MyLanguage.Phrases[187]);
-                            string fileName = Replayer.CurFile.Substring(Replayer.CurFile.LastIndexOf("\\") + 1);
+                            string fileName = Replayer.CurFile.Substring(Replayer.CurFile.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                             FileNameParser(fileName, ref SiteIDTemp, ref yearTemp, ref monthTemp, ref dayTemp,
                                                     ref hourTemp, ref minTemp, ref secTemp);
                             // RetrieveReplayCSV measures distances from this timestamp, so it has

@@ -454,10 +454,10 @@ namespace FlowPulsePC
                         ParamAddressBox.Text = Convert.ToString(i);
                         FlowPulse.CurParamAddress = i;
                         System.Threading.Thread.Sleep(1000);
-                        // Reads only what arrived during the wait. A reply that is still
-                        // incomplete stays in HoldingString until a terminator shows up on a later
-                        // pass.
-                        int bytes = myComPort.Read(ComPortSettings.ByteBuffer, 0, (int)myComPort.BytesToRead);
+                        // Reads only what arrived during the wait (Mono's Read blocks even for
+                        // none). A reply that is still incomplete stays in HoldingString until a
+                        // terminator shows up on a later pass.
+                        int bytes = (myComPort.BytesToRead > 0) ? myComPort.Read(ComPortSettings.ByteBuffer, 0, (int)myComPort.BytesToRead) : 0;
 
                         // HoldingString collects bytes across reads. Only the text before the
                         // first ComTerminator becomes WorkingString, with NUL characters stripped.
@@ -615,7 +615,7 @@ namespace FlowPulsePC
                         ParamAddressBox.Text = Convert.ToString(i);
                         FlowPulse.CurParamAddress = i;
                         System.Threading.Thread.Sleep(1000);
-                        int bytes = myComPort.Read(ComPortSettings.ByteBuffer, 0, (int)myComPort.BytesToRead);
+                        int bytes = (myComPort.BytesToRead > 0) ? myComPort.Read(ComPortSettings.ByteBuffer, 0, (int)myComPort.BytesToRead) : 0;
 
                         ComPortSettings.HoldingString = ComPortSettings.HoldingString + Encoding.ASCII.GetString(ComPortSettings.ByteBuffer, 0, bytes);
                         if (ComPortSettings.HoldingString.IndexOf(ComPortSettings.ComTerminator) > -1)

@@ -154,6 +154,7 @@ namespace FlowMeterDevice
                     if (a == 297 && v == 7) { FactoryDefaults(); Reboot(); return; }
                     if (a == 280) { int level; v = AccessCodes.TryGetValue(v, out level) ? level : 0; }
                     lock (Gate) Param[a] = v;
+                    Console.WriteLine("set " + a + ":" + v);
                     Send("/p" + a + ":" + v);
                 }
             }
@@ -174,6 +175,7 @@ namespace FlowMeterDevice
             int value = frame[4] << 8 | frame[5];
             bool alreadyPcMode = register == 51 && value == 3 && Value(51) == 3;
             lock (Gate) Param[register] = value;
+            Console.WriteLine("modbus " + register + ":" + value);
             if (!alreadyPcMode) Write(frame);
         }
 
@@ -258,7 +260,7 @@ namespace FlowMeterDevice
             while (true)
             {
                 Thread.Sleep(1000);
-                if (stream && DateTime.Now >= silentUntil && PcEndOpen()) Send(DataLine());
+                if (stream && DateTime.Now >= silentUntil) Send(DataLine());
             }
         }
 
@@ -267,8 +269,10 @@ namespace FlowMeterDevice
             Write(Encoding.ASCII.GetBytes(message + "\r"));
         }
 
+        /// <summary>What the device sends while the PC's port is closed is lost, as on a serial line.</summary>
         static void Write(byte[] bytes)
         {
+            if (!PcEndOpen()) return;
             lock (output)
             {
                 output.Write(bytes, 0, bytes.Length);

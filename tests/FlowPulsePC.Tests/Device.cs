@@ -45,11 +45,12 @@ namespace FlowPulsePC.Tests
             EventHandler shown = null;
             shown = (s, e) =>
             {
-                dialog.Shown -= shown;
+                if (!dialog.Visible) return;
+                dialog.VisibleChanged -= shown;
                 fill(dialog);
                 ((Button)dialog.Controls["button1"]).PerformClick();
             };
-            dialog.Shown += shown;
+            dialog.VisibleChanged += shown;
         }
 
         /// <summary>Setup, Serial Port: COM 3, Use Setting, OK; then the Connect button.</summary>

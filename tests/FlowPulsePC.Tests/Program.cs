@@ -19,7 +19,7 @@ namespace FlowPulsePC.Tests
 
         public static string FreshDir()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "fptest-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "fptest_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             File.Copy(Path.Combine(BinDir, "MFPCMultiLanguageEsp.xml"), Path.Combine(dir, "MFPCMultiLanguageEsp.xml"));
             return dir;
