@@ -20,6 +20,8 @@ namespace FlowPulsePC.Tests
         public string Button;
         /// <summary>What to pick in a file dialog; with none, it is cancelled.</summary>
         public string[] Files;
+        /// <summary>What to pick in a folder dialog.</summary>
+        public string Folder;
 
         public Dialogs()
         {
@@ -29,6 +31,10 @@ namespace FlowPulsePC.Tests
                 {
                     if (!f.Modal || !f.Visible || handled.Contains(f) || f is Form2) continue;
                     handled.Add(f);
+                    Form shown = f;
+                    EventHandler hidden = null;
+                    hidden = (s2, e2) => { if (!shown.Visible) { handled.Remove(shown); shown.VisibleChanged -= hidden; } };
+                    f.VisibleChanged += hidden;
                     FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     Seen.Add(text != null ? (string)text.GetValue(f) : f.Text);
                     ComboBox fileName = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
@@ -39,11 +45,14 @@ namespace FlowPulsePC.Tests
                         f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
                         continue;
                     }
+                    FieldInfo owner = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+                    FolderBrowserDialog folders = owner == null ? null : owner.GetValue(f) as FolderBrowserDialog;
+                    if (folders != null && Folder != null) folders.SelectedPath = Folder;
                     foreach (TextBox box in f.Controls.OfType<TextBox>()) box.Text = Typed;
                     List<Button> buttons = f.Controls.OfType<Button>().Where(b => b.Visible).ToList();
                     FieldInfo boxButtons = f.GetType().GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance);
                     if (boxButtons != null) buttons = ((Button[])boxButtons.GetValue(f)).Where(b => b != null).ToList();
-                    Button press = buttons.FirstOrDefault(b => Button != null && b.Text.Replace("&", "") == Button) ?? buttons.OrderBy(b => b.TabIndex).FirstOrDefault();
+                    Button press = buttons.FirstOrDefault(b => b.Text.Replace("&", "") == (Button ?? "OK")) ?? buttons.OrderBy(b => b.TabIndex).FirstOrDefault();
                     if (press != null) press.PerformClick(); else f.Close();
                 }
             };

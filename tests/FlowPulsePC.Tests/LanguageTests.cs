@@ -1,0 +1,64 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Xunit;
+
+namespace FlowPulsePC.Tests
+{
+    public class LanguageTests
+    {
+        [Fact]
+        public void EachLanguageHasATextAtEveryIndexTheCodeUses()
+        {
+            string src = Path.GetFullPath(Path.Combine(Program.BinDir, "..", "..", "..", "..", "..", "src"));
+            int[] used = Directory.GetFiles(src, "*.cs")
+                .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"Phrases\[(\d+)\]").Cast<Match>())
+                .Select(m => int.Parse(m.Groups[1].Value)).Distinct().ToArray();
+            Assert.Contains(319, used);
+            Form1 form = Program.Start(Program.FreshDir());
+            try
+            {
+                foreach (string language in new[] { "Spanish", "English" })
+                {
+                    MyLanguage.LanguageType = language;
+                    Program.Call(form, "LoadLanguage");
+                    Assert.All(used, i => Assert.False(string.IsNullOrEmpty(MyLanguage.Phrases[i]), language + " " + i));
+                }
+                Assert.Equal(MyLanguage.Phrases[0], "FlowPulse");
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void LanguageMenuSwitchesToSpanishAndTheNextStartKeepsIt()
+        {
+            string dir = Program.FreshDir();
+            Form1 form = Program.Start(dir);
+            try
+            {
+                Program.Get<ToolStripMenuItem>(form, "newLanguageToolStripMenuItem").PerformClick();
+                Assert.Equal("Parámetros", Program.Get<TabPage>(form, "ParamTab").Text);
+                Assert.Equal("Spanish", File.ReadAllLines(Path.Combine(dir, "MicroFlowData", "Init", "Language.ini"))[0]);
+            }
+            finally
+            {
+                form.Close();
+            }
+            form = Program.Start(dir);
+            try
+            {
+                Assert.Equal("Configurar", Program.Get<ToolStripMenuItem>(form, "setupToolStripMenuItem").Text);
+                Program.Get<ToolStripMenuItem>(form, "englishToolStripMenuItem").PerformClick();
+                Assert.Equal("Setup", Program.Get<ToolStripMenuItem>(form, "setupToolStripMenuItem").Text);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+    }
+}
