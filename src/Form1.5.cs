@@ -357,37 +357,25 @@ namespace FlowPulsePC
         /// </summary>
         private void FlowLowBox_Leave(object sender, EventArgs e)
         {
-            try
-            {
-                float testtoken = Convert.ToSingle(FlowLowBox.Text);
-                if (FlowPulse.MinFlowRate != testtoken && ComPortSettings.ConnStatus == 1)
-                {
-                    FlowPulse.MinFlowRate = testtoken;
-                    FlowPulse.MinFlowRateDec = (float)Math.Floor(testtoken);
-                    FlowPulse.MinFlowRateFrac = testtoken - FlowPulse.MinFlowRateDec;
-                    FlowPulse.MinFlowChanged = true;
-                    FlowPulse.ManualSetParamFlag = true;
-                }
-            }
-            catch (System.Exception)
-            {
-                MessageBox.Show(MyLanguage.Phrases[150]);
-                TabControl.SelectedTab = ParamTab;
-                FlowLowBox.Focus();
-            }
+            FlowLimitLeave(FlowLowBox, ref FlowPulse.MinFlowRate, ref FlowPulse.MinFlowRateDec, ref FlowPulse.MinFlowRateFrac, ref FlowPulse.MinFlowChanged);
         }
 
         private void FlowHighBox_Leave(object sender, EventArgs e)
         {
+            FlowLimitLeave(FlowHighBox, ref FlowPulse.MaxFlowRate, ref FlowPulse.MaxFlowRateDec, ref FlowPulse.MaxFlowRateFrac, ref FlowPulse.MaxFlowChanged);
+        }
+
+        private void FlowLimitLeave(TextBox box, ref float rate, ref float rateDec, ref float rateFrac, ref bool changed)
+        {
             try
             {
-                float testtoken = Convert.ToSingle(FlowHighBox.Text);
-                if (FlowPulse.MaxFlowRate != testtoken && ComPortSettings.ConnStatus == 1)
+                float testtoken = Convert.ToSingle(box.Text);
+                if (rate != testtoken && ComPortSettings.ConnStatus == 1)
                 {
-                    FlowPulse.MaxFlowRate = testtoken;
-                    FlowPulse.MaxFlowRateDec = (float)Math.Floor(testtoken);
-                    FlowPulse.MaxFlowRateFrac = testtoken - FlowPulse.MaxFlowRateDec;
-                    FlowPulse.MaxFlowChanged = true;
+                    rate = testtoken;
+                    rateDec = (float)Math.Floor(testtoken);
+                    rateFrac = testtoken - rateDec;
+                    changed = true;
                     FlowPulse.ManualSetParamFlag = true;
                 }
             }
@@ -395,7 +383,7 @@ namespace FlowPulsePC
             {
                 MessageBox.Show(MyLanguage.Phrases[150]);
                 TabControl.SelectedTab = ParamTab;
-                FlowHighBox.Focus();
+                box.Focus();
             }
         }
 

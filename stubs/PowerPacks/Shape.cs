@@ -61,32 +61,34 @@ namespace Microsoft.VisualBasic.PowerPacks
         {
             get { return new Rectangle(Location, Size); }
         }
+
+        internal override void Draw(Graphics g)
+        {
+            if (BackStyle == BackStyle.Opaque)
+            {
+                using (Brush brush = new SolidBrush(BackColor)) Fill(g, brush);
+            }
+            if (BackgroundImage != null) g.DrawImage(BackgroundImage, Bounds);
+            using (Pen pen = new Pen(BorderColor, BorderWidth)) Outline(g, pen);
+        }
+
+        protected abstract void Fill(Graphics g, Brush brush);
+
+        protected abstract void Outline(Graphics g, Pen pen);
     }
 
     public class OvalShape : SimpleShape
     {
-        internal override void Draw(Graphics g)
-        {
-            if (BackStyle == BackStyle.Opaque)
-            {
-                using (Brush brush = new SolidBrush(BackColor)) g.FillEllipse(brush, Bounds);
-            }
-            if (BackgroundImage != null) g.DrawImage(BackgroundImage, Bounds);
-            using (Pen pen = new Pen(BorderColor, BorderWidth)) g.DrawEllipse(pen, Bounds);
-        }
+        protected override void Fill(Graphics g, Brush brush) { g.FillEllipse(brush, Bounds); }
+
+        protected override void Outline(Graphics g, Pen pen) { g.DrawEllipse(pen, Bounds); }
     }
 
     public class RectangleShape : SimpleShape
     {
-        internal override void Draw(Graphics g)
-        {
-            if (BackStyle == BackStyle.Opaque)
-            {
-                using (Brush brush = new SolidBrush(BackColor)) g.FillRectangle(brush, Bounds);
-            }
-            if (BackgroundImage != null) g.DrawImage(BackgroundImage, Bounds);
-            using (Pen pen = new Pen(BorderColor, BorderWidth)) g.DrawRectangle(pen, Bounds);
-        }
+        protected override void Fill(Graphics g, Brush brush) { g.FillRectangle(brush, Bounds); }
+
+        protected override void Outline(Graphics g, Pen pen) { g.DrawRectangle(pen, Bounds); }
     }
 
     public class LineShape : Shape

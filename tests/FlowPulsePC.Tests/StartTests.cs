@@ -25,10 +25,13 @@ namespace FlowPulsePC.Tests
                 Assert.Equal("FlowPulse PC", form.Text);
                 Assert.Equal("Parameters", Program.Get<TabPage>(form, "ParamTab").Text);
                 Assert.Equal("m/s", Program.Get<Label>(form, "VolumetricText").Text);
+
+                Program.Get<Button>(form, "ExitButton").PerformClick();
+                Assert.True(form.IsDisposed);
             }
             finally
             {
-                form.Close();
+                form.Dispose();
             }
         }
     }
