@@ -25,7 +25,7 @@ namespace FlowPulsePC.Tests
                     Program.Call(form, "LoadLanguage");
                     Assert.All(used, i => Assert.False(string.IsNullOrEmpty(MyLanguage.Phrases[i]), language + " " + i));
                 }
-                Assert.Equal(MyLanguage.Phrases[0], "FlowPulse");
+                Assert.Equal("FlowPulse", MyLanguage.Phrases[0]);
             }
             finally
             {
