@@ -147,8 +147,9 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                                     DataFileConverter.FlowRate_abs = DataFileConverter.abs_flow;
                                 }
 
-                                // Rounds to two decimals, so 1.23456 becomes 1.23. ToString then
-                                // writes the current culture's decimal separator.
+                                // Rounds to two decimals, so 1.23456 becomes 1.23. The rows below
+                                // write it with a decimal point in every language, as the
+                                // separator is a comma.
                                 DataFileConverter.FlowRate = (float)Math.Round(DataFileConverter.FlowRate, (int)2);
                                 if (FlowPulse.MicroFlowType == 2)
                                 {
@@ -175,14 +176,14 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                                     // Seven fields, matching the seven header columns: date, time,
                                     // FlowRate, FlowRate_abs, FlowRate2, signal strength and
                                     // confidence.
-                                    DataFileConverter.DataLine = DataFileConverter.Date + FlowPulse.DataCSVSep + DataFileConverter.Time + FlowPulse.DataCSVSep + DataFileConverter.FlowRate.ToString() + FlowPulse.DataCSVSep + DataFileConverter.FlowRate_abs.ToString() + FlowPulse.DataCSVSep + DataFileConverter.FlowRate2.ToString() + FlowPulse.DataCSVSep + DataFileConverter.SigStrength.ToString() + FlowPulse.DataCSVSep + DataFileConverter.Confidence.ToString();
+                                    DataFileConverter.DataLine = DataFileConverter.Date + FlowPulse.DataCSVSep + DataFileConverter.Time + FlowPulse.DataCSVSep + DataFileConverter.FlowRate.ToString(System.Globalization.CultureInfo.InvariantCulture) + FlowPulse.DataCSVSep + DataFileConverter.FlowRate_abs.ToString(System.Globalization.CultureInfo.InvariantCulture) + FlowPulse.DataCSVSep + DataFileConverter.FlowRate2.ToString(System.Globalization.CultureInfo.InvariantCulture) + FlowPulse.DataCSVSep + DataFileConverter.SigStrength.ToString(System.Globalization.CultureInfo.InvariantCulture) + FlowPulse.DataCSVSep + DataFileConverter.Confidence.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 }
                                 else
                                 {
                                     // The two extra separators leave the two dual-channel columns
                                     // empty, so signal strength and confidence stay under their
                                     // own headers.
-                                    DataFileConverter.DataLine = DataFileConverter.Date + FlowPulse.DataCSVSep + DataFileConverter.Time + FlowPulse.DataCSVSep + DataFileConverter.FlowRate.ToString() + FlowPulse.DataCSVSep + FlowPulse.DataCSVSep + FlowPulse.DataCSVSep + DataFileConverter.SigStrength.ToString() + FlowPulse.DataCSVSep + DataFileConverter.Confidence.ToString();
+                                    DataFileConverter.DataLine = DataFileConverter.Date + FlowPulse.DataCSVSep + DataFileConverter.Time + FlowPulse.DataCSVSep + DataFileConverter.FlowRate.ToString(System.Globalization.CultureInfo.InvariantCulture) + FlowPulse.DataCSVSep + FlowPulse.DataCSVSep + FlowPulse.DataCSVSep + DataFileConverter.SigStrength.ToString(System.Globalization.CultureInfo.InvariantCulture) + FlowPulse.DataCSVSep + DataFileConverter.Confidence.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                 }
 
                                 file.WriteLine(DataFileConverter.DataLine);

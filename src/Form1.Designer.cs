@@ -20,7 +20,7 @@ namespace FlowPulsePC
 
 			if (Replayer.ReplayerStatus == 2)
 			{
-				if (Replayer.CurRecIndex < (Replayer.CurFileRec.Length - 1))
+				if (Replayer.CurRecIndex < Replayer.CurFileRec.Length)
 				{
 					FlowPulse.mAOutput = 0; // DEFAULT VALUE
 					Replayer.CurLine = Replayer.CurFileRec[Replayer.CurRecIndex];
@@ -628,7 +628,7 @@ namespace FlowPulsePC
 				}
 				else
 				{
-					if (Replayer.CurRecIndex == Replayer.CurFileRec.Length - 1)
+					if (Replayer.CurRecIndex == Replayer.CurFileRec.Length)
 					{
 						if (Replayer.CurFilesIndex < (Replayer.ChosenFiles.Length - 1))
 						{

@@ -216,6 +216,9 @@ namespace FlowPulsePC
             System.IO.File.WriteAllLines(FlowPulse.MyFolder + "\\Init\\Language.ini", new string[] { language });
             RefreshFormLanguage();
             UpdateGraphLanguage();
+            // LanguageCustomiseForm1 leaves the volume unit in VolumetricText; the unit handler
+            // puts the flow units back on the labels.
+            FlowDistUnitCombo_SelectedIndexChanged(this, EventArgs.Empty);
         }
 
         private void Form1_Load(object sender, EventArgs e)

@@ -42,6 +42,7 @@ namespace FlowPulsePC.Tests
             {
                 Program.Get<ToolStripMenuItem>(form, "newLanguageToolStripMenuItem").PerformClick();
                 Assert.Equal("Parámetros", Program.Get<TabPage>(form, "ParamTab").Text);
+                Assert.Equal("m/s", Program.Get<Label>(form, "VolumetricText").Text);
                 Assert.Equal("Spanish", File.ReadAllLines(Path.Combine(dir, "MicroFlowData", "Init", "Language.ini"))[0]);
             }
             finally
@@ -54,6 +55,7 @@ namespace FlowPulsePC.Tests
                 Assert.Equal("Configurar", Program.Get<ToolStripMenuItem>(form, "setupToolStripMenuItem").Text);
                 Program.Get<ToolStripMenuItem>(form, "englishToolStripMenuItem").PerformClick();
                 Assert.Equal("Setup", Program.Get<ToolStripMenuItem>(form, "setupToolStripMenuItem").Text);
+                Assert.Equal("m/s", Program.Get<Label>(form, "VolumetricText").Text);
             }
             finally
             {

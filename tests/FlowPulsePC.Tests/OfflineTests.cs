@@ -57,7 +57,9 @@ namespace FlowPulsePC.Tests
                     Assert.True(Program.PumpUntil(() => Replayer.CurFilesIndex == 1, 8000));
                     Assert.True(Program.PumpUntil(() => Replayer.ReplayerStatus == 0, 8000));
                     Assert.Equal("Replay finished", Program.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
-                    Assert.Equal("1.50", Program.Get<Label>(form, "FlowRateDisplay").Text);
+                    // The second file's last line (10:00:02, 2.25 m/s) is the last one shown.
+                    Assert.EndsWith("10:00:02", stamp.Text);
+                    Assert.Equal("2.3", Program.Get<Label>(form, "FlowRateDisplay").Text);
 
                     Program.Get<Button>(form, "ReplayButton").PerformClick();
                     Assert.Equal(2, Replayer.ReplayerStatus);
@@ -92,6 +94,14 @@ namespace FlowPulsePC.Tests
                     Assert.Equal("Date,Time,Velocity(m/s),Velocity_r(m/s),Velocity2(m/s),Signal Strength,Confidence", csv[1]);
                     Assert.Equal("2026-12-13,10:00:00,1.5,,,0.8,0.9", csv[2]);
                     Assert.Equal("Export finished.", dialogs.Last);
+
+                    // In Spanish the numbers keep their decimal point, so each row keeps its 7 fields.
+                    Program.Get<ToolStripMenuItem>(form, "newLanguageToolStripMenuItem").PerformClick();
+                    Program.Get<ToolStripMenuItem>(form, "exportDataCsvToolStripMenuItem").PerformClick();
+                    string[] spanish = File.ReadAllLines(Path.ChangeExtension(mlg, ".csv"));
+                    Assert.Equal(csv.Skip(2), spanish.Skip(2));
+                    Assert.All(spanish.Skip(1), row => Assert.Equal(7, row.Split(',').Length));
+                    Program.Get<ToolStripMenuItem>(form, "englishToolStripMenuItem").PerformClick();
 
                     Program.Get<ToolStripMenuItem>(form, "clearFlowRecordChartToolStripMenuItem").PerformClick();
                     Assert.All(FlowPulse.MyPoints3, p => Assert.Equal(0, p.Y));
