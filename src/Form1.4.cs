@@ -456,6 +456,7 @@ namespace FlowPulsePC
                             }
                             else if (FlowPulse.SimFlowChanged)
                             {
+                                // Real flow (mode 0) sends "/p288:0" in one tick.
                                 // Simulated flow takes three ticks, stepped by
                                 // SimFlowChangedSwitch 0, 1, 2. It sends "/p288:1", then "/p289"
                                 // with 0 for mode 1 or 4000 for mode 2, and then reads back
@@ -464,6 +465,8 @@ namespace FlowPulsePC
                                 if (FlowPulse.SimFlowMode == 0)
                                 {
                                     _str = "/p288:0\r";
+                                    myComPort.Write(_str);
+                                    FlowPulse.SimFlowChanged = false;
                                     FlowPulse.UserConfirmSaveSetting = false;
                                 }
                                 else if ((FlowPulse.SimFlowMode == 1) && (FlowPulse.SimFlowChangedSwitch == 0))

@@ -95,7 +95,6 @@ namespace FlowPulsePC
                 {
                     continue;
                 }
-                ComPortSettings.WorkingString = line;
                 FlowPulse.ConnCheck = 0;
                 bool paramList = line.Contains("\n") && line.EndsWith("^");
                 if (ComPortSettings.ConnStatus <= -2 && ComPortSettings.ConnStatus >= -8)
@@ -122,6 +121,8 @@ namespace FlowPulsePC
                 }
                 else if (ComPortSettings.ConnStatus == 1 && line.StartsWith("/p") && line.Contains(":"))
                 {
+                    // Get and Clear look for their echo here; a data line must not replace it.
+                    ComPortSettings.WorkingString = line;
                     FlowPulse.ParamReplyString = line;
                     FlowPulse.ProcessParamReplyFlag = true;
                 }

@@ -153,7 +153,9 @@ namespace FlowMeterDevice
                     if (a == 299 && v == 9) { Reboot(); return; }
                     if (a == 297 && v == 7) { FactoryDefaults(); Reboot(); return; }
                     if (a == 280) { int level; v = AccessCodes.TryGetValue(v, out level) ? level : 0; }
-                    lock (Gate) Param[a] = v;
+                    // A negative damping comes with each change of simulation mode (288/289): it is
+                    // a command, and the damping held stays.
+                    if (a != 109 || v >= 0) lock (Gate) Param[a] = v;
                     Console.WriteLine("set " + a + ":" + v);
                     Send("/p" + a + ":" + v);
                 }

@@ -21,7 +21,7 @@ namespace FlowPulsePC.Tests
         [Fact]
         public void TypeTwoAtLevelTwoGetsClearsAndCalibrates()
         {
-            using (Device device = new Device("--type2", "--no-stream"))
+            using (Device device = new Device("--type2"))
             using (Dialogs dialogs = new Dialogs { Typed = "2222" })
             {
                 Form1 form = Program.Start(device.Dir);
@@ -38,6 +38,8 @@ namespace FlowPulsePC.Tests
                     Program.Get<Button>(form, "CalibrateButton").PerformClick();
                     Assert.True(Program.PumpUntil(() => dialogs.Last == "The device is calibrated.", 6000), dialogs.Last);
 
+                    // The device streams a data line a second meanwhile; Get and Clear still
+                    // cover all of 270-279.
                     Program.Get<Button>(form, "ClearButton").PerformClick();
                     Assert.Contains("set 279:0", Log(device));
                     get.PerformClick();

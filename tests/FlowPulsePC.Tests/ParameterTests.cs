@@ -110,6 +110,39 @@ namespace FlowPulsePC.Tests
         }
 
         [Fact]
+        public void RealFlowAfterSimulatedFlowReachesTheDeviceAndTheSaveEnds()
+        {
+            using (Device device = new Device())
+            using (Dialogs dialogs = new Dialogs { Typed = "2222" })
+            {
+                Form1 form = Program.Start(device.Dir);
+                try
+                {
+                    Device.Connect(form);
+                    Program.Get<TabControl>(form, "TabControl").SelectedTab = Program.Get<TabPage>(form, "ParamTab");
+                    Program.Get<ComboBox>(form, "AccessLevelCombo").SelectedIndex = 1;
+                    Assert.True(Program.PumpUntil(() => FlowPulse.AccessLevel == 2, 8000));
+                    Button userSet = Program.Get<Button>(form, "UserSetButton");
+                    Form4 saving = Program.Get<Form4>(form, "SaveParamFormHandle");
+                    string log = Path.Combine(device.Dir, ".flowmeter.log");
+                    foreach (int mode in new[] { 1, 0 })
+                    {
+                        Program.Get<ComboBox>(form, "SimFlowCombo").SelectedIndex = mode;
+                        Assert.True(Program.PumpUntil(() => File.ReadAllText(log).Contains("set 288:" + mode), 8000), "mode " + mode);
+                        Assert.True(Program.PumpUntil(() => !FlowPulse.UserConfirmSaveSetting, 8000));
+                        userSet.PerformClick();
+                        Assert.True(Program.PumpUntil(() => userSet.Enabled && !saving.Visible, 8000), "mode " + mode);
+                    }
+                    Assert.False(FlowPulse.SimFlowChanged);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
         public void DefaultBoxRestoresTheShippedDefault()
         {
             using (Device device = new Device())
