@@ -454,26 +454,8 @@ namespace FlowPulsePC
                         ParamAddressBox.Text = Convert.ToString(i);
                         FlowPulse.CurParamAddress = i;
                         System.Threading.Thread.Sleep(1000);
-                        // Reads only what arrived during the wait (Mono's Read blocks even for
-                        // none). A reply that is still incomplete stays in HoldingString until a
-                        // terminator shows up on a later pass.
-                        int bytes = (myComPort.BytesToRead > 0) ? myComPort.Read(ComPortSettings.ByteBuffer, 0, (int)myComPort.BytesToRead) : 0;
-
-                        // HoldingString collects bytes across reads. Only the text before the
-                        // first ComTerminator becomes WorkingString, with NUL characters stripped.
-                        ComPortSettings.HoldingString = ComPortSettings.HoldingString + Encoding.ASCII.GetString(ComPortSettings.ByteBuffer, 0, bytes);
-                        if (ComPortSettings.HoldingString.IndexOf(ComPortSettings.ComTerminator) > -1)
-                        {
-                            ComPortSettings.WorkingString = ComPortSettings.HoldingString.Substring(0, ComPortSettings.HoldingString.IndexOf(ComPortSettings.ComTerminator));
-                            ComPortSettings.WorkingString = ComPortSettings.WorkingString.Replace("\0", String.Empty);
-                            // The rest after the terminator is kept for the next address, so
-                            // replies split across reads are not lost.
-                            ComPortSettings.HoldingString = ComPortSettings.HoldingString.Substring(ComPortSettings.HoldingString.IndexOf(ComPortSettings.ComTerminator) + 1); //one character after terminator
-                            if (ComPortSettings.WorkingString.Length > 0)   //if the length of the string desired is greater than 0, display it
-                            {
-                                ComPortSettings.newString = true;
-                            }
-                        }
+                        // Meanwhile the data handler reads the port and keeps the reply in
+                        // WorkingString.
 
                         // The reply to the last address, 279, is read but neither checked nor
                         // shown.
@@ -615,20 +597,6 @@ namespace FlowPulsePC
                         ParamAddressBox.Text = Convert.ToString(i);
                         FlowPulse.CurParamAddress = i;
                         System.Threading.Thread.Sleep(1000);
-                        int bytes = (myComPort.BytesToRead > 0) ? myComPort.Read(ComPortSettings.ByteBuffer, 0, (int)myComPort.BytesToRead) : 0;
-
-                        ComPortSettings.HoldingString = ComPortSettings.HoldingString + Encoding.ASCII.GetString(ComPortSettings.ByteBuffer, 0, bytes);
-                        if (ComPortSettings.HoldingString.IndexOf(ComPortSettings.ComTerminator) > -1)
-                        {
-                            ComPortSettings.WorkingString = ComPortSettings.HoldingString.Substring(0, ComPortSettings.HoldingString.IndexOf(ComPortSettings.ComTerminator));
-                            ComPortSettings.WorkingString = ComPortSettings.WorkingString.Replace("\0", String.Empty);
-                            ComPortSettings.HoldingString = ComPortSettings.HoldingString.Substring(ComPortSettings.HoldingString.IndexOf(ComPortSettings.ComTerminator) + 1); //one character after terminator
-                            if (ComPortSettings.WorkingString.Length > 0)   //if the length of the string desired is greater than 0, display it
-                            {
-                                ComPortSettings.newString = true;
-                            }
-                        }
-
                         if (i != 279)
                         {
                             if (ComPortSettings.WorkingString.Contains("/p" + Convert.ToString(i)) == true)

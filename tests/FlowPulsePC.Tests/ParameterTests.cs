@@ -20,6 +20,15 @@ namespace FlowPulsePC.Tests
             return value.Text;
         }
 
+        /// <summary>Connects, shows the Parameters tab and enters level 2 (the dialogs answer 2222).</summary>
+        static void ConnectAtLevelTwo(Form1 form, Dialogs dialogs)
+        {
+            Device.Connect(form);
+            Program.Get<TabControl>(form, "TabControl").SelectedTab = Program.Get<TabPage>(form, "ParamTab");
+            Program.Get<ComboBox>(form, "AccessLevelCombo").SelectedIndex = 1;
+            Assert.True(Program.PumpUntil(() => FlowPulse.AccessLevel == 2, 8000), Program.Get<TextBox>(form, "ParamBox").Text + "|" + string.Join("|", dialogs.Seen));
+        }
+
         [Fact]
         public void ParameterTabQueriesAndSendsWithTerminalAndDebugLog()
         {
@@ -70,11 +79,8 @@ namespace FlowPulsePC.Tests
                 Form1 form = Program.Start(device.Dir);
                 try
                 {
-                    Device.Connect(form);
-                    Program.Get<TabControl>(form, "TabControl").SelectedTab = Program.Get<TabPage>(form, "ParamTab");
                     // Level 2 enables the flow limits.
-                    Program.Get<ComboBox>(form, "AccessLevelCombo").SelectedIndex = 1;
-                    Assert.True(Program.PumpUntil(() => FlowPulse.AccessLevel == 2, 8000), Program.Get<TextBox>(form, "ParamBox").Text + "|" + string.Join("|", dialogs.Seen));
+                    ConnectAtLevelTwo(form, dialogs);
                     Button userSet = Program.Get<Button>(form, "UserSetButton");
                     Program.PumpUntil(() => userSet.Enabled && !FlowPulse.UserConfirmSaveSetting, 4000);
                     Assert.True(Program.Get<TextBox>(form, "FlowLowBox").Enabled);
@@ -118,10 +124,7 @@ namespace FlowPulsePC.Tests
                 Form1 form = Program.Start(device.Dir);
                 try
                 {
-                    Device.Connect(form);
-                    Program.Get<TabControl>(form, "TabControl").SelectedTab = Program.Get<TabPage>(form, "ParamTab");
-                    Program.Get<ComboBox>(form, "AccessLevelCombo").SelectedIndex = 1;
-                    Assert.True(Program.PumpUntil(() => FlowPulse.AccessLevel == 2, 8000));
+                    ConnectAtLevelTwo(form, dialogs);
                     Button userSet = Program.Get<Button>(form, "UserSetButton");
                     Form4 saving = Program.Get<Form4>(form, "SaveParamFormHandle");
                     string log = Path.Combine(device.Dir, ".flowmeter.log");
