@@ -325,9 +325,9 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                         BuildMessage(ComPortSettings.MBID, (byte)6, ComPortSettings.MBRegister, ComPortSettings.MBValue, ref myMB);
                         myComPort.Write(myMB, (int)0, (int)8);
                         // A normal reply to function 6 echoes the request, so eight bytes are
-                        // read. Each one-byte Read blocks until a byte arrives. ReadTimeout is not
-                        // set on this new port, so with the default infinite timeout the handler
-                        // waits until all eight bytes have come.
+                        // read. Each one-byte Read waits up to a second for its byte; a silent
+                        // device or a short reply ends in the serial port error below.
+                        myComPort.ReadTimeout = 1000;
                         for (i = 0; i < 8; i++) //byte i:0->7
                         {
                             myComPort.Read(myMB0, i, 1);

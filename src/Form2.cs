@@ -444,27 +444,53 @@ namespace FlowPulsePC
         /// <summary>
         /// Convert.ToByte throws FormatException on empty or non-numeric text. It throws
         /// OverflowException above 255, which the three-character limit still allows (up to 999).
+        /// Either is told, and the box goes back to the ID held.
         /// </summary>
         private void MBID_Leave(object sender, EventArgs e)
         {
-            ComPortSettings.MBID = Convert.ToByte(this.MBID.Text);
+            try
+            {
+                ComPortSettings.MBID = Convert.ToByte(this.MBID.Text);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(MyLanguage.Phrases[149]);
+                this.MBID.Text = ComPortSettings.MBID.ToString();
+            }
         }
 
         /// <summary>
         /// Three characters allow 0..999, which always fits UInt16. Empty or non-numeric text
-        /// throws FormatException.
+        /// throws FormatException, which is told, and the box goes back to the register held.
         /// </summary>
         private void RegisterBox_Leave(object sender, EventArgs e)
         {
-            ComPortSettings.MBRegister = Convert.ToUInt16(this.RegisterBox.Text);
+            try
+            {
+                ComPortSettings.MBRegister = Convert.ToUInt16(this.RegisterBox.Text);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(MyLanguage.Phrases[150]);
+                this.RegisterBox.Text = ComPortSettings.MBRegister.ToString();
+            }
         }
 
         /// <summary>
-        /// Five characters allow up to 99999. Values above 65535 throw OverflowException.
+        /// Five characters allow up to 99999. Values above 65535 throw OverflowException, and
+        /// empty text FormatException; either is told, and the box goes back to the value held.
         /// </summary>
         private void ValueBox_Leave(object sender, EventArgs e)
         {
-            ComPortSettings.MBValue = Convert.ToUInt16(this.ValueBox.Text);
+            try
+            {
+                ComPortSettings.MBValue = Convert.ToUInt16(this.ValueBox.Text);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(MyLanguage.Phrases[124]);
+                this.ValueBox.Text = ComPortSettings.MBValue.ToString();
+            }
         }
 
         /// <summary>

@@ -47,8 +47,10 @@ namespace FlowPulsePC
             prompt.ShowDialog();
             textBox.Focus();
             // A form shown with ShowDialog is hidden on close, not disposed, so the text box still
-            // holds the typed text here.
-            return textBox.Text;
+            // holds the typed text here. It is read before the form and its controls are disposed.
+            string typed = textBox.Text;
+            prompt.Dispose();
+            return typed;
         }
 
         private void CheckKeys(object sender, KeyPressEventArgs e)

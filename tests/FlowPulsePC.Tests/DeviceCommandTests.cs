@@ -158,6 +158,12 @@ namespace FlowPulsePC.Tests
                     Device.OnShown(Program.Get<Form2>(form, "SPFormHandle3"), dialog =>
                     {
                         dialog.ComPort_Combo.SelectedIndex = 2;
+                        // An ID above 255 and an empty value are told and put back.
+                        dialog.Controls["MBID"].Text = "300";
+                        dialog.Controls["ValueBox"].Text = "";
+                        dialog.Controls["MBID"].Focus();
+                        dialog.Controls["ValueBox"].Focus();
+                        dialog.Controls["MBID"].Focus();
                         dialog.Controls["RegisterBox"].Text = "120";
                         dialog.Controls["ValueBox"].Text = "7";
                         dialog.Controls["RegisterBox"].Focus();
@@ -168,6 +174,17 @@ namespace FlowPulsePC.Tests
                     Assert.Contains("modbus 120:7", Log(device));
                     Assert.Equal("Sent: 7E-06-00-78-00-07-" , dialogs.Last.Substring(0, 24));
                     Assert.True(dialogs.Last.Contains("Received: 7E-06-00-78-00-07-"), dialogs.Last);
+                    Assert.Contains("The Modbus ID must be from 0 to 255.", dialogs.Seen);
+                    Assert.Contains("The value must be from 0 to 65535.", dialogs.Seen);
+
+                    // A silent device is a serial port error, not a wait without end.
+                    device.Silence();
+                    Device.OnShown(Program.Get<Form2>(form, "SPFormHandle3"), dialog => dialog.ComPort_Combo.SelectedIndex = 2);
+                    using (new System.Threading.Timer(_ => device.Dispose(), null, 15000, System.Threading.Timeout.Infinite))
+                    {
+                        Program.Get<ToolStripMenuItem>(form, "writeModbusRegisterToolStripMenuItem").PerformClick();
+                    }
+                    Assert.Equal("Serial port error.", dialogs.Last);
                 }
                 finally
                 {
