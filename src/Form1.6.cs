@@ -115,12 +115,13 @@ namespace FlowPulsePC
                             {
                                 // A field that fails to convert repeats the previous point, or
                                 // writes -110 at index 0, without advancing myCount. The next good
-                                // field then overwrites that slot.
-                                if (myCount > 0)
+                                // field then overwrites that slot. Points past the end of the
+                                // buffer are dropped, and the fields after the trace still parse.
+                                if ((myCount > 0) && (myCount < Trace.Length))
                                 {
                                     Trace[myCount] = Trace[myCount - 1];
                                 }
-                                else
+                                else if (myCount == 0)
                                 {
                                     Trace[myCount] = -110;
                                 }
@@ -256,12 +257,12 @@ namespace FlowPulsePC
                                     tempPipeID = Convert.ToSingle(TempString, System.Globalization.CultureInfo.InvariantCulture);
                                     // The '-' in front of a negative value is itself the pipe-size
                                     // delimiter, so it never reaches TempString. The sign is found
-                                    // instead by looking five characters back from the '~'. That
-                                    // only lines up when the number is exactly four characters
-                                    // long: in "-1.23~" the '-' sits at i - 5. If '~' falls within
-                                    // the first five characters, the index is negative, the throw
-                                    // is caught, and abs_flow keeps its previous value.
-                                    if (InputString[i - 5] == '-')
+                                    // instead in the character just before the number: in "-1.23~"
+                                    // and "-12.35~" alike. A '-' that follows a digit ends a pipe
+                                    // size, as in "100-1.23~", and is no sign. If the number starts
+                                    // the string, the index is negative, the throw is caught, and
+                                    // abs_flow keeps its previous value.
+                                    if ((InputString[i - TempString.Length - 1] == '-') && ((i - TempString.Length - 1 == 0) || !Char.IsDigit(InputString[i - TempString.Length - 2])))
                                     {
                                         tempPipeID = -tempPipeID;
                                     }
@@ -688,11 +689,11 @@ namespace FlowPulsePC
                             }
                             catch (System.Exception) // if exception, which is to say that the trace part of the string has become corrupted....
                             {
-                                if (myCount > 0)
+                                if ((myCount > 0) && (myCount < Trace.Length))
                                 {
                                     Trace[myCount] = Trace[myCount - 1];
                                 }
-                                else
+                                else if (myCount == 0)
                                 {
                                     Trace[myCount] = -110;
                                 }
@@ -802,9 +803,9 @@ namespace FlowPulsePC
                                 if (FlowPulse.MicroFlowType == 2)
                                 {
                                     tempPipeID = Convert.ToSingle(TempString, System.Globalization.CultureInfo.InvariantCulture);
-                                    // Same five-character look-back for the sign as in the first
-                                    // layout. Keep both in step.
-                                    if (InputString[i - 5] == '-')
+                                    // Same look-back for the sign as in the first layout. Keep both
+                                    // in step.
+                                    if ((InputString[i - TempString.Length - 1] == '-') && ((i - TempString.Length - 1 == 0) || !Char.IsDigit(InputString[i - TempString.Length - 2])))
                                     {
                                         tempPipeID = -tempPipeID;
                                     }

@@ -60,15 +60,16 @@ namespace FlowPulsePC
                         // Read the whole old record file into memory
                         DataFileConverter.CSVDataFile = DataFileConverter.CurFile;
 
-                        // Replace acts on every occurrence in the whole path, not only the
-                        // extension. The .txt test runs before the .mlg one.
-                        if (DataFileConverter.CSVDataFile.Contains(@".txt"))
+                        // The extension is matched in any case, as the dialog lists "LOG.MLG"
+                        // too, and only the extension is replaced, so the log itself is never
+                        // the target. The .txt test runs before the .mlg one.
+                        if (DataFileConverter.CSVDataFile.ToLower().Contains(@".txt"))
                         {
-                            DataFileConverter.CSVDataFile = DataFileConverter.CSVDataFile.Replace(@".txt", @".csv");
+                            DataFileConverter.CSVDataFile = Path.ChangeExtension(DataFileConverter.CSVDataFile, @".csv");
                         }
-                        else if (DataFileConverter.CSVDataFile.Contains(@".mlg"))
+                        else if (DataFileConverter.CSVDataFile.ToLower().Contains(@".mlg"))
                         {
-                            DataFileConverter.CSVDataFile = DataFileConverter.CSVDataFile.Replace(@".mlg", @".csv");
+                            DataFileConverter.CSVDataFile = Path.ChangeExtension(DataFileConverter.CSVDataFile, @".csv");
                         }
 
 

@@ -103,6 +103,20 @@ namespace FlowPulsePC.Tests
                     Assert.All(spanish.Skip(1), row => Assert.Equal(7, row.Split(',').Length));
                     Program.Get<ToolStripMenuItem>(form, "englishToolStripMenuItem").PerformClick();
 
+                    // An upper-case log is exported beside itself and kept. A line with more trace
+                    // points than the buffer holds still gives its row; a signed type-2 flow keeps
+                    // its sign whatever its length, and a pipe size before it gives none.
+                    string upper = Recording(dir, "FlowPulse-SITE2-13-12-2026-10-05.MLG",
+                        string.Concat(Enumerable.Repeat("10.0,", 1100)) + Line2,
+                        "50^130!0.85&1.20$1.05?-12.50~0.80@0.90#100-1+1[1]2000>SITE2<20261213100004=",
+                        "50^130!0.85&1.20$1.05?100-1.25~0.80@0.90#100-1+1[1]2000>SITE2<20261213100006=",
+                        Line1);
+                    dialogs.Files = new[] { upper };
+                    Program.Get<ToolStripMenuItem>(form, "exportDataCsvToolStripMenuItem").PerformClick();
+                    Assert.Equal(4, File.ReadAllLines(upper).Length);
+                    Assert.Equal(new[] { "2026-12-13,10:00:02,2.25,,,0.7,0.85", "2026-12-13,10:00:04,1.2,-12.5,0.85,0.8,0.9", "2026-12-13,10:00:06,1.2,1.25,0.85,0.8,0.9" },
+                        File.ReadAllLines(Path.ChangeExtension(upper, ".csv")).Skip(2).Take(3));
+
                     Program.Get<ToolStripMenuItem>(form, "clearFlowRecordChartToolStripMenuItem").PerformClick();
                     Assert.All(FlowPulse.MyPoints3, p => Assert.Equal(0, p.Y));
                 }
