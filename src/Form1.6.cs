@@ -1190,15 +1190,19 @@ namespace FlowPulsePC
             {
                 try
                 {
-                    // Stored before the range check, so a rejected number such as 350 still stays
-                    // in CurParamAddress after the message.
-                    FlowPulse.CurParamAddress = Convert.ToInt32(ParamAddressBox.Text);
+                    // Stored only after the range check, so a rejected number such as 350 leaves
+                    // CurParamAddress as it was.
+                    int address = Convert.ToInt32(ParamAddressBox.Text);
                     // Addresses run from 0 to 299.
-                    if ((FlowPulse.CurParamAddress < 0) || (FlowPulse.CurParamAddress > 299))
+                    if ((address < 0) || (address > 299))
                     {
                         MessageBox.Show(MyLanguage.Phrases[123]);
                         TabControl.SelectedTab = ParamTab;
                         ParamAddressBox.Focus();
+                    }
+                    else
+                    {
+                        FlowPulse.CurParamAddress = address;
                     }
                 }
                 catch (System.Exception)
@@ -1244,8 +1248,8 @@ namespace FlowPulsePC
             {
                 try
                 {
-                    FlowPulse.CurParamAddress = Convert.ToInt32(ParamAddressBox.Text);
-                    if ((FlowPulse.CurParamAddress < 0) || (FlowPulse.CurParamAddress > 299))
+                    int address = Convert.ToInt32(ParamAddressBox.Text);
+                    if ((address < 0) || (address > 299))
                     {
                         MessageBox.Show(MyLanguage.Phrases[123]);
                         TabControl.SelectedTab = ParamTab;
@@ -1253,6 +1257,7 @@ namespace FlowPulsePC
                     }
                     else
                     {
+                        FlowPulse.CurParamAddress = address;
                         // A query is prepared only when ConnStatus is 1. Otherwise the user is
                         // told and neither the string nor the flag changes.
                         if (ComPortSettings.ConnStatus == 1)

@@ -58,6 +58,9 @@ namespace FlowPulsePC.Tests
                     Program.Call(form, "ParamAddressBox_Leave", null, EventArgs.Empty);
                     Program.Pump(300);
                     Assert.Equal("The address must be from 0 to 299.", dialogs.Last);
+                    // The rejected address is not the one queried next.
+                    Program.Get<Button>(form, "QueryParamButton").PerformClick();
+                    Assert.Equal("/p102\r", FlowPulse.MyParamQueryString);
                     Program.Get<TextBox>(form, "ParamValueBox").Text = "70000";
                     Program.Call(form, "ParamValueBox_KeyPress", null, new KeyPressEventArgs('\r'));
                     Program.Pump(300);
