@@ -168,12 +168,12 @@ namespace FlowPulsePC
                 // Pulsar
                 AppTypeCombo.Items.AddRange(new object[] { MyLanguage.Phrases[291], MyLanguage.Phrases[292] });
             }
-            // The saved index must be below the new item count, or this assignment throws
-            // ArgumentOutOfRangeException. There are 6 entries for MicroFlowType 2 at AccessLevel
-            // above 1, 5 at lower access and 2 for any other type. So an index of 5 saved at
-            // higher access, or 2 to 4 saved from a MicroFlowType 2 list, is out of range for the
-            // shorter lists. An index of -1 is always accepted.
-            AppTypeCombo.SelectedIndex = NumItems; 
+            // There are 6 entries for MicroFlowType 2 at AccessLevel above 1, 5 at lower access
+            // and 2 for any other type. A saved index past the end of the new list (5 saved at
+            // higher access, or 2 to 4 saved from a MicroFlowType 2 list) is not restored, as in
+            // ProcessMicroFlowType, and the combo is left with no selection.
+            if (NumItems < AppTypeCombo.Items.Count)
+                AppTypeCombo.SelectedIndex = NumItems; 
 
             label23.Text = MyLanguage.Phrases[62] + ":";
             label24.Text = MyLanguage.Phrases[63] + ":";
@@ -267,11 +267,11 @@ namespace FlowPulsePC
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-GB");
 
                 // label21 is moved only here and in the Spanish branch. Under German or Italian it
-                // keeps the position from the designer or from the last language applied.
-                // UserSetButton.Font is the reverse: this branch never sets it, so English keeps
-                // the size left by the previous language. A property changed in one branch has to
-                // be set in every branch for the result not to depend on the previous language.
+                // keeps the position from the designer or from the last language applied. A
+                // property changed in one branch has to be set in every branch for the result not
+                // to depend on the previous language.
                 label21.Location = new Point(520, 45);
+                UserSetButton.Font = new System.Drawing.Font("Verdana", (15 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
                 SetDecimalSymbol(1);    // Decimal point
             }

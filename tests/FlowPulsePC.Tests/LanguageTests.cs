@@ -56,9 +56,21 @@ namespace FlowPulsePC.Tests
                 Program.Get<ToolStripMenuItem>(form, "englishToolStripMenuItem").PerformClick();
                 Assert.Equal("Setup", Program.Get<ToolStripMenuItem>(form, "setupToolStripMenuItem").Text);
                 Assert.Equal("m/s", Program.Get<Label>(form, "VolumetricText").Text);
+
+                // An application type of a type-2 meter's list that the next list lacks is left
+                // unselected when the language is applied again.
+                ComboBox appType = Program.Get<ComboBox>(form, "AppTypeCombo");
+                FlowPulse.MicroFlowType = 2;
+                Program.Get<ToolStripMenuItem>(form, "newLanguageToolStripMenuItem").PerformClick();
+                appType.SelectedIndex = 3;
+                FlowPulse.MicroFlowType = 0;
+                Program.Get<ToolStripMenuItem>(form, "englishToolStripMenuItem").PerformClick();
+                Assert.Equal(2, appType.Items.Count);
+                Assert.Equal(-1, appType.SelectedIndex);
             }
             finally
             {
+                FlowPulse.MicroFlowType = 0;
                 form.Close();
             }
         }
