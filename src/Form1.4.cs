@@ -145,9 +145,10 @@ namespace FlowPulsePC
                 else
                 {
                     // In 485 mode, once ConnCheck has counted at least one interval and nothing is
-                    // pending, a hello is queued and marked as pending. The "?" itself is written
-                    // near the end of this block.
-                    if (((ComPortSettings.Mode == 232) && (FlowPulse.ConnCheck == 3)) || ((ComPortSettings.Mode == 485) && (FlowPulse.ConnCheck > 0) && (!FlowPulse.WaitingHDReply)))
+                    // pending, a hello is queued and marked as pending. In 232 mode the device
+                    // streams by itself, so the hello goes out only at the last count before the
+                    // watchdog drops the link. The "?" itself is written near the end of this block.
+                    if (((ComPortSettings.Mode == 232) && (FlowPulse.ConnCheck == 2)) || ((ComPortSettings.Mode == 485) && (FlowPulse.ConnCheck > 0) && (!FlowPulse.WaitingHDReply)))
                     {
                         FlowPulse.HelloMsgFlag = 1;
                         FlowPulse.WaitingHDReply = true;
@@ -1199,10 +1200,15 @@ namespace FlowPulsePC
                         // up and returns to the search. The port keeps PortNameStatus 1, so the
                         // next scan skips it and moves on to the next candidate.
                         FlowPulse.HandShakeWait++;
-                        if (myComPort.IsOpen)
+                        try
                         {
-                            myComPort.Write("?");
+                            if (myComPort.IsOpen)
+                            {
+                                myComPort.Write("?");
+                            }
                         }
+                        catch (Exception)
+                        { }
 
                         if (FlowPulse.HandShakeWait > 1)
                         {

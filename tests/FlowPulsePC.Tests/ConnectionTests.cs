@@ -90,6 +90,12 @@ namespace FlowPulsePC.Tests
                     Device.Connect(form);
                     device.Silence();
                     Assert.True(Program.PumpUntil(() => ComPortSettings.ConnStatus != 1, 15000));
+
+                    // The search goes on; a port that goes away while the greetings wait for an
+                    // answer ends that try, and the search goes back to its start.
+                    Assert.True(Program.PumpUntil(() => ComPortSettings.ConnStatus == -8 && FlowPulse.HandShakeWait == 0, 15000), "state " + ComPortSettings.ConnStatus);
+                    device.Dispose();
+                    Assert.True(Program.PumpUntil(() => ComPortSettings.ConnStatus == 0, 8000), "state " + ComPortSettings.ConnStatus);
                 }
                 finally
                 {
