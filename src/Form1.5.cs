@@ -143,16 +143,11 @@ namespace FlowPulsePC
             {
                 try
                 {
-                    // Both subfolders must be created before any folder name changes, so a failure
+                    // Both subfolders are created and the chosen path is saved, by overwriting
+                    // ComPortSettings.FileName2, before any folder name changes, so a failure
                     // here leaves all names as they were.
                     System.IO.Directory.CreateDirectory(fd.SelectedPath + "\\Debug");
                     System.IO.Directory.CreateDirectory(fd.SelectedPath + "\\Param");
-                    Recorder.FolderName = fd.SelectedPath;
-                    Replayer.FolderName = fd.SelectedPath;
-                    ParamFile.FolderName = fd.SelectedPath + "\\Param";
-                    // The chosen path is saved by overwriting ComPortSettings.FileName2. If this
-                    // write throws, Recorder, Replayer and ParamFile already use the new folder
-                    // but MyWorkFolder keeps the old one.
                     using (StreamWriter sw = new StreamWriter(ComPortSettings.FolderName + "\\" + ComPortSettings.FileName2, false))
                     {
                         // Add some text to the file.
@@ -160,11 +155,14 @@ namespace FlowPulsePC
                         sw.Close();
                         sw.Dispose();
                     }
+                    Recorder.FolderName = fd.SelectedPath;
+                    Replayer.FolderName = fd.SelectedPath;
+                    ParamFile.FolderName = fd.SelectedPath + "\\Param";
                     FlowPulse.MyWorkFolder = fd.SelectedPath;
                 }
                 catch
                 {
-                    ;
+                    MessageBox.Show(MyLanguage.Phrases[97] + ": " + fd.SelectedPath + ".  " + MyLanguage.Phrases[98]);
                 }
             }
 
@@ -466,10 +464,9 @@ namespace FlowPulsePC
                     OpenFD.Filter = "Data (MicroFlow-*.txt, **.mlg)|*.txt;*.mlg";
                     OpenFD.Multiselect = true;
                     OpenFD.RestoreDirectory = false;
-                    // The dialog result is not checked; cancelling leaves FileNames empty, which
+                    // A cancelled dialog chooses nothing, whatever was chosen before, which
                     // takes the else branch below.
-                    OpenFD.ShowDialog();
-                    Replayer.ChosenFiles = OpenFD.FileNames;
+                    Replayer.ChosenFiles = (OpenFD.ShowDialog() == DialogResult.OK) ? OpenFD.FileNames : new string[0];
                     if (Replayer.ChosenFiles.Length != 0)
                     {
                         try
@@ -829,10 +826,10 @@ namespace FlowPulsePC
                     else
                     {
                         inFileName = inFileName.Substring(inFileName.IndexOf("-") + 1);
-                        // For a .csv name the extension is never "txt", so this test always passes
-                        // and the segment after the first '-' is always taken as SiteID.
-                        if (inFileName.Split('-').Length - 1 > 5 ||
-                            !inFileName.Substring(inFileName.LastIndexOf(".") + 1).Equals("txt", StringComparison.InvariantCultureIgnoreCase))
+                        // A .csv name has no seconds, so "13-12-2026-10-5.csv" has four dashes and
+                        // more than four means a site segment comes first, as in
+                        // "Site-13-12-2026-10-5.csv".
+                        if (inFileName.Split('-').Length - 1 > 4)
                         {
                             SiteID = inFileName.Substring(0, inFileName.IndexOf("-"));
                             inFileName = inFileName.Substring(inFileName.IndexOf("-") + 1);

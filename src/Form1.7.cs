@@ -36,12 +36,12 @@ namespace FlowPulsePC
             if(FlowPulse.MicroFlowType==2){
                 sss =" "+MyLanguage.Phrases[314]+":   " + FlowPulse.FlowPulseFirmwareVersion + TypeString + "\n "+MyLanguage.Phrases[315]+":   " + FlowPulse.FlowPulseDefFileVersion
                  + "\n "+MyLanguage.Phrases[316]+":   " + FlowPulse.FlowPulseHardwareVersion + "\n "+MyLanguage.Phrases[200]+":   "
-                + (FlowPulse.FlowPulseSerialLow + FlowPulse.FlowPulseSerialHigh * 65535).ToString("D10") + "\n\n "+MyLanguage.Phrases[196];    
+                + (FlowPulse.FlowPulseSerialLow + FlowPulse.FlowPulseSerialHigh * 65536).ToString("D10") + "\n\n "+MyLanguage.Phrases[196];    
             }
             else{
                 sss =" "+MyLanguage.Phrases[197]+":   " + FlowPulse.FlowPulseFirmwareVersion + TypeString + "\n "+MyLanguage.Phrases[198]+":   " + FlowPulse.FlowPulseDefFileVersion
                  + "\n "+MyLanguage.Phrases[199]+":   " + FlowPulse.FlowPulseHardwareVersion + "\n "+MyLanguage.Phrases[200]+":   "
-                + (FlowPulse.FlowPulseSerialLow + FlowPulse.FlowPulseSerialHigh * 65535).ToString("D10") + "\n\n "+MyLanguage.Phrases[196];
+                + (FlowPulse.FlowPulseSerialLow + FlowPulse.FlowPulseSerialHigh * 65536).ToString("D10") + "\n\n "+MyLanguage.Phrases[196];
             }
             MessageBox.Show(sss, MyLanguage.Phrases[127], MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
@@ -79,8 +79,8 @@ namespace FlowPulsePC
                 OpenFD.RestoreDirectory = false;
                 OpenFD.Filter = "(Param*.txt, CSVParam*.csv, *.mpr)|*Param*.txt; CSVParam*.csv; *.mpr";
                 OpenFD.Multiselect = false;
-                OpenFD.ShowDialog();
-                ParamFile.ChosenFile = OpenFD.FileName;
+                // A cancelled dialog chooses nothing, whatever was chosen before.
+                ParamFile.ChosenFile = (OpenFD.ShowDialog() == DialogResult.OK) ? OpenFD.FileName : "";
                 ParamFile.LoadParamString = "/L";
                 // An empty file name means nothing was chosen, so the load is skipped.
                 if (ParamFile.ChosenFile.Length > 3)
@@ -172,7 +172,10 @@ namespace FlowPulsePC
                             MessageBox.Show(MyLanguage.Phrases[130]);
                         }
                     }
-                    catch (Exception) {  }
+                    catch (Exception)
+                    {
+                        MessageBox.Show(MyLanguage.Phrases[122], MyLanguage.Phrases[235]);
+                    }
                 }
 
             }
@@ -229,7 +232,10 @@ namespace FlowPulsePC
                         UpdatePipeID(FlowPulse.LengthUnit);
                     }
                 }
-                catch (Exception) { }
+                catch (Exception)
+                {
+                    MessageBox.Show(MyLanguage.Phrases[115]);
+                }
 
             }
         }
@@ -301,7 +307,7 @@ namespace FlowPulsePC
             // change is cleared.
             if (FlowPulse.UnitVol != (UnitVolumeCombo.SelectedIndex + 1) && ComPortSettings.ConnStatus == 1)
             {
-                FlowPulse.UnitVolString = UnitVolumeCombo.SelectedText;
+                FlowPulse.UnitVolString = UnitVolumeCombo.Text;
                 FlowPulse.UnitVolChanged = true;
 
                 UpdatePipeID(FlowPulse.LengthUnit);
@@ -679,8 +685,7 @@ namespace FlowPulsePC
                     SetupString = SetupString.Insert(SetupString.Length, FlowPulse.UnitTime.ToString() + "]");
                     SetupString = SetupString.Insert(SetupString.Length, RecordTimer.Interval.ToString() + ">");
                     SetupString = SetupString.Insert(SetupString.Length, FlowPulse.SiteID + "<");
-                    SetupString = SetupString.Insert(SetupString.Length, System.DateTime.Now.Year.ToString("0000") + System.DateTime.Now.Month.ToString("00") + System.DateTime.Now.Day.ToString("00") + System.DateTime.Now.Hour.ToString("00") + System.DateTime.Now.Minute.ToString("00") +
-                                        System.DateTime.Now.Second.ToString("00") + "=");
+                    SetupString = SetupString.Insert(SetupString.Length, System.DateTime.Now.ToString("yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture) + "=");
 
                     using (StreamWriter StreamWriterFile = new StreamWriter(Recorder.FileName, true))
                     {

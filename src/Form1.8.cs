@@ -29,9 +29,8 @@ namespace FlowPulsePC
             OpenFD.Filter = "Data (MicroFlow-*.txt, **.mlg)|*.txt;*.mlg";
             OpenFD.Multiselect = true;
             OpenFD.RestoreDirectory = false;
-            OpenFD.ShowDialog();
-
-            DataFileConverter.ChosenFiles = OpenFD.FileNames;
+            // A cancelled dialog chooses nothing, whatever was chosen before.
+            DataFileConverter.ChosenFiles = (OpenFD.ShowDialog() == DialogResult.OK) ? OpenFD.FileNames : new string[0];
 
             if (DataFileConverter.ChosenFiles.Length != 0)
             {
@@ -382,9 +381,8 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
             OpenFD.Filter = "Data (MicroFlow-*.txt, **.mlg)|*.txt;*.mlg";
             OpenFD.Multiselect = true;
             OpenFD.RestoreDirectory = false;
-            OpenFD.ShowDialog();
-
-            DataFileConverter.ChosenFiles = OpenFD.FileNames;
+            // A cancelled dialog chooses nothing, whatever was chosen before.
+            DataFileConverter.ChosenFiles = (OpenFD.ShowDialog() == DialogResult.OK) ? OpenFD.FileNames : new string[0];
 
             if (DataFileConverter.ChosenFiles.Length != 0)
             {
@@ -624,9 +622,8 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
             OpenFD.Filter = "Data (MicroFlow-*.txt, **.mlg)|*.txt;*.mlg";
             OpenFD.Multiselect = true;
             OpenFD.RestoreDirectory = false;
-            OpenFD.ShowDialog();
-
-            DataFileConverter.ChosenFiles = OpenFD.FileNames;
+            // A cancelled dialog chooses nothing, whatever was chosen before.
+            DataFileConverter.ChosenFiles = (OpenFD.ShowDialog() == DialogResult.OK) ? OpenFD.FileNames : new string[0];
 
             if (DataFileConverter.ChosenFiles.Length != 0)
             {

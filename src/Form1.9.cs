@@ -495,7 +495,7 @@ namespace FlowPulsePC
             }
             catch
             {
-
+                MessageBox.Show(MyLanguage.Phrases[156], MyLanguage.Phrases[235]);
             }
         }
 
@@ -521,6 +521,7 @@ namespace FlowPulsePC
         {
             Form5 AdminModeForm = new Form5(FlowPulse.adminmode);
             AdminModeForm.ShowDialog();
+            AdminModeForm.Dispose();
             // adminmode is read after the dialog closes. Values outside 0 to 4 fall back to 0,
             // which is customer mode.
             if (FlowPulse.adminmode > 4 || FlowPulse.adminmode < 0) { FlowPulse.adminmode = 0; }
@@ -618,7 +619,7 @@ namespace FlowPulsePC
             }
             catch
             {
-
+                MessageBox.Show(MyLanguage.Phrases[156], MyLanguage.Phrases[235]);
             }
         }
 
@@ -655,6 +656,7 @@ namespace FlowPulsePC
         {
             Form6 ScoringOptionsForm = new Form6(FlowPulse.max_score, FlowPulse.score_reduction);
             ScoringOptionsForm.ShowDialog();
+            ScoringOptionsForm.Dispose();
         }
 
         private void FlowRateDisplay_TextChanged(object sender, EventArgs e)
@@ -675,8 +677,9 @@ namespace FlowPulsePC
             // and 95% of its height (Mono draws no text taller than the label). For example, a
             // 200 x 50 box with text measuring 400 x 20 gives ratios of 0.495 and 2.375, so the
             // font shrinks to 0.495 of its size.
-            font = new Font(font.FontFamily, font.Size*Math.Min(widthRatio,heightRatio), font.Style);
-            FlowRateDisplay.Font = font;
+            // The replaced font is disposed, as nothing else holds it.
+            FlowRateDisplay.Font = new Font(font.FontFamily, font.Size*Math.Min(widthRatio,heightRatio), font.Style);
+            font.Dispose();
             FlowRateDisplay.ResumeLayout();
         }
 
@@ -693,8 +696,8 @@ namespace FlowPulsePC
             Size size = TextRenderer.MeasureText(RecordFlowRateDisplay.Text, font);
             float heightRatio = maxHeight / size.Height;
             float widthRatio = maxWidth / size.Width;
-            font = new Font(font.FontFamily, font.Size * Math.Min(widthRatio, heightRatio), font.Style);
-            RecordFlowRateDisplay.Font = font;
+            RecordFlowRateDisplay.Font = new Font(font.FontFamily, font.Size * Math.Min(widthRatio, heightRatio), font.Style);
+            font.Dispose();
             RecordFlowRateDisplay.ResumeLayout();
         }
 
@@ -711,8 +714,8 @@ namespace FlowPulsePC
             Size size = TextRenderer.MeasureText(RecordFlowRateDisplay2.Text, font);
             float heightRatio = maxHeight / size.Height;
             float widthRatio = maxWidth / size.Width;
-            font = new Font(font.FontFamily, font.Size * Math.Min(widthRatio, heightRatio), font.Style);
-            RecordFlowRateDisplay2.Font = font;
+            RecordFlowRateDisplay2.Font = new Font(font.FontFamily, font.Size * Math.Min(widthRatio, heightRatio), font.Style);
+            font.Dispose();
             RecordFlowRateDisplay2.ResumeLayout();
         }
 
@@ -729,8 +732,8 @@ namespace FlowPulsePC
             Size size = TextRenderer.MeasureText(TraceFlowRateDisplay.Text, font);
             float heightRatio = maxHeight / size.Height;
             float widthRatio = maxWidth / size.Width;
-            font = new Font(font.FontFamily, font.Size * Math.Min(widthRatio, heightRatio), font.Style);
-            TraceFlowRateDisplay.Font = font;
+            TraceFlowRateDisplay.Font = new Font(font.FontFamily, font.Size * Math.Min(widthRatio, heightRatio), font.Style);
+            font.Dispose();
             TraceFlowRateDisplay.ResumeLayout();
         }
 

@@ -440,11 +440,11 @@ namespace FlowPulsePC
 					}
 					if (FlowPulse.MicroFlowType == 2)
 					{
-						Replayer.FlowHistory[Recorder.FlowHistory.Length - 1] = FlowPulse.FlowVel_abs;
+						Replayer.FlowHistory[Recorder.FlowHistory.Length - 1] = Replayer.FlowVel_abs;
 					}
 					else
 					{
-						Replayer.FlowHistory[Replayer.FlowHistory.Length - 1] = FlowPulse.FlowVel;
+						Replayer.FlowHistory[Replayer.FlowHistory.Length - 1] = Replayer.FlowVel;
 					}
 
 					FlowPulse.MyLine3.Clear();
@@ -475,6 +475,7 @@ namespace FlowPulsePC
 						FlowPulse.FlowRate_abs = Replayer.FlowRate_abs;
 					}
 
+					System.Drawing.Font oldFont = FlowRateDisplay.Font;
 					if (FlowPulse.MicroFlowType == 2)
 					{
 						if (FlowPulse.FlowRate_abs > 999999 || FlowPulse.FlowRate_abs < -99999)
@@ -505,6 +506,7 @@ namespace FlowPulsePC
 							FlowRateDisplay.Font = new System.Drawing.Font("Verdana", 36 / (Single)FlowPulse.DPIScale);
 						}
 					}
+					oldFont.Dispose();
 
 					if (FlowPulse.FlowRate > 999.9)
 					{
