@@ -636,7 +636,7 @@ namespace FlowPulsePC
                 }
                 for (i = 0; i < 512; i++)
                 {
-                    FlowPulse.MyPoints13.Add((double)i, 10.0);
+                    FlowPulse.MyPoints13.Add(i, 10.0);
                 }
 
                 FlowPulse.MyLine13 = FlowPulse.MyGraph.AddCurve("xprob", FlowPulse.MyPoints13, Color.Red, SymbolType.None);

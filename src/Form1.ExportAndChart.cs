@@ -150,12 +150,12 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                                 // Rounds to two decimals, so 1.23456 becomes 1.23. The rows below
                                 // write it with a decimal point in every language, as the
                                 // separator is a comma.
-                                DataFileConverter.FlowRate = (float)Math.Round(DataFileConverter.FlowRate, (int)2);
+                                DataFileConverter.FlowRate = (float)Math.Round(DataFileConverter.FlowRate, 2);
                                 if (FlowPulse.MicroFlowType == 2)
                                 {
-                                    DataFileConverter.FlowRate2 = (float)Math.Round(DataFileConverter.FlowRate2, (int)2);
-                                    DataFileConverter.FlowRate_r = (float)Math.Round(DataFileConverter.FlowRate_r, (int)2);
-                                    DataFileConverter.FlowRate_abs = (float)Math.Round(DataFileConverter.FlowRate_abs, (int)2);
+                                    DataFileConverter.FlowRate2 = (float)Math.Round(DataFileConverter.FlowRate2, 2);
+                                    DataFileConverter.FlowRate_r = (float)Math.Round(DataFileConverter.FlowRate_r, 2);
+                                    DataFileConverter.FlowRate_abs = (float)Math.Round(DataFileConverter.FlowRate_abs, 2);
                                 }
 
                                 // The date arrives as "YYYYMMdd". Inserting at 4 shifts the later
@@ -257,12 +257,12 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                         // 3 are fixed here. A function 6 RTU frame is eight bytes: slave address,
                         // function, register high and low, value high and low, then CRC low and
                         // high. That is why the buffer and the write are both eight bytes.
-                        BuildMessage(ComPortSettings.MBID, (byte)6, 51, 3, ref myMB);
-                        myComPort.Write(myMB, (int)0, (int)8);
+                        BuildMessage(ComPortSettings.MBID, 6, 51, 3, ref myMB);
+                        myComPort.Write(myMB, 0, 8);
                         // No reply is read. The port is closed straight after the write.
                         myComPort.Close();
                         myComPort.Dispose();
-                        MessageBox.Show(MyLanguage.Phrases[155], MyLanguage.Phrases[235], (MessageBoxButtons)MessageBoxButtons.OK, (MessageBoxIcon)MessageBoxIcon.Asterisk);
+                        MessageBox.Show(MyLanguage.Phrases[155], MyLanguage.Phrases[235], MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                         // Set only when the write did not throw.
                         ComPortSettings.autoConn = true;
@@ -270,7 +270,7 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(MyLanguage.Phrases[156], MyLanguage.Phrases[235], (MessageBoxButtons)MessageBoxButtons.OK, (MessageBoxIcon)MessageBoxIcon.Asterisk);
+                    MessageBox.Show(MyLanguage.Phrases[156], MyLanguage.Phrases[235], MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     myComPort.Close();
                     myComPort.Dispose();
                 }
@@ -309,7 +309,7 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(MyLanguage.Phrases[156], MyLanguage.Phrases[235], (MessageBoxButtons)MessageBoxButtons.OK, (MessageBoxIcon)MessageBoxIcon.Asterisk);
+                    MessageBox.Show(MyLanguage.Phrases[156], MyLanguage.Phrases[235], MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
 
                 try
@@ -322,8 +322,8 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
 
                     if (myComPort.IsOpen == true)
                     {
-                        BuildMessage(ComPortSettings.MBID, (byte)6, ComPortSettings.MBRegister, ComPortSettings.MBValue, ref myMB);
-                        myComPort.Write(myMB, (int)0, (int)8);
+                        BuildMessage(ComPortSettings.MBID, 6, ComPortSettings.MBRegister, ComPortSettings.MBValue, ref myMB);
+                        myComPort.Write(myMB, 0, 8);
                         // A normal reply to function 6 echoes the request, so eight bytes are
                         // read. Each one-byte Read waits up to a second for its byte; a silent
                         // device or a short reply ends in the serial port error below.
@@ -336,7 +336,7 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                         myComPort.Dispose();
                         // BitConverter.ToString prints hex pairs joined by dashes. Register 51
                         // shows as 00-33, and an echoed reply reads the same as the request.
-                        MessageBox.Show(MyLanguage.Phrases[157] + ": " + BitConverter.ToString(myMB) + "\n" + MyLanguage.Phrases[158] + ": " + BitConverter.ToString(myMB0), MyLanguage.Phrases[235], (MessageBoxButtons)MessageBoxButtons.OK, (MessageBoxIcon)MessageBoxIcon.Asterisk);
+                        MessageBox.Show(MyLanguage.Phrases[157] + ": " + BitConverter.ToString(myMB) + "\n" + MyLanguage.Phrases[158] + ": " + BitConverter.ToString(myMB0), MyLanguage.Phrases[235], MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     else
                     {
@@ -344,12 +344,12 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                         // closed.
                         myComPort.Close();
                         myComPort.Dispose();
-                        MessageBox.Show(MyLanguage.Phrases[93], MyLanguage.Phrases[235], (MessageBoxButtons)MessageBoxButtons.OK, (MessageBoxIcon)MessageBoxIcon.Asterisk);
+                        MessageBox.Show(MyLanguage.Phrases[93], MyLanguage.Phrases[235], MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(MyLanguage.Phrases[156], MyLanguage.Phrases[235], (MessageBoxButtons)MessageBoxButtons.OK, (MessageBoxIcon)MessageBoxIcon.Asterisk);
+                    MessageBox.Show(MyLanguage.Phrases[156], MyLanguage.Phrases[235], MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     myComPort.Close();
                     myComPort.Dispose();
                 }
@@ -516,7 +516,7 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                                     { Recorder.FlowHistory[Recorder.FlowHistory.Length - 1] = DataFileConverter.FlowRate; }
                                 }
 
-                                ((CurveItem)FlowPulse.MyLine3).Clear();
+                                FlowPulse.MyLine3.Clear();
                                 // The whole curve is rebuilt for each record. x is the slot index
                                 // from 0 to Length-1, so the newest point is always at the right
                                 // edge.
@@ -742,7 +742,7 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                                     { Recorder.FlowHistory[Recorder.FlowHistory.Length - 1] = DataFileConverter.FlowRate; }
                                 }
 
-                                ((CurveItem)FlowPulse.MyLine3).Clear();
+                                FlowPulse.MyLine3.Clear();
                                 for (i = 0; i <= Recorder.FlowHistory.Length - 1; i++)
                                 {
                                     FlowPulse.MyPoints3.Add(i, Recorder.FlowHistory[i]);

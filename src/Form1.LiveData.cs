@@ -711,21 +711,21 @@ private void ProcessSpeedo(BackgroundWorker worker, DoWorkEventArgs e)
             // bytes.
             byte CRC = 0;
        
-            message[0] = (byte)104;
-            message[1] = (byte)3;
-            message[2] = (byte)3;
-            message[3] = (byte)104;
+            message[0] = 104;
+            message[1] = 3;
+            message[2] = 3;
+            message[3] = 104;
 
             message[4] = ComPortSettings.MBID;
-            message[5] = (byte)1;
-            message[6] = (byte)170;
+            message[5] = 1;
+            message[6] = 170;
         
 
             // The checksum is written before the end byte, so the end byte is never part of it.
             GetCRCKDA(message, ref CRC);
             message[7] = CRC;
 
-            message[8] = (byte)22; // end byte
+            message[8] = 22; // end byte
 
 
         }

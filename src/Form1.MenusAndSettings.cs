@@ -571,9 +571,9 @@ namespace FlowPulsePC
         void StepPersistCombo_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The stored value is twice the list index, so index 3 stores 6.
-            if ((FlowPulse.StepPersist != ((int)(StepPersistCombo.SelectedIndex * 2))) && ComPortSettings.ConnStatus == 1)
+            if (FlowPulse.StepPersist != StepPersistCombo.SelectedIndex * 2 && ComPortSettings.ConnStatus == 1)
             {
-                FlowPulse.StepPersist = ((int)(StepPersistCombo.SelectedIndex * 2));
+                FlowPulse.StepPersist = StepPersistCombo.SelectedIndex * 2;
                 FlowPulse.StepPersistChanged = true;
                 UserSetButton.Enabled = true;
                 UserSetButton.BackColor = Color.Yellow;
@@ -583,9 +583,9 @@ namespace FlowPulsePC
         void DampPersistCombo_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Same index×2 mapping as StepPersist.
-            if ((FlowPulse.DampPersist != ((int)(DampPersistCombo.SelectedIndex * 2))) && ComPortSettings.ConnStatus == 1)
+            if (FlowPulse.DampPersist != DampPersistCombo.SelectedIndex * 2 && ComPortSettings.ConnStatus == 1)
             {
-                FlowPulse.DampPersist = ((int)(DampPersistCombo.SelectedIndex * 2));
+                FlowPulse.DampPersist = DampPersistCombo.SelectedIndex * 2;
                 FlowPulse.DampPersistChanged = true;
                 UserSetButton.Enabled = true;
                 UserSetButton.BackColor = Color.Yellow;
@@ -657,7 +657,7 @@ namespace FlowPulsePC
                 // A new file starts once more than FileDuration seconds have passed. The name is
                 // built from site, day, month, year, hour and minute.
                 Recorder.FileTimeSpan = DateTime.Now.Subtract(Recorder.CurFileTime);
-                if (Recorder.FileTimeSpan.TotalSeconds > (double)Recorder.FileDuration)
+                if (Recorder.FileTimeSpan.TotalSeconds > Recorder.FileDuration)
                 {
                     // Open new file.
                     Recorder.CurFileTime = System.DateTime.Now;
@@ -851,7 +851,7 @@ namespace FlowPulsePC
             // are kept. For example 0x80+0x90+0x10 = 0x120 gives 0x20.
             for (int i = 4; i < 7; ++i) //Step through the 4-6 bytes of the message
             {                                  
-                Remainder += (byte)message[i];   
+                Remainder += message[i];   
             }
            CRC = (byte)(Remainder & 0x00FF);            //Extract remainder
         }
@@ -867,7 +867,7 @@ namespace FlowPulsePC
             for (int i = 0; i < 6; ++i) /* Step through the 6 bytes of the message */
             {
                 // Exclusive-OR the data bytes with the remainder
-                Remainder = (ushort)(Remainder ^ (ushort)message[i]);
+                Remainder = (ushort)(Remainder ^ message[i]);
 
                 for (int j = 0; j < 8; ++j) /* Step through the 8 bits of each data byte */
                 {

@@ -32,7 +32,7 @@ namespace FlowPulsePC
             UserSetButton.BackColor = Color.Yellow;
             AccessLevelCombo.Enabled = true;
             FlowPulse.MyRecGraph.XAxis.Title.Text = MyLanguage.Phrases[232];
-            FlowPulse.MyGraph.Title.FontSpec.Size = (float)14;
+            FlowPulse.MyGraph.Title.FontSpec.Size = 14;
             FlowPulse.MyGraph.Title.Text = MyLanguage.Phrases[12];
             FlowPulse.SendDefaultParamMsgFlag = true;
             ShowInitParamForm();
@@ -659,7 +659,7 @@ namespace FlowPulsePC
                 // Dividing and then multiplying by 1000 cancels out, leaving Dat × PipeIA. E.g.
                 // 3000 with PipeIA 0.002 gives 6. PipeIA is used as it stands when this address
                 // arrives.
-                FlowPulse.MaxFlowRateAllowed = (float)FlowPulse.MaxFlowSpeedAllowed / 1000 * FlowPulse.PipeIA * 1000;
+                FlowPulse.MaxFlowRateAllowed = FlowPulse.MaxFlowSpeedAllowed / 1000 * FlowPulse.PipeIA * 1000;
                 break;
 
             case 230:

@@ -280,7 +280,7 @@ namespace FlowPulsePC
                         FlowPulse.PipeIDPrev = FlowPulse.PipeID;
                         if (FlowPulse.LengthUnit == 0)
                         {
-                            FlowPulse.PipeID = (float)testtoken;
+                            FlowPulse.PipeID = testtoken;
                         }
                         else if (FlowPulse.LengthUnit == 1)
                         {
@@ -449,7 +449,7 @@ namespace FlowPulsePC
                 int rowsize;
                 for (rowsize = 0; rowsize < 300; rowsize++)
                 {
-                    FlowPulse.xprob[rowsize] = (float)0;
+                    FlowPulse.xprob[rowsize] = 0;
                 }
             }
             if (Recorder.RecordOn == 0)

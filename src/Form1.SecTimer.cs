@@ -549,7 +549,7 @@ namespace FlowPulsePC
                                 {
                                     // Math.Round rounds halves to even, so a speed of 12.5 is sent
                                     // as 12 and 13.5 as 14.
-                                    _str = "/p176:" + ((int)Math.Round((double)FlowPulse.MinFlowSpeed)).ToString("d") + "\r";
+                                    _str = "/p176:" + ((int)Math.Round(FlowPulse.MinFlowSpeed)).ToString("d") + "\r";
                                 }
                                 else if (FlowPulse.FlowType == 1)
                                 {
@@ -577,7 +577,7 @@ namespace FlowPulsePC
                                 _str = "";
                                 if (FlowPulse.FlowType == 0)
                                 {
-                                    _str = "/p178:" + ((int)Math.Round((double)FlowPulse.MaxFlowSpeed)).ToString("d") + "\r";
+                                    _str = "/p178:" + ((int)Math.Round(FlowPulse.MaxFlowSpeed)).ToString("d") + "\r";
                                 }
                                 else if (FlowPulse.FlowType == 1)
                                 {
