@@ -169,7 +169,7 @@ namespace FlowPulsePC
                                 }
                                 // The label is refreshed even when the new index is out of range,
                                 // and then it shows the value DelIndex_r still holds.
-                                label18.Text = DelIndex_r.ToString();
+                                DelIndexDisplay.Text = DelIndex_r.ToString();
                             }
                             catch (System.Exception)
                             {
@@ -730,7 +730,7 @@ namespace FlowPulsePC
                                 {
                                     DelIndex_r = ParameterOut;
                                 }
-                                label18.Text = DelIndex_r.ToString();
+                                DelIndexDisplay.Text = DelIndex_r.ToString();
                                 }
                             catch (System.Exception)
                             {
@@ -1418,7 +1418,7 @@ namespace FlowPulsePC
             }
         }
         
-        private void setupToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void setupToolStripMenuItem_Click(object sender, EventArgs e)
         {
             
         }

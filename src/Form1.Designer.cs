@@ -291,7 +291,7 @@ namespace FlowPulsePC
 						if (m > 50)
 						{
 							Replayer.RHS_Area_thresh++;
-							label27.Text = Replayer.RHS_Area_thresh.ToString();
+							AreaThreshDisplay.Text = Replayer.RHS_Area_thresh.ToString();
 							RHS_area_event = true;
 						}
 
@@ -403,7 +403,7 @@ namespace FlowPulsePC
 
 						if (Replayer.reset_count == 20)
 						{
-							label29.Text = "Spike";
+							SpikeStatusLabel.Text = "Spike";
 							if (Replayer.rain_start == 0)
 							{
 								Replayer.rain_start = 1;
@@ -413,7 +413,7 @@ namespace FlowPulsePC
 						{
 							if (Replayer.reset_count == 0)
 							{
-								label29.Text = "Normal";
+								SpikeStatusLabel.Text = "Normal";
 								if (Replayer.rain_start == 1)
 								{
 									Replayer.DopBand_r = 0;
@@ -515,7 +515,7 @@ namespace FlowPulsePC
 						{
 							RecordFlowRateDisplay2.Text = FlowPulse.FlowRate2.ToString("F0"); 
 							RecordFlowRateDisplay_r.Text = FlowPulse.FlowRate_r.ToString("F0"); 
-							textBox1.Text = FlowPulse.FlowRate_abs.ToString("F0");
+							FlowRateDisplay_abs.Text = FlowPulse.FlowRate_abs.ToString("F0");
 							FlowRateDisplay.Text = FlowPulse.FlowRate_abs.ToString("F0");
 							if (FlowPulse.AccessLevel >= 1 || FlowPulse.adminmode >= 1)
 							{
@@ -539,7 +539,7 @@ namespace FlowPulsePC
 						{
 							RecordFlowRateDisplay2.Text = FlowPulse.FlowRate2.ToString("F1");
 							RecordFlowRateDisplay_r.Text = FlowPulse.FlowRate_r.ToString("F1");
-							textBox1.Text = FlowPulse.FlowRate_abs.ToString("F1");
+							FlowRateDisplay_abs.Text = FlowPulse.FlowRate_abs.ToString("F1");
 							FlowRateDisplay.Text = FlowPulse.FlowRate_abs.ToString("F1");
 							if (FlowPulse.AccessLevel >= 1 || FlowPulse.adminmode >= 1)
 							{
@@ -563,7 +563,7 @@ namespace FlowPulsePC
 						{
 							RecordFlowRateDisplay2.Text = FlowPulse.FlowRate2.ToString("F2");
 							RecordFlowRateDisplay_r.Text = FlowPulse.FlowRate_r.ToString("F2");
-							textBox1.Text = FlowPulse.FlowRate_abs.ToString("F2");
+							FlowRateDisplay_abs.Text = FlowPulse.FlowRate_abs.ToString("F2");
 							FlowRateDisplay.Text = FlowPulse.FlowRate_abs.ToString("F2");
 							if (FlowPulse.AccessLevel >= 1 || FlowPulse.adminmode >= 1)
 							{
@@ -686,11 +686,11 @@ namespace FlowPulsePC
 			this.englishToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.newLanguageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.recordingIntervalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.secToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.secToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-			this.secToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-			this.secToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
+			this.sec1ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.sec2ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.sec5ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.sec10ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.sec30ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.clearFlowRecordChartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.systemToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.saveParametersFromDeviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -732,39 +732,39 @@ namespace FlowPulsePC
 			this.PipeIDDisplayLabel = new System.Windows.Forms.Label();
 			this.PipeIDDisplay = new System.Windows.Forms.TextBox();
 			this.LengthUnitDisplay = new System.Windows.Forms.TextBox();
-			this.label5 = new System.Windows.Forms.Label();
+			this.SigStrengthLabel = new System.Windows.Forms.Label();
 			this.SigStrengthBar = new System.Windows.Forms.ProgressBar();
 			this.SignalStrengthValue = new System.Windows.Forms.Label();
-			this.label6 = new System.Windows.Forms.Label();
+			this.ConfidenceLabel = new System.Windows.Forms.Label();
 			this.ConfidenceBar = new System.Windows.Forms.ProgressBar();
 			this.ConfidenceValue = new System.Windows.Forms.Label();
 			this.mALabel = new System.Windows.Forms.Label();
 			this.mAOutputText = new System.Windows.Forms.Label();
-			this.label26 = new System.Windows.Forms.Label();
+			this.TiltAngleLabel = new System.Windows.Forms.Label();
 			this.TiltAngle = new System.Windows.Forms.Label();
 			this.FlowDistUnitCombo = new System.Windows.Forms.ComboBox();
 			this.FlowTimeUnitCombo = new System.Windows.Forms.ComboBox();
 			this.ClockLabel = new System.Windows.Forms.Label();
 			this.timestamp = new System.Windows.Forms.TextBox();
-			this.textBox1 = new System.Windows.Forms.TextBox();
+			this.FlowRateDisplay_abs = new System.Windows.Forms.TextBox();
 			this.label30 = new System.Windows.Forms.Label();
 			this.Flow_r = new System.Windows.Forms.Label();
 			this.label19 = new System.Windows.Forms.Label();
 			this.stddev = new System.Windows.Forms.Label();
 			this.label20 = new System.Windows.Forms.Label();
-			this.label18 = new System.Windows.Forms.Label();
+			this.DelIndexDisplay = new System.Windows.Forms.Label();
 			this.label28 = new System.Windows.Forms.Label();
-			this.label27 = new System.Windows.Forms.Label();
+			this.AreaThreshDisplay = new System.Windows.Forms.Label();
 			this.RecordFlowRateDisplay_r = new System.Windows.Forms.Label();
-			this.label29 = new System.Windows.Forms.Label();
+			this.SpikeStatusLabel = new System.Windows.Forms.Label();
 			this.PipeID = new System.Windows.Forms.Label();
 			this.PipeIDEdit = new System.Windows.Forms.TextBox();
 			this.LengthUnitCombo = new System.Windows.Forms.ComboBox();
-			this.label4 = new System.Windows.Forms.Label();
+			this.AdjFacLabel = new System.Windows.Forms.Label();
 			this.AdjFacEdit = new System.Windows.Forms.TextBox();
-			this.label10 = new System.Windows.Forms.Label();
+			this.GainLabel = new System.Windows.Forms.Label();
 			this.GainCombo = new System.Windows.Forms.ComboBox();
-			this.label11 = new System.Windows.Forms.Label();
+			this.DampingLabel = new System.Windows.Forms.Label();
 			this.DampingCombo = new System.Windows.Forms.ComboBox();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.StepLabel = new System.Windows.Forms.Label();
@@ -773,9 +773,9 @@ namespace FlowPulsePC
 			this.StepPersistCombo = new System.Windows.Forms.ComboBox();
 			this.DampPersistLabel = new System.Windows.Forms.Label();
 			this.DampPersistCombo = new System.Windows.Forms.ComboBox();
-			this.label13 = new System.Windows.Forms.Label();
+			this.AppTypeLabel = new System.Windows.Forms.Label();
 			this.AppTypeCombo = new System.Windows.Forms.ComboBox();
-			this.label22 = new System.Windows.Forms.Label();
+			this.DefaultLabel = new System.Windows.Forms.Label();
 			this.DefaultBox = new System.Windows.Forms.ComboBox();
 			this.UnitVolumeLabel = new System.Windows.Forms.Label();
 			this.UnitVolumeCombo = new System.Windows.Forms.ComboBox();
@@ -786,7 +786,7 @@ namespace FlowPulsePC
 			this.AccessLevelLabel = new System.Windows.Forms.Label();
 			this.AccessLevelCombo = new System.Windows.Forms.ComboBox();
 			this.UserSetButton = new System.Windows.Forms.Button();
-			this.label12 = new System.Windows.Forms.Label();
+			this.DeviceSettingsLabel = new System.Windows.Forms.Label();
 			this.mALowLabel = new System.Windows.Forms.Label();
 			this.mALowBox = new System.Windows.Forms.TextBox();
 			this.mAHighLabel = new System.Windows.Forms.Label();
@@ -795,21 +795,21 @@ namespace FlowPulsePC
 			this.FlowLowBox = new System.Windows.Forms.TextBox();
 			this.FlowHighLabel = new System.Windows.Forms.Label();
 			this.FlowHighBox = new System.Windows.Forms.TextBox();
-			this.label23 = new System.Windows.Forms.Label();
+			this.LowTrimLabel = new System.Windows.Forms.Label();
 			this.LowTrimBox = new System.Windows.Forms.TextBox();
-			this.label24 = new System.Windows.Forms.Label();
+			this.HighTrimLabel = new System.Windows.Forms.Label();
 			this.HighTrimBox = new System.Windows.Forms.TextBox();
-			this.label7 = new System.Windows.Forms.Label();
-			this.label8 = new System.Windows.Forms.Label();
+			this.ManualParamLabel = new System.Windows.Forms.Label();
+			this.ParamAddressLabel = new System.Windows.Forms.Label();
 			this.ParamAddressBox = new System.Windows.Forms.TextBox();
-			this.label9 = new System.Windows.Forms.Label();
+			this.ParamValueLabel = new System.Windows.Forms.Label();
 			this.ParamValueBox = new System.Windows.Forms.TextBox();
 			this.QueryParamButton = new System.Windows.Forms.Button();
 			this.ParamSendButton = new System.Windows.Forms.Button();
-			this.label15 = new System.Windows.Forms.Label();
+			this.RegistersLabel = new System.Windows.Forms.Label();
 			this.GetButton = new System.Windows.Forms.Button();
 			this.ClearButton = new System.Windows.Forms.Button();
-			this.label17 = new System.Windows.Forms.Label();
+			this.CalibrationLabel = new System.Windows.Forms.Label();
 			this.CalibrateButton = new System.Windows.Forms.Button();
 			this.NoiseLogCheckBox = new System.Windows.Forms.CheckBox();
 			this.SimFlowCombo = new System.Windows.Forms.ComboBox();
@@ -819,18 +819,18 @@ namespace FlowPulsePC
 			this.TraceFlowRateDisplay = new System.Windows.Forms.Label();
 			this.TraceVolumetricText = new System.Windows.Forms.Label();
 			this.ParamBox = new System.Windows.Forms.TextBox();
-			this.label21 = new System.Windows.Forms.Label();
+			this.FlowHistoryLabel = new System.Windows.Forms.Label();
 			this.RecordGraph = new ZedGraph.ZedGraphControl();
-			this.label1 = new System.Windows.Forms.Label();
-			this.label2 = new System.Windows.Forms.Label();
-			this.label3 = new System.Windows.Forms.Label();
-			this.label25 = new System.Windows.Forms.Label();
+			this.DeviceBulbLabel = new System.Windows.Forms.Label();
+			this.FlowBulbLabel = new System.Windows.Forms.Label();
+			this.SystemBulbLabel = new System.Windows.Forms.Label();
+			this.ProductLabel = new System.Windows.Forms.Label();
 			this.RecordFlowRateDisplay = new System.Windows.Forms.Label();
 			this.RecordVolumetricText = new System.Windows.Forms.Label();
-			this.label14 = new System.Windows.Forms.Label();
+			this.RecordFlowLabel = new System.Windows.Forms.Label();
 			this.RecordFlowRateDisplay2 = new System.Windows.Forms.Label();
 			this.RecordVolumetricText2 = new System.Windows.Forms.Label();
-			this.label16 = new System.Windows.Forms.Label();
+			this.RecordFlow2Label = new System.Windows.Forms.Label();
 			this.SiteLabel = new System.Windows.Forms.Label();
 			this.SiteText = new System.Windows.Forms.Label();
 			this.statusStrip1 = new System.Windows.Forms.StatusStrip();
@@ -873,7 +873,7 @@ namespace FlowPulsePC
 			this.clearFlowRecordChartToolStripMenuItem});
 			this.setupToolStripMenuItem.Text = "Setup";
 			this.setupToolStripMenuItem.Name = "setupToolStripMenuItem";
-			this.setupToolStripMenuItem.Click += new System.EventHandler(this.setupToolStripMenuItem_Click_1);
+			this.setupToolStripMenuItem.Click += new System.EventHandler(this.setupToolStripMenuItem_Click);
 			// 
 			// serialPortRS232ToolStripMenuItem
 			// 
@@ -910,43 +910,43 @@ namespace FlowPulsePC
 			// recordingIntervalToolStripMenuItem
 			// 
 			this.recordingIntervalToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.secToolStripMenuItem,
-			this.secToolStripMenuItem1,
-			this.secToolStripMenuItem2,
-			this.toolStripMenuItem2,
-			this.secToolStripMenuItem3});
+			this.sec1ToolStripMenuItem,
+			this.sec2ToolStripMenuItem,
+			this.sec5ToolStripMenuItem,
+			this.sec10ToolStripMenuItem,
+			this.sec30ToolStripMenuItem});
 			this.recordingIntervalToolStripMenuItem.Text = "Recording Interval";
 			this.recordingIntervalToolStripMenuItem.Name = "recordingIntervalToolStripMenuItem";
 			// 
-			// secToolStripMenuItem
+			// sec1ToolStripMenuItem
 			// 
-			this.secToolStripMenuItem.Text = "1 sec";
-			this.secToolStripMenuItem.Name = "secToolStripMenuItem";
-			this.secToolStripMenuItem.Click += new System.EventHandler(this.secToolStripMenuItem_Click);
+			this.sec1ToolStripMenuItem.Text = "1 sec";
+			this.sec1ToolStripMenuItem.Name = "sec1ToolStripMenuItem";
+			this.sec1ToolStripMenuItem.Click += new System.EventHandler(this.sec1ToolStripMenuItem_Click);
 			// 
-			// secToolStripMenuItem1
+			// sec2ToolStripMenuItem
 			// 
-			this.secToolStripMenuItem1.Text = "2 sec";
-			this.secToolStripMenuItem1.Name = "secToolStripMenuItem1";
-			this.secToolStripMenuItem1.Click += new System.EventHandler(this.secToolStripMenuItem1_Click);
+			this.sec2ToolStripMenuItem.Text = "2 sec";
+			this.sec2ToolStripMenuItem.Name = "sec2ToolStripMenuItem";
+			this.sec2ToolStripMenuItem.Click += new System.EventHandler(this.sec2ToolStripMenuItem_Click);
 			// 
-			// secToolStripMenuItem2
+			// sec5ToolStripMenuItem
 			// 
-			this.secToolStripMenuItem2.Text = "5 sec";
-			this.secToolStripMenuItem2.Name = "secToolStripMenuItem2";
-			this.secToolStripMenuItem2.Click += new System.EventHandler(this.secToolStripMenuItem2_Click);
+			this.sec5ToolStripMenuItem.Text = "5 sec";
+			this.sec5ToolStripMenuItem.Name = "sec5ToolStripMenuItem";
+			this.sec5ToolStripMenuItem.Click += new System.EventHandler(this.sec5ToolStripMenuItem_Click);
 			// 
-			// toolStripMenuItem2
+			// sec10ToolStripMenuItem
 			// 
-			this.toolStripMenuItem2.Text = "10 sec";
-			this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-			this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+			this.sec10ToolStripMenuItem.Text = "10 sec";
+			this.sec10ToolStripMenuItem.Name = "sec10ToolStripMenuItem";
+			this.sec10ToolStripMenuItem.Click += new System.EventHandler(this.sec10ToolStripMenuItem_Click);
 			// 
-			// secToolStripMenuItem3
+			// sec30ToolStripMenuItem
 			// 
-			this.secToolStripMenuItem3.Text = "30 sec";
-			this.secToolStripMenuItem3.Name = "secToolStripMenuItem3";
-			this.secToolStripMenuItem3.Click += new System.EventHandler(this.secToolStripMenuItem3_Click);
+			this.sec30ToolStripMenuItem.Text = "30 sec";
+			this.sec30ToolStripMenuItem.Name = "sec30ToolStripMenuItem";
+			this.sec30ToolStripMenuItem.Click += new System.EventHandler(this.sec30ToolStripMenuItem_Click);
 			// 
 			// clearFlowRecordChartToolStripMenuItem
 			// 
@@ -1091,13 +1091,13 @@ namespace FlowPulsePC
 			// 
 			// panel1
 			// 
-			this.panel1.Controls.Add(this.label16);
+			this.panel1.Controls.Add(this.RecordFlow2Label);
 			this.panel1.Controls.Add(this.RecordVolumetricText2);
 			this.panel1.Controls.Add(this.RecordFlowRateDisplay2);
-			this.panel1.Controls.Add(this.label14);
+			this.panel1.Controls.Add(this.RecordFlowLabel);
 			this.panel1.Controls.Add(this.RecordVolumetricText);
 			this.panel1.Controls.Add(this.RecordFlowRateDisplay);
-			this.panel1.Controls.Add(this.label25);
+			this.panel1.Controls.Add(this.ProductLabel);
 			this.panel1.Controls.Add(this.ExitButton);
 			this.panel1.Controls.Add(this.ChartButton);
 			this.panel1.Controls.Add(this.PlusButton);
@@ -1241,34 +1241,34 @@ namespace FlowPulsePC
 			// 
 			this.FlowTab.Controls.Add(this.SiteText);
 			this.FlowTab.Controls.Add(this.SiteLabel);
-			this.FlowTab.Controls.Add(this.label3);
-			this.FlowTab.Controls.Add(this.label2);
-			this.FlowTab.Controls.Add(this.label1);
-			this.FlowTab.Controls.Add(this.label29);
+			this.FlowTab.Controls.Add(this.SystemBulbLabel);
+			this.FlowTab.Controls.Add(this.FlowBulbLabel);
+			this.FlowTab.Controls.Add(this.DeviceBulbLabel);
+			this.FlowTab.Controls.Add(this.SpikeStatusLabel);
 			this.FlowTab.Controls.Add(this.RecordFlowRateDisplay_r);
-			this.FlowTab.Controls.Add(this.label27);
+			this.FlowTab.Controls.Add(this.AreaThreshDisplay);
 			this.FlowTab.Controls.Add(this.label28);
-			this.FlowTab.Controls.Add(this.label18);
+			this.FlowTab.Controls.Add(this.DelIndexDisplay);
 			this.FlowTab.Controls.Add(this.label20);
 			this.FlowTab.Controls.Add(this.stddev);
 			this.FlowTab.Controls.Add(this.label19);
 			this.FlowTab.Controls.Add(this.Flow_r);
 			this.FlowTab.Controls.Add(this.label30);
-			this.FlowTab.Controls.Add(this.textBox1);
+			this.FlowTab.Controls.Add(this.FlowRateDisplay_abs);
 			this.FlowTab.Controls.Add(this.timestamp);
 			this.FlowTab.Controls.Add(this.ClockLabel);
 			this.FlowTab.Controls.Add(this.FlowTimeUnitCombo);
 			this.FlowTab.Controls.Add(this.FlowDistUnitCombo);
 			this.FlowTab.Controls.Add(this.TiltAngle);
-			this.FlowTab.Controls.Add(this.label26);
+			this.FlowTab.Controls.Add(this.TiltAngleLabel);
 			this.FlowTab.Controls.Add(this.mAOutputText);
 			this.FlowTab.Controls.Add(this.mALabel);
 			this.FlowTab.Controls.Add(this.ConfidenceValue);
 			this.FlowTab.Controls.Add(this.ConfidenceBar);
-			this.FlowTab.Controls.Add(this.label6);
+			this.FlowTab.Controls.Add(this.ConfidenceLabel);
 			this.FlowTab.Controls.Add(this.SignalStrengthValue);
 			this.FlowTab.Controls.Add(this.SigStrengthBar);
-			this.FlowTab.Controls.Add(this.label5);
+			this.FlowTab.Controls.Add(this.SigStrengthLabel);
 			this.FlowTab.Controls.Add(this.LengthUnitDisplay);
 			this.FlowTab.Controls.Add(this.PipeIDDisplay);
 			this.FlowTab.Controls.Add(this.PipeIDDisplayLabel);
@@ -1289,21 +1289,21 @@ namespace FlowPulsePC
 			this.ParamTab.Controls.Add(this.SimFlowCombo);
 			this.ParamTab.Controls.Add(this.NoiseLogCheckBox);
 			this.ParamTab.Controls.Add(this.CalibrateButton);
-			this.ParamTab.Controls.Add(this.label17);
+			this.ParamTab.Controls.Add(this.CalibrationLabel);
 			this.ParamTab.Controls.Add(this.ClearButton);
 			this.ParamTab.Controls.Add(this.GetButton);
-			this.ParamTab.Controls.Add(this.label15);
+			this.ParamTab.Controls.Add(this.RegistersLabel);
 			this.ParamTab.Controls.Add(this.ParamSendButton);
 			this.ParamTab.Controls.Add(this.QueryParamButton);
 			this.ParamTab.Controls.Add(this.ParamValueBox);
-			this.ParamTab.Controls.Add(this.label9);
+			this.ParamTab.Controls.Add(this.ParamValueLabel);
 			this.ParamTab.Controls.Add(this.ParamAddressBox);
-			this.ParamTab.Controls.Add(this.label8);
-			this.ParamTab.Controls.Add(this.label7);
+			this.ParamTab.Controls.Add(this.ParamAddressLabel);
+			this.ParamTab.Controls.Add(this.ManualParamLabel);
 			this.ParamTab.Controls.Add(this.HighTrimBox);
-			this.ParamTab.Controls.Add(this.label24);
+			this.ParamTab.Controls.Add(this.HighTrimLabel);
 			this.ParamTab.Controls.Add(this.LowTrimBox);
-			this.ParamTab.Controls.Add(this.label23);
+			this.ParamTab.Controls.Add(this.LowTrimLabel);
 			this.ParamTab.Controls.Add(this.FlowHighBox);
 			this.ParamTab.Controls.Add(this.FlowHighLabel);
 			this.ParamTab.Controls.Add(this.FlowLowBox);
@@ -1312,7 +1312,7 @@ namespace FlowPulsePC
 			this.ParamTab.Controls.Add(this.mAHighLabel);
 			this.ParamTab.Controls.Add(this.mALowBox);
 			this.ParamTab.Controls.Add(this.mALowLabel);
-			this.ParamTab.Controls.Add(this.label12);
+			this.ParamTab.Controls.Add(this.DeviceSettingsLabel);
 			this.ParamTab.Controls.Add(this.UserSetButton);
 			this.ParamTab.Controls.Add(this.AccessLevelCombo);
 			this.ParamTab.Controls.Add(this.AccessLevelLabel);
@@ -1323,16 +1323,16 @@ namespace FlowPulsePC
 			this.ParamTab.Controls.Add(this.UnitVolumeCombo);
 			this.ParamTab.Controls.Add(this.UnitVolumeLabel);
 			this.ParamTab.Controls.Add(this.DefaultBox);
-			this.ParamTab.Controls.Add(this.label22);
+			this.ParamTab.Controls.Add(this.DefaultLabel);
 			this.ParamTab.Controls.Add(this.AppTypeCombo);
-			this.ParamTab.Controls.Add(this.label13);
+			this.ParamTab.Controls.Add(this.AppTypeLabel);
 			this.ParamTab.Controls.Add(this.groupBox1);
 			this.ParamTab.Controls.Add(this.DampingCombo);
-			this.ParamTab.Controls.Add(this.label11);
+			this.ParamTab.Controls.Add(this.DampingLabel);
 			this.ParamTab.Controls.Add(this.GainCombo);
-			this.ParamTab.Controls.Add(this.label10);
+			this.ParamTab.Controls.Add(this.GainLabel);
 			this.ParamTab.Controls.Add(this.AdjFacEdit);
-			this.ParamTab.Controls.Add(this.label4);
+			this.ParamTab.Controls.Add(this.AdjFacLabel);
 			this.ParamTab.Controls.Add(this.LengthUnitCombo);
 			this.ParamTab.Controls.Add(this.PipeIDEdit);
 			this.ParamTab.Controls.Add(this.PipeID);
@@ -1363,7 +1363,7 @@ namespace FlowPulsePC
 			// RecordTab
 			// 
 			this.RecordTab.Controls.Add(this.RecordGraph);
-			this.RecordTab.Controls.Add(this.label21);
+			this.RecordTab.Controls.Add(this.FlowHistoryLabel);
 			this.RecordTab.Text = "Record";
 			this.RecordTab.BackColor = System.Drawing.Color.Snow;
 			this.RecordTab.Name = "RecordTab";
@@ -1419,13 +1419,13 @@ namespace FlowPulsePC
 			this.LengthUnitDisplay.Text = "mm";
 			this.LengthUnitDisplay.Name = "LengthUnitDisplay";
 			// 
-			// label5
+			// SigStrengthLabel
 			// 
-			this.label5.Location = new System.Drawing.Point(410, 225);
-			this.label5.AutoSize = true;
-			this.label5.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label5.Text = "Signal Strength";
-			this.label5.Name = "label5";
+			this.SigStrengthLabel.Location = new System.Drawing.Point(410, 225);
+			this.SigStrengthLabel.AutoSize = true;
+			this.SigStrengthLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.SigStrengthLabel.Text = "Signal Strength";
+			this.SigStrengthLabel.Name = "SigStrengthLabel";
 			// 
 			// SigStrengthBar
 			// 
@@ -1444,13 +1444,13 @@ namespace FlowPulsePC
 			this.SignalStrengthValue.Text = "0";
 			this.SignalStrengthValue.Name = "SignalStrengthValue";
 			// 
-			// label6
+			// ConfidenceLabel
 			// 
-			this.label6.Location = new System.Drawing.Point(410, 260);
-			this.label6.AutoSize = true;
-			this.label6.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label6.Text = "Confidence";
-			this.label6.Name = "label6";
+			this.ConfidenceLabel.Location = new System.Drawing.Point(410, 260);
+			this.ConfidenceLabel.AutoSize = true;
+			this.ConfidenceLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ConfidenceLabel.Text = "Confidence";
+			this.ConfidenceLabel.Name = "ConfidenceLabel";
 			// 
 			// ConfidenceBar
 			// 
@@ -1485,14 +1485,14 @@ namespace FlowPulsePC
 			this.mAOutputText.Text = "0.0";
 			this.mAOutputText.Name = "mAOutputText";
 			// 
-			// label26
+			// TiltAngleLabel
 			// 
-			this.label26.Location = new System.Drawing.Point(410, 330);
-			this.label26.AutoSize = true;
-			this.label26.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label26.Text = "Tilt Angle";
-			this.label26.Visible = false;
-			this.label26.Name = "label26";
+			this.TiltAngleLabel.Location = new System.Drawing.Point(410, 330);
+			this.TiltAngleLabel.AutoSize = true;
+			this.TiltAngleLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.TiltAngleLabel.Text = "Tilt Angle";
+			this.TiltAngleLabel.Visible = false;
+			this.TiltAngleLabel.Name = "TiltAngleLabel";
 			// 
 			// TiltAngle
 			// 
@@ -1540,14 +1540,14 @@ namespace FlowPulsePC
 			this.timestamp.BackColor = System.Drawing.Color.Snow;
 			this.timestamp.Name = "timestamp";
 			// 
-			// textBox1
+			// FlowRateDisplay_abs
 			// 
-			this.textBox1.Location = new System.Drawing.Point(20, 450);
-			this.textBox1.Size = new System.Drawing.Size(300, 22);
-			this.textBox1.ReadOnly = true;
-			this.textBox1.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.textBox1.BackColor = System.Drawing.Color.Snow;
-			this.textBox1.Name = "textBox1";
+			this.FlowRateDisplay_abs.Location = new System.Drawing.Point(20, 450);
+			this.FlowRateDisplay_abs.Size = new System.Drawing.Size(300, 22);
+			this.FlowRateDisplay_abs.ReadOnly = true;
+			this.FlowRateDisplay_abs.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.FlowRateDisplay_abs.BackColor = System.Drawing.Color.Snow;
+			this.FlowRateDisplay_abs.Name = "FlowRateDisplay_abs";
 			// 
 			// label30
 			// 
@@ -1594,14 +1594,14 @@ namespace FlowPulsePC
 			this.label20.Visible = false;
 			this.label20.Name = "label20";
 			// 
-			// label18
+			// DelIndexDisplay
 			// 
-			this.label18.Location = new System.Drawing.Point(520, 484);
-			this.label18.AutoSize = true;
-			this.label18.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label18.Text = "0";
-			this.label18.Visible = false;
-			this.label18.Name = "label18";
+			this.DelIndexDisplay.Location = new System.Drawing.Point(520, 484);
+			this.DelIndexDisplay.AutoSize = true;
+			this.DelIndexDisplay.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.DelIndexDisplay.Text = "0";
+			this.DelIndexDisplay.Visible = false;
+			this.DelIndexDisplay.Name = "DelIndexDisplay";
 			// 
 			// label28
 			// 
@@ -1612,14 +1612,14 @@ namespace FlowPulsePC
 			this.label28.Visible = false;
 			this.label28.Name = "label28";
 			// 
-			// label27
+			// AreaThreshDisplay
 			// 
-			this.label27.Location = new System.Drawing.Point(520, 506);
-			this.label27.AutoSize = true;
-			this.label27.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label27.Text = "0";
-			this.label27.Visible = false;
-			this.label27.Name = "label27";
+			this.AreaThreshDisplay.Location = new System.Drawing.Point(520, 506);
+			this.AreaThreshDisplay.AutoSize = true;
+			this.AreaThreshDisplay.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.AreaThreshDisplay.Text = "0";
+			this.AreaThreshDisplay.Visible = false;
+			this.AreaThreshDisplay.Name = "AreaThreshDisplay";
 			// 
 			// RecordFlowRateDisplay_r
 			// 
@@ -1630,14 +1630,14 @@ namespace FlowPulsePC
 			this.RecordFlowRateDisplay_r.Visible = false;
 			this.RecordFlowRateDisplay_r.Name = "RecordFlowRateDisplay_r";
 			// 
-			// label29
+			// SpikeStatusLabel
 			// 
-			this.label29.Location = new System.Drawing.Point(520, 528);
-			this.label29.AutoSize = true;
-			this.label29.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label29.Text = "Normal";
-			this.label29.Visible = false;
-			this.label29.Name = "label29";
+			this.SpikeStatusLabel.Location = new System.Drawing.Point(520, 528);
+			this.SpikeStatusLabel.AutoSize = true;
+			this.SpikeStatusLabel.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.SpikeStatusLabel.Text = "Normal";
+			this.SpikeStatusLabel.Visible = false;
+			this.SpikeStatusLabel.Name = "SpikeStatusLabel";
 			// 
 			// PipeID
 			// 
@@ -1666,14 +1666,14 @@ namespace FlowPulsePC
 			this.LengthUnitCombo.Name = "LengthUnitCombo";
 			this.LengthUnitCombo.SelectedIndexChanged += new System.EventHandler(this.LengthUnitCombo_SelectedIndexChanged);
 			// 
-			// label4
+			// AdjFacLabel
 			// 
-			this.label4.Location = new System.Drawing.Point(10, 45);
-			this.label4.AutoSize = true;
-			this.label4.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label4.Text = "Adjustment Factor:";
-			this.label4.Name = "label4";
-			this.label4.Click += new System.EventHandler(this.label4_Click);
+			this.AdjFacLabel.Location = new System.Drawing.Point(10, 45);
+			this.AdjFacLabel.AutoSize = true;
+			this.AdjFacLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.AdjFacLabel.Text = "Adjustment Factor:";
+			this.AdjFacLabel.Name = "AdjFacLabel";
+			this.AdjFacLabel.Click += new System.EventHandler(this.AdjFacLabel_Click);
 			// 
 			// AdjFacEdit
 			// 
@@ -1683,14 +1683,14 @@ namespace FlowPulsePC
 			this.AdjFacEdit.Name = "AdjFacEdit";
 			this.AdjFacEdit.Leave += new System.EventHandler(this.AdjFacEdit_Leave);
 			// 
-			// label10
+			// GainLabel
 			// 
-			this.label10.Location = new System.Drawing.Point(10, 75);
-			this.label10.AutoSize = true;
-			this.label10.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label10.Text = "Sensitivity:";
-			this.label10.Name = "label10";
-			this.label10.Click += new System.EventHandler(this.label10_Click);
+			this.GainLabel.Location = new System.Drawing.Point(10, 75);
+			this.GainLabel.AutoSize = true;
+			this.GainLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.GainLabel.Text = "Sensitivity:";
+			this.GainLabel.Name = "GainLabel";
+			this.GainLabel.Click += new System.EventHandler(this.GainLabel_Click);
 			// 
 			// GainCombo
 			// 
@@ -1702,13 +1702,13 @@ namespace FlowPulsePC
 			this.GainCombo.Name = "GainCombo";
 			this.GainCombo.SelectedIndexChanged += new System.EventHandler(this.GainCombo_SelectedIndexChanged);
 			// 
-			// label11
+			// DampingLabel
 			// 
-			this.label11.Location = new System.Drawing.Point(10, 105);
-			this.label11.AutoSize = true;
-			this.label11.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label11.Text = "Damping:";
-			this.label11.Name = "label11";
+			this.DampingLabel.Location = new System.Drawing.Point(10, 105);
+			this.DampingLabel.AutoSize = true;
+			this.DampingLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.DampingLabel.Text = "Damping:";
+			this.DampingLabel.Name = "DampingLabel";
 			// 
 			// DampingCombo
 			// 
@@ -1785,13 +1785,13 @@ namespace FlowPulsePC
 			this.DampPersistCombo.Name = "DampPersistCombo";
 			this.DampPersistCombo.SelectedIndexChanged += new System.EventHandler(this.DampPersistCombo_SelectedIndexChanged);
 			// 
-			// label13
+			// AppTypeLabel
 			// 
-			this.label13.Location = new System.Drawing.Point(10, 255);
-			this.label13.AutoSize = true;
-			this.label13.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label13.Text = "Application:";
-			this.label13.Name = "label13";
+			this.AppTypeLabel.Location = new System.Drawing.Point(10, 255);
+			this.AppTypeLabel.AutoSize = true;
+			this.AppTypeLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.AppTypeLabel.Text = "Application:";
+			this.AppTypeLabel.Name = "AppTypeLabel";
 			// 
 			// AppTypeCombo
 			// 
@@ -1802,13 +1802,13 @@ namespace FlowPulsePC
 			this.AppTypeCombo.Name = "AppTypeCombo";
 			this.AppTypeCombo.SelectedIndexChanged += new System.EventHandler(this.AppTypeCombo_SelectedIndexChanged);
 			// 
-			// label22
+			// DefaultLabel
 			// 
-			this.label22.Location = new System.Drawing.Point(10, 285);
-			this.label22.AutoSize = true;
-			this.label22.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label22.Text = "Default:";
-			this.label22.Name = "label22";
+			this.DefaultLabel.Location = new System.Drawing.Point(10, 285);
+			this.DefaultLabel.AutoSize = true;
+			this.DefaultLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.DefaultLabel.Text = "Default:";
+			this.DefaultLabel.Name = "DefaultLabel";
 			// 
 			// DefaultBox
 			// 
@@ -1902,13 +1902,13 @@ namespace FlowPulsePC
 			this.UserSetButton.Name = "UserSetButton";
 			this.UserSetButton.Click += new System.EventHandler(this.UserSetButton_Click);
 			// 
-			// label12
+			// DeviceSettingsLabel
 			// 
-			this.label12.Location = new System.Drawing.Point(410, 15);
-			this.label12.AutoSize = true;
-			this.label12.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label12.Text = "Device Settings";
-			this.label12.Name = "label12";
+			this.DeviceSettingsLabel.Location = new System.Drawing.Point(410, 15);
+			this.DeviceSettingsLabel.AutoSize = true;
+			this.DeviceSettingsLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.DeviceSettingsLabel.Text = "Device Settings";
+			this.DeviceSettingsLabel.Name = "DeviceSettingsLabel";
 			// 
 			// mALowLabel
 			// 
@@ -1974,13 +1974,13 @@ namespace FlowPulsePC
 			this.FlowHighBox.Name = "FlowHighBox";
 			this.FlowHighBox.Leave += new System.EventHandler(this.FlowHighBox_Leave);
 			// 
-			// label23
+			// LowTrimLabel
 			// 
-			this.label23.Location = new System.Drawing.Point(410, 165);
-			this.label23.AutoSize = true;
-			this.label23.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label23.Text = "Low mA Trim:";
-			this.label23.Name = "label23";
+			this.LowTrimLabel.Location = new System.Drawing.Point(410, 165);
+			this.LowTrimLabel.AutoSize = true;
+			this.LowTrimLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.LowTrimLabel.Text = "Low mA Trim:";
+			this.LowTrimLabel.Name = "LowTrimLabel";
 			// 
 			// LowTrimBox
 			// 
@@ -1990,13 +1990,13 @@ namespace FlowPulsePC
 			this.LowTrimBox.Name = "LowTrimBox";
 			this.LowTrimBox.Leave += new System.EventHandler(this.LowTrimBox_Leave);
 			// 
-			// label24
+			// HighTrimLabel
 			// 
-			this.label24.Location = new System.Drawing.Point(410, 195);
-			this.label24.AutoSize = true;
-			this.label24.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label24.Text = "High mA Trim:";
-			this.label24.Name = "label24";
+			this.HighTrimLabel.Location = new System.Drawing.Point(410, 195);
+			this.HighTrimLabel.AutoSize = true;
+			this.HighTrimLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.HighTrimLabel.Text = "High mA Trim:";
+			this.HighTrimLabel.Name = "HighTrimLabel";
 			// 
 			// HighTrimBox
 			// 
@@ -2007,21 +2007,21 @@ namespace FlowPulsePC
 			this.HighTrimBox.Leave += new System.EventHandler(this.HighTrimBox_Leave);
 			this.HighTrimBox.TextChanged += new System.EventHandler(this.HiTrimBox_TextChanged);
 			// 
-			// label7
+			// ManualParamLabel
 			// 
-			this.label7.Location = new System.Drawing.Point(410, 235);
-			this.label7.AutoSize = true;
-			this.label7.Font = new System.Drawing.Font("Verdana", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label7.Text = "Parameter:";
-			this.label7.Name = "label7";
+			this.ManualParamLabel.Location = new System.Drawing.Point(410, 235);
+			this.ManualParamLabel.AutoSize = true;
+			this.ManualParamLabel.Font = new System.Drawing.Font("Verdana", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ManualParamLabel.Text = "Parameter:";
+			this.ManualParamLabel.Name = "ManualParamLabel";
 			// 
-			// label8
+			// ParamAddressLabel
 			// 
-			this.label8.Location = new System.Drawing.Point(410, 270);
-			this.label8.AutoSize = true;
-			this.label8.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label8.Text = "Address:";
-			this.label8.Name = "label8";
+			this.ParamAddressLabel.Location = new System.Drawing.Point(410, 270);
+			this.ParamAddressLabel.AutoSize = true;
+			this.ParamAddressLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ParamAddressLabel.Text = "Address:";
+			this.ParamAddressLabel.Name = "ParamAddressLabel";
 			// 
 			// ParamAddressBox
 			// 
@@ -2034,13 +2034,13 @@ namespace FlowPulsePC
 			this.ParamAddressBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ParamAddressBox_MouseUp);
 			this.ParamAddressBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.ParamAddressBox_KeyPress);
 			// 
-			// label9
+			// ParamValueLabel
 			// 
-			this.label9.Location = new System.Drawing.Point(410, 300);
-			this.label9.AutoSize = true;
-			this.label9.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label9.Text = "Value:";
-			this.label9.Name = "label9";
+			this.ParamValueLabel.Location = new System.Drawing.Point(410, 300);
+			this.ParamValueLabel.AutoSize = true;
+			this.ParamValueLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ParamValueLabel.Text = "Value:";
+			this.ParamValueLabel.Name = "ParamValueLabel";
 			// 
 			// ParamValueBox
 			// 
@@ -2071,14 +2071,14 @@ namespace FlowPulsePC
 			this.ParamSendButton.Name = "ParamSendButton";
 			this.ParamSendButton.Click += new System.EventHandler(this.ParamSendButton_Click);
 			// 
-			// label15
+			// RegistersLabel
 			// 
-			this.label15.Location = new System.Drawing.Point(410, 340);
-			this.label15.AutoSize = true;
-			this.label15.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label15.Text = "Registers:";
-			this.label15.Visible = false;
-			this.label15.Name = "label15";
+			this.RegistersLabel.Location = new System.Drawing.Point(410, 340);
+			this.RegistersLabel.AutoSize = true;
+			this.RegistersLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.RegistersLabel.Text = "Registers:";
+			this.RegistersLabel.Visible = false;
+			this.RegistersLabel.Name = "RegistersLabel";
 			// 
 			// GetButton
 			// 
@@ -2100,14 +2100,14 @@ namespace FlowPulsePC
 			this.ClearButton.Name = "ClearButton";
 			this.ClearButton.Click += new System.EventHandler(this.ClearButton_Click);
 			// 
-			// label17
+			// CalibrationLabel
 			// 
-			this.label17.Location = new System.Drawing.Point(410, 375);
-			this.label17.AutoSize = true;
-			this.label17.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label17.Text = "Calibration:";
-			this.label17.Visible = false;
-			this.label17.Name = "label17";
+			this.CalibrationLabel.Location = new System.Drawing.Point(410, 375);
+			this.CalibrationLabel.AutoSize = true;
+			this.CalibrationLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.CalibrationLabel.Text = "Calibration:";
+			this.CalibrationLabel.Visible = false;
+			this.CalibrationLabel.Name = "CalibrationLabel";
 			// 
 			// CalibrateButton
 			// 
@@ -2190,13 +2190,13 @@ namespace FlowPulsePC
 			this.ParamBox.Font = new System.Drawing.Font("Courier New", 10F);
 			this.ParamBox.Name = "ParamBox";
 			// 
-			// label21
+			// FlowHistoryLabel
 			// 
-			this.label21.Location = new System.Drawing.Point(520, 45);
-			this.label21.AutoSize = true;
-			this.label21.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label21.Text = "Flow History";
-			this.label21.Name = "label21";
+			this.FlowHistoryLabel.Location = new System.Drawing.Point(520, 45);
+			this.FlowHistoryLabel.AutoSize = true;
+			this.FlowHistoryLabel.Font = new System.Drawing.Font("Verdana", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.FlowHistoryLabel.Text = "Flow History";
+			this.FlowHistoryLabel.Name = "FlowHistoryLabel";
 			// 
 			// RecordGraph
 			// 
@@ -2204,38 +2204,38 @@ namespace FlowPulsePC
 			this.RecordGraph.Size = new System.Drawing.Size(1000, 500);
 			this.RecordGraph.Name = "RecordGraph";
 			// 
-			// label1
+			// DeviceBulbLabel
 			// 
-			this.label1.Location = new System.Drawing.Point(819, 100);
-			this.label1.AutoSize = true;
-			this.label1.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label1.Text = "Device";
-			this.label1.Name = "label1";
+			this.DeviceBulbLabel.Location = new System.Drawing.Point(819, 100);
+			this.DeviceBulbLabel.AutoSize = true;
+			this.DeviceBulbLabel.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.DeviceBulbLabel.Text = "Device";
+			this.DeviceBulbLabel.Name = "DeviceBulbLabel";
 			// 
-			// label2
+			// FlowBulbLabel
 			// 
-			this.label2.Location = new System.Drawing.Point(819, 135);
-			this.label2.AutoSize = true;
-			this.label2.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label2.Text = "Flow";
-			this.label2.Name = "label2";
+			this.FlowBulbLabel.Location = new System.Drawing.Point(819, 135);
+			this.FlowBulbLabel.AutoSize = true;
+			this.FlowBulbLabel.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.FlowBulbLabel.Text = "Flow";
+			this.FlowBulbLabel.Name = "FlowBulbLabel";
 			// 
-			// label3
+			// SystemBulbLabel
 			// 
-			this.label3.Location = new System.Drawing.Point(819, 170);
-			this.label3.AutoSize = true;
-			this.label3.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label3.Text = "System";
-			this.label3.Name = "label3";
+			this.SystemBulbLabel.Location = new System.Drawing.Point(819, 170);
+			this.SystemBulbLabel.AutoSize = true;
+			this.SystemBulbLabel.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.SystemBulbLabel.Text = "System";
+			this.SystemBulbLabel.Name = "SystemBulbLabel";
 			// 
-			// label25
+			// ProductLabel
 			// 
-			this.label25.Location = new System.Drawing.Point(880, 16);
-			this.label25.AutoSize = true;
-			this.label25.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label25.Text = "FlowPulse";
-			this.label25.ForeColor = System.Drawing.Color.White;
-			this.label25.Name = "label25";
+			this.ProductLabel.Location = new System.Drawing.Point(880, 16);
+			this.ProductLabel.AutoSize = true;
+			this.ProductLabel.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.ProductLabel.Text = "FlowPulse";
+			this.ProductLabel.ForeColor = System.Drawing.Color.White;
+			this.ProductLabel.Name = "ProductLabel";
 			// 
 			// RecordFlowRateDisplay
 			// 
@@ -2256,15 +2256,15 @@ namespace FlowPulsePC
 			this.RecordVolumetricText.ForeColor = System.Drawing.Color.White;
 			this.RecordVolumetricText.Name = "RecordVolumetricText";
 			// 
-			// label14
+			// RecordFlowLabel
 			// 
-			this.label14.Location = new System.Drawing.Point(530, 3);
-			this.label14.AutoSize = true;
-			this.label14.Font = new System.Drawing.Font("Verdana", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label14.Text = "Flow";
-			this.label14.ForeColor = System.Drawing.Color.White;
-			this.label14.Visible = false;
-			this.label14.Name = "label14";
+			this.RecordFlowLabel.Location = new System.Drawing.Point(530, 3);
+			this.RecordFlowLabel.AutoSize = true;
+			this.RecordFlowLabel.Font = new System.Drawing.Font("Verdana", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.RecordFlowLabel.Text = "Flow";
+			this.RecordFlowLabel.ForeColor = System.Drawing.Color.White;
+			this.RecordFlowLabel.Visible = false;
+			this.RecordFlowLabel.Name = "RecordFlowLabel";
 			// 
 			// RecordFlowRateDisplay2
 			// 
@@ -2287,15 +2287,15 @@ namespace FlowPulsePC
 			this.RecordVolumetricText2.Visible = false;
 			this.RecordVolumetricText2.Name = "RecordVolumetricText2";
 			// 
-			// label16
+			// RecordFlow2Label
 			// 
-			this.label16.Location = new System.Drawing.Point(690, 3);
-			this.label16.AutoSize = true;
-			this.label16.Font = new System.Drawing.Font("Verdana", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.label16.Text = "Flow 2";
-			this.label16.ForeColor = System.Drawing.Color.White;
-			this.label16.Visible = false;
-			this.label16.Name = "label16";
+			this.RecordFlow2Label.Location = new System.Drawing.Point(690, 3);
+			this.RecordFlow2Label.AutoSize = true;
+			this.RecordFlow2Label.Font = new System.Drawing.Font("Verdana", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.RecordFlow2Label.Text = "Flow 2";
+			this.RecordFlow2Label.ForeColor = System.Drawing.Color.White;
+			this.RecordFlow2Label.Visible = false;
+			this.RecordFlow2Label.Name = "RecordFlow2Label";
 			// 
 			// SiteLabel
 			// 
@@ -2399,7 +2399,7 @@ namespace FlowPulsePC
 			this.SecTimer.Interval = 1000;
 			this.SecTimer.Tick += new System.EventHandler(this.SecTimer_Tick);
 			this.RecordTimer.Interval = 2000;
-			this.RecordTimer.Tick += new System.EventHandler(this.RecordTimer_Tick_1);
+			this.RecordTimer.Tick += new System.EventHandler(this.RecordTimer_Tick);
 			this.ReplayTimer.Interval = 500;
 			this.ReplayTimer.Tick += new System.EventHandler(this.ReplayTimer_Tick);
 			this.OpenFD.FileName = "";
@@ -2467,12 +2467,12 @@ namespace FlowPulsePC
 		private System.Windows.Forms.Label RecordFlowRateDisplay;
 		private System.Windows.Forms.ComboBox FlowTimeUnitCombo;
 		private System.Windows.Forms.ComboBox FlowDistUnitCombo;
-		private System.Windows.Forms.TextBox textBox1;
+		private System.Windows.Forms.TextBox FlowRateDisplay_abs;
 		private System.Windows.Forms.Label RecordFlowRateDisplay2;
 		private System.Windows.Forms.Label RecordVolumetricText2;
 		private System.Windows.Forms.Label TiltAngle;
-		private System.Windows.Forms.Label label27;
-		private System.Windows.Forms.Label label29;
+		private System.Windows.Forms.Label AreaThreshDisplay;
+		private System.Windows.Forms.Label SpikeStatusLabel;
 		private System.Windows.Forms.TextBox timestamp;
 		private System.Windows.Forms.Label RecordFlowRateDisplay_r;
 		private System.Windows.Forms.Label stddev;
@@ -2486,11 +2486,11 @@ namespace FlowPulsePC
 		private System.Windows.Forms.ToolStripMenuItem englishToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem newLanguageToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem recordingIntervalToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem secToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem secToolStripMenuItem1;
-		private System.Windows.Forms.ToolStripMenuItem secToolStripMenuItem2;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
-		private System.Windows.Forms.ToolStripMenuItem secToolStripMenuItem3;
+		private System.Windows.Forms.ToolStripMenuItem sec1ToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem sec2ToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem sec5ToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem sec10ToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem sec30ToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem clearFlowRecordChartToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem systemToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem saveParametersFromDeviceToolStripMenuItem;
@@ -2526,23 +2526,23 @@ namespace FlowPulsePC
 		private System.Windows.Forms.TabPage RecordTab;
 		private System.Windows.Forms.Label FlowRateLabel;
 		private System.Windows.Forms.Label PipeIDDisplayLabel;
-		private System.Windows.Forms.Label label5;
-		private System.Windows.Forms.Label label6;
+		private System.Windows.Forms.Label SigStrengthLabel;
+		private System.Windows.Forms.Label ConfidenceLabel;
 		private System.Windows.Forms.Label mALabel;
-		private System.Windows.Forms.Label label26;
+		private System.Windows.Forms.Label TiltAngleLabel;
 		private System.Windows.Forms.Label ClockLabel;
 		private System.Windows.Forms.Label label30;
 		private System.Windows.Forms.Label Flow_r;
 		private System.Windows.Forms.Label label19;
 		private System.Windows.Forms.Label label20;
-		private System.Windows.Forms.Label label18;
+		private System.Windows.Forms.Label DelIndexDisplay;
 		private System.Windows.Forms.Label label28;
 		private System.Windows.Forms.ComboBox LengthUnitCombo;
-		private System.Windows.Forms.Label label4;
+		private System.Windows.Forms.Label AdjFacLabel;
 		private System.Windows.Forms.TextBox AdjFacEdit;
-		private System.Windows.Forms.Label label10;
+		private System.Windows.Forms.Label GainLabel;
 		private System.Windows.Forms.ComboBox GainCombo;
-		private System.Windows.Forms.Label label11;
+		private System.Windows.Forms.Label DampingLabel;
 		private System.Windows.Forms.ComboBox DampingCombo;
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.Label StepLabel;
@@ -2551,9 +2551,9 @@ namespace FlowPulsePC
 		private System.Windows.Forms.ComboBox StepPersistCombo;
 		private System.Windows.Forms.Label DampPersistLabel;
 		private System.Windows.Forms.ComboBox DampPersistCombo;
-		private System.Windows.Forms.Label label13;
+		private System.Windows.Forms.Label AppTypeLabel;
 		private System.Windows.Forms.ComboBox AppTypeCombo;
-		private System.Windows.Forms.Label label22;
+		private System.Windows.Forms.Label DefaultLabel;
 		private System.Windows.Forms.ComboBox DefaultBox;
 		private System.Windows.Forms.Label UnitVolumeLabel;
 		private System.Windows.Forms.ComboBox UnitVolumeCombo;
@@ -2564,7 +2564,7 @@ namespace FlowPulsePC
 		private System.Windows.Forms.Label AccessLevelLabel;
 		private System.Windows.Forms.ComboBox AccessLevelCombo;
 		private System.Windows.Forms.Button UserSetButton;
-		private System.Windows.Forms.Label label12;
+		private System.Windows.Forms.Label DeviceSettingsLabel;
 		private System.Windows.Forms.Label mALowLabel;
 		private System.Windows.Forms.TextBox mALowBox;
 		private System.Windows.Forms.Label mAHighLabel;
@@ -2573,34 +2573,34 @@ namespace FlowPulsePC
 		private System.Windows.Forms.TextBox FlowLowBox;
 		private System.Windows.Forms.Label FlowHighLabel;
 		private System.Windows.Forms.TextBox FlowHighBox;
-		private System.Windows.Forms.Label label23;
+		private System.Windows.Forms.Label LowTrimLabel;
 		private System.Windows.Forms.TextBox LowTrimBox;
-		private System.Windows.Forms.Label label24;
+		private System.Windows.Forms.Label HighTrimLabel;
 		private System.Windows.Forms.TextBox HighTrimBox;
-		private System.Windows.Forms.Label label7;
-		private System.Windows.Forms.Label label8;
+		private System.Windows.Forms.Label ManualParamLabel;
+		private System.Windows.Forms.Label ParamAddressLabel;
 		private System.Windows.Forms.TextBox ParamAddressBox;
-		private System.Windows.Forms.Label label9;
+		private System.Windows.Forms.Label ParamValueLabel;
 		private System.Windows.Forms.TextBox ParamValueBox;
 		private System.Windows.Forms.Button QueryParamButton;
 		private System.Windows.Forms.Button ParamSendButton;
-		private System.Windows.Forms.Label label15;
+		private System.Windows.Forms.Label RegistersLabel;
 		private System.Windows.Forms.Button GetButton;
 		private System.Windows.Forms.Button ClearButton;
-		private System.Windows.Forms.Label label17;
+		private System.Windows.Forms.Label CalibrationLabel;
 		private System.Windows.Forms.Button CalibrateButton;
 		private System.Windows.Forms.CheckBox NoiseLogCheckBox;
 		private System.Windows.Forms.ComboBox SimFlowCombo;
 		private System.Windows.Forms.Label QCLabel;
 		private System.Windows.Forms.Label QCComLabel;
 		private System.Windows.Forms.TextBox ParamBox;
-		private System.Windows.Forms.Label label21;
-		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Label label2;
-		private System.Windows.Forms.Label label3;
-		private System.Windows.Forms.Label label25;
-		private System.Windows.Forms.Label label14;
-		private System.Windows.Forms.Label label16;
+		private System.Windows.Forms.Label FlowHistoryLabel;
+		private System.Windows.Forms.Label DeviceBulbLabel;
+		private System.Windows.Forms.Label FlowBulbLabel;
+		private System.Windows.Forms.Label SystemBulbLabel;
+		private System.Windows.Forms.Label ProductLabel;
+		private System.Windows.Forms.Label RecordFlowLabel;
+		private System.Windows.Forms.Label RecordFlow2Label;
 		private System.Windows.Forms.Label SiteLabel;
 		private System.Windows.Forms.StatusStrip statusStrip1;
 		private Microsoft.VisualBasic.PowerPacks.ShapeContainer shapeContainer1;

@@ -562,9 +562,9 @@ namespace FlowPulsePC
             this.label28.Visible = true;
             this.stddev.Visible = true;
             this.RecordFlowRateDisplay_r.Visible = true;
-            this.label18.Visible = true;
-            this.label27.Visible = true;
-            this.label29.Visible = true;
+            this.DelIndexDisplay.Visible = true;
+            this.AreaThreshDisplay.Visible = true;
+            this.SpikeStatusLabel.Visible = true;
         }
         void CustomerMode()
         {
@@ -575,9 +575,9 @@ namespace FlowPulsePC
             this.label28.Visible = false;
             this.stddev.Visible = false;
             this.RecordFlowRateDisplay_r.Visible = false;
-            this.label18.Visible = false;
-            this.label27.Visible = false;
-            this.label29.Visible = false;
+            this.DelIndexDisplay.Visible = false;
+            this.AreaThreshDisplay.Visible = false;
+            this.SpikeStatusLabel.Visible = false;
         }
 
         private void ClearButton_Click(object sender, EventArgs e)

@@ -109,7 +109,7 @@ namespace FlowPulsePC
                                 DataFileConverter.CurLine = DataFileConverter.CurFileRec[DataFileConverter.CurRecIndex];
 
 
-                                // Parssing data
+                                // Parsing data
                                 DataParser(ref DataFileConverter.CurLine,
                                 ref DataFileConverter.DelIndex, // DelIndex
                                 ref DataFileConverter.AvgDopBand, // Doppler spread
@@ -128,7 +128,7 @@ namespace FlowPulsePC
                                 ref DataFileConverter.SiteID, // Site ID: Identical to the project record! 
                                 ref DataFileConverter.Date, // Date, "YYYYMMdd"
                                 ref DataFileConverter.Time, // Time
-                                ref FlowPulse.TransRead, // Rang in cm
+                                ref FlowPulse.TransRead, // Range in cm
                                 ref DataFileConverter.DelIndex2,
                                 ref DataFileConverter.myFlow2,
                                 ref DataFileConverter.tiltangle,
@@ -421,7 +421,7 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                         {
                             DataFileConverter.CurLine = DataFileConverter.CurFileRec[DataFileConverter.CurRecIndex];
                             dpBand = 0;
-                            // Parssing data
+                            // Parsing data
                             DataParser(ref DataFileConverter.CurLine,
                             ref DataFileConverter.DelIndex, // DelIndex
                             ref DataFileConverter.AvgDopBand, // Doppler spread
@@ -440,7 +440,7 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                             ref DataFileConverter.SiteID, // Site ID: Identical to the project record! 
                             ref DataFileConverter.Date, // Date, "YYYYMMdd"
                             ref DataFileConverter.Time, // Time
-                            ref FlowPulse.TransRead, // Rang in cm
+                            ref FlowPulse.TransRead, // Range in cm
                             ref DataFileConverter.DelIndex2,
                             ref DataFileConverter.myFlow2,
                             ref DataFileConverter.tiltangle,
@@ -450,7 +450,7 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
 
                             #region convert flow rate unit
 
-                            // Convert FlowRateBlah1 to FlowVelBlah1 for Chart
+                            // Convert the logged flow rate to flow velocity for Chart
                             if (DataFileConverter.FlowType == 1)
                             {
                                 // FlowType 1 means the logged value is a rate, and velocity is
@@ -655,7 +655,7 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                         {
                             DataFileConverter.CurLine = DataFileConverter.CurFileRec[DataFileConverter.CurRecIndex];
                             dpBand = 0;
-                            // Parssing data
+                            // Parsing data
                             DataParser(ref DataFileConverter.CurLine,
                             ref DataFileConverter.DelIndex, // DelIndex
                             ref DataFileConverter.AvgDopBand, // Doppler spread
@@ -674,7 +674,7 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
                             ref DataFileConverter.SiteID, // Site ID: Identical to the project record! 
                             ref DataFileConverter.Date, // Date, "YYYYMMdd"
                             ref DataFileConverter.Time, // Time
-                            ref FlowPulse.TransRead, // Rang in cm
+                            ref FlowPulse.TransRead, // Range in cm
                             ref DataFileConverter.DelIndex2,
                             ref DataFileConverter.myFlow2,
                             ref DataFileConverter.tiltangle,
@@ -686,7 +686,7 @@ ref FlowPulse.rainflag,ref DataFileConverter.abs_flow);
 
                             #region convert flow rate unit
 
-                            // Convert FlowRateBlah1 to FlowVelBlah1 for Chart
+                            // Convert the logged flow rate to flow velocity for Chart
                             if (DataFileConverter.FlowType == 1)
                             {
                                 DataFileConverter.FlowRate = DataFileConverter.myFlow;

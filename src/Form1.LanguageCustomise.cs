@@ -37,7 +37,7 @@ namespace FlowPulsePC
             NoiseLogCheckBox.Text = MyLanguage.Phrases[253];
 
             // Menus
-            label3.Text = MyLanguage.Phrases[6];
+            SystemBulbLabel.Text = MyLanguage.Phrases[6];
 
             // This replaces whatever status text was showing.
             toolStripStatusLabel1.Text = MyLanguage.Phrases[229];
@@ -67,11 +67,11 @@ namespace FlowPulsePC
             recordingIntervalToolStripMenuItem.Text = MyLanguage.Phrases[77];
             // Only the unit word comes from the phrase table. The numbers 1, 2, 5, 10 and 30 stay
             // as digits in every language.
-            secToolStripMenuItem.Text = "1 " + MyLanguage.Phrases[29];
-            secToolStripMenuItem1.Text = "2 " + MyLanguage.Phrases[29];
-            secToolStripMenuItem2.Text = "5 " + MyLanguage.Phrases[29];
-            toolStripMenuItem2.Text = "10 " + MyLanguage.Phrases[29];
-            secToolStripMenuItem3.Text = "30 " + MyLanguage.Phrases[29];
+            sec1ToolStripMenuItem.Text = "1 " + MyLanguage.Phrases[29];
+            sec2ToolStripMenuItem.Text = "2 " + MyLanguage.Phrases[29];
+            sec5ToolStripMenuItem.Text = "5 " + MyLanguage.Phrases[29];
+            sec10ToolStripMenuItem.Text = "10 " + MyLanguage.Phrases[29];
+            sec30ToolStripMenuItem.Text = "30 " + MyLanguage.Phrases[29];
             clearFlowRecordChartToolStripMenuItem.Text = MyLanguage.Phrases[76];
 
             setupToolStripMenuItem.Text = MyLanguage.Phrases[5];
@@ -83,15 +83,15 @@ namespace FlowPulsePC
             ClearButton.Text = MyLanguage.Phrases[309];
             CalibrateButton.Text = MyLanguage.Phrases[301];
             
-            label9.Text = MyLanguage.Phrases[53] + ":";
-            label8.Text = MyLanguage.Phrases[225] +":";
-            label7.Text = MyLanguage.Phrases[52] + ":";
-            label15.Text = MyLanguage.Phrases[298] + ":";
-            label17.Text = MyLanguage.Phrases[300] + ":";
+            ParamValueLabel.Text = MyLanguage.Phrases[53] + ":";
+            ParamAddressLabel.Text = MyLanguage.Phrases[225] +":";
+            ManualParamLabel.Text = MyLanguage.Phrases[52] + ":";
+            RegistersLabel.Text = MyLanguage.Phrases[298] + ":";
+            CalibrationLabel.Text = MyLanguage.Phrases[300] + ":";
             PipeID.Text = MyLanguage.Phrases[33]+":";
-            label4.Text = MyLanguage.Phrases[34]+":";
-            label10.Text = MyLanguage.Phrases[35]+":";
-            label11.Text = MyLanguage.Phrases[36]+":";
+            AdjFacLabel.Text = MyLanguage.Phrases[34]+":";
+            GainLabel.Text = MyLanguage.Phrases[35]+":";
+            DampingLabel.Text = MyLanguage.Phrases[36]+":";
 
             UserSetButton.Text = MyLanguage.Phrases[41];
             UnitVolumeLabel.Text = MyLanguage.Phrases[38]+":";
@@ -126,15 +126,15 @@ namespace FlowPulsePC
             // There are only two entries, so only -1, 0 or 1 can be restored.
             AccessLevelCombo.SelectedIndex = NumItems;
 
-            label12.Text = MyLanguage.Phrases[57];
-            label13.Text = MyLanguage.Phrases[290] + ":";
-            label14.Text = MyLanguage.Phrases[295] + ":";
-            label16.Text = MyLanguage.Phrases[296] + ":";
+            DeviceSettingsLabel.Text = MyLanguage.Phrases[57];
+            AppTypeLabel.Text = MyLanguage.Phrases[290] + ":";
+            RecordFlowLabel.Text = MyLanguage.Phrases[295] + ":";
+            RecordFlow2Label.Text = MyLanguage.Phrases[296] + ":";
 
             StepPersistLabel.Text = MyLanguage.Phrases[45]+":";
             DampPersistLabel.Text = MyLanguage.Phrases[46]+":";
 
-            label22.Text = MyLanguage.Phrases[72] + ":";
+            DefaultLabel.Text = MyLanguage.Phrases[72] + ":";
 
             // The entries reuse the phrase numbers of the setup labels above (35, 36, 46, 44, 45,
             // 290), so each entry reads like its label without the colon. No selection is saved
@@ -175,24 +175,24 @@ namespace FlowPulsePC
             if (NumItems < AppTypeCombo.Items.Count)
                 AppTypeCombo.SelectedIndex = NumItems; 
 
-            label23.Text = MyLanguage.Phrases[62] + ":";
-            label24.Text = MyLanguage.Phrases[63] + ":";
+            LowTrimLabel.Text = MyLanguage.Phrases[62] + ":";
+            HighTrimLabel.Text = MyLanguage.Phrases[63] + ":";
 
             //*******************************************************
 
             ParamTab.Text = MyLanguage.Phrases[13];
             TraceTab.Text = MyLanguage.Phrases[11];
-            label21.Text = MyLanguage.Phrases[226];
+            FlowHistoryLabel.Text = MyLanguage.Phrases[226];
             RecordTab.Text = MyLanguage.Phrases[10];
 
             PipeIDDisplayLabel.Text = MyLanguage.Phrases[20];
             FlowRateLabel.Text = MyLanguage.Phrases[19];
-            label26.Text = MyLanguage.Phrases[302];
-            label5.Text = MyLanguage.Phrases[21];
-            label6.Text = MyLanguage.Phrases[22];
+            TiltAngleLabel.Text = MyLanguage.Phrases[302];
+            SigStrengthLabel.Text = MyLanguage.Phrases[21];
+            ConfidenceLabel.Text = MyLanguage.Phrases[22];
             FlowTab.Text = MyLanguage.Phrases[9];
-            label2.Text = MyLanguage.Phrases[9];
-            label1.Text = MyLanguage.Phrases[14];
+            FlowBulbLabel.Text = MyLanguage.Phrases[9];
+            DeviceBulbLabel.Text = MyLanguage.Phrases[14];
             serialPortRS232ToolStripMenuItem.Text = MyLanguage.Phrases[78];
             flowPulseDeviceToolStripMenuItem.Text = MyLanguage.Phrases[0] + " " + MyLanguage.Phrases[14];
 
@@ -224,13 +224,13 @@ namespace FlowPulsePC
                 GetButton.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 CalibrateButton.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 ParamSendButton.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label7.Font = new System.Drawing.Font("Verdana", (14.25f / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label15.Font = new System.Drawing.Font("Verdana", (14.25f / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label17.Font = new System.Drawing.Font("Verdana", (14.25f / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label4.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label10.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label11.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label13.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                ManualParamLabel.Font = new System.Drawing.Font("Verdana", (14.25f / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                RegistersLabel.Font = new System.Drawing.Font("Verdana", (14.25f / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                CalibrationLabel.Font = new System.Drawing.Font("Verdana", (14.25f / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                AdjFacLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                GainLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                DampingLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                AppTypeLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 UnitVolumeLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 UnitTimeLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 mALowLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -241,14 +241,14 @@ namespace FlowPulsePC
                 AccessLevelLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 StepPersistLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 DampPersistLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label22.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label23.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label24.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                DefaultLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                LowTrimLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                HighTrimLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 FlowRateLabel.Font = new System.Drawing.Font("Verdana", (20.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 FlowRateLabel.Location = new System.Drawing.Point(410, 53);
-                label2.Location = new System.Drawing.Point(819, 135);
-                label2.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label1.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                FlowBulbLabel.Location = new System.Drawing.Point(819, 135);
+                FlowBulbLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                DeviceBulbLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 ModbusAddrLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
                 DampPersistLabel.AutoSize = true;
@@ -266,11 +266,11 @@ namespace FlowPulsePC
                 // events on. Under en-GB, 1.5 prints as "1.5".
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-GB");
 
-                // label21 is moved only here and in the Spanish branch. Under German or Italian it
+                // FlowHistoryLabel is moved only here and in the Spanish branch. Under German or Italian it
                 // keeps the position from the designer or from the last language applied. A
                 // property changed in one branch has to be set in every branch for the result not
                 // to depend on the previous language.
-                label21.Location = new Point(520, 45);
+                FlowHistoryLabel.Location = new Point(520, 45);
                 UserSetButton.Font = new System.Drawing.Font("Verdana", (15 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
                 SetDecimalSymbol(1);    // Decimal point
@@ -285,13 +285,13 @@ namespace FlowPulsePC
                 CalibrateButton.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 ParamSendButton.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-                label7.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label15.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label17.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label4.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label10.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label11.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label13.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                ManualParamLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                RegistersLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                CalibrationLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                AdjFacLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                GainLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                DampingLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                AppTypeLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 UnitVolumeLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 UnitTimeLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 mALowLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -302,22 +302,22 @@ namespace FlowPulsePC
                 AccessLevelLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 StepPersistLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 DampPersistLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label22.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label23.Font = new System.Drawing.Font("Verdana", (8 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                // Under German only, label23 and label24 get one word per line at 8 pt. Their
+                DefaultLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                LowTrimLabel.Font = new System.Drawing.Font("Verdana", (8 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                // Under German only, LowTrimLabel and HighTrimLabel get one word per line at 8 pt. Their
                 // texts were set from the phrase table earlier in this same call, so each call
                 // starts from the unbroken phrase and the breaks never accumulate. A phrase "A B"
                 // shown as "A B:" becomes "A\nB:".
-                label23.Text = label23.Text.Replace(" ", "\n");
-                label24.Font = new System.Drawing.Font("Verdana", (8 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label24.Text = label24.Text.Replace(" ", "\n");
+                LowTrimLabel.Text = LowTrimLabel.Text.Replace(" ", "\n");
+                HighTrimLabel.Font = new System.Drawing.Font("Verdana", (8 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                HighTrimLabel.Text = HighTrimLabel.Text.Replace(" ", "\n");
                 // This is slightly smaller and 10 pixels further left than in the other branches:
                 // 20 pt at x 400 against 20.25 pt at x 410.
                 FlowRateLabel.Font = new System.Drawing.Font("Verdana", (20 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 FlowRateLabel.Location = new System.Drawing.Point(400, 53);
-                label2.Location = new System.Drawing.Point(819, 135);
-                label2.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label1.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                FlowBulbLabel.Location = new System.Drawing.Point(819, 135);
+                FlowBulbLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                DeviceBulbLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 ModbusAddrLabel.Font = new System.Drawing.Font("Verdana", (12 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
                 FlowSpeedo.img1 = new Bitmap(Properties.Resources.DORRAREN_speedometer_FP_mtr, 329, 333);
@@ -347,13 +347,13 @@ namespace FlowPulsePC
                 CalibrateButton.Font = new System.Drawing.Font("Verdana", (8 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 ParamSendButton.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-                label7.Font = new System.Drawing.Font("Verdana", (14.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label15.Font = new System.Drawing.Font("Verdana", (14.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label17.Font = new System.Drawing.Font("Verdana", (14.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label4.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label10.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label11.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label13.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                ManualParamLabel.Font = new System.Drawing.Font("Verdana", (14.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                RegistersLabel.Font = new System.Drawing.Font("Verdana", (14.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                CalibrationLabel.Font = new System.Drawing.Font("Verdana", (14.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                AdjFacLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                GainLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                DampingLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                AppTypeLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 UnitVolumeLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 UnitTimeLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 mALowLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -364,14 +364,14 @@ namespace FlowPulsePC
                 AccessLevelLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 StepPersistLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 DampPersistLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label22.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label23.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label24.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                DefaultLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                LowTrimLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                HighTrimLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 FlowRateLabel.Font = new System.Drawing.Font("Verdana", (20.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 FlowRateLabel.Location = new System.Drawing.Point(410, 53);
-                label2.Location = new System.Drawing.Point(819, 135);
-                label2.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label1.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                FlowBulbLabel.Location = new System.Drawing.Point(819, 135);
+                FlowBulbLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                DeviceBulbLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 ModbusAddrLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
                 FlowSpeedo.img1 = new Bitmap(Properties.Resources.TERRY_speedometer_MF_0_6, 329, 333);
@@ -400,13 +400,13 @@ namespace FlowPulsePC
                 CalibrateButton.Font = new System.Drawing.Font("Verdana", (8 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 ParamSendButton.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
-                label7.Font = new System.Drawing.Font("Verdana", (14.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label15.Font = new System.Drawing.Font("Verdana", (14.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label17.Font = new System.Drawing.Font("Verdana", (14.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label4.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label10.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label11.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label13.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                ManualParamLabel.Font = new System.Drawing.Font("Verdana", (14.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                RegistersLabel.Font = new System.Drawing.Font("Verdana", (14.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                CalibrationLabel.Font = new System.Drawing.Font("Verdana", (14.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                AdjFacLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                GainLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                DampingLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                AppTypeLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 UnitVolumeLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 UnitTimeLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 mALowLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -417,14 +417,14 @@ namespace FlowPulsePC
                 AccessLevelLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 StepPersistLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 DampPersistLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label22.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label23.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label24.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                DefaultLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                LowTrimLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                HighTrimLabel.Font = new System.Drawing.Font("Verdana", (11 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 FlowRateLabel.Font = new System.Drawing.Font("Verdana", (20.25f/ FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 FlowRateLabel.Location = new System.Drawing.Point(410, 53);
-                label2.Location = new System.Drawing.Point(819, 135);
-                label2.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                label1.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                FlowBulbLabel.Location = new System.Drawing.Point(819, 135);
+                FlowBulbLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                DeviceBulbLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 ModbusAddrLabel.Font = new System.Drawing.Font("Verdana", (9 / FlowPulse.DPIScale), System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 
                 FlowSpeedo.img1 = new Bitmap(Properties.Resources.SPANISH_speedometer_MF_0_6, 329, 333);
@@ -438,7 +438,7 @@ namespace FlowPulsePC
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("es-ES");
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo("es-ES");
 
-                label21.Location = new Point(350, 45);
+                FlowHistoryLabel.Location = new Point(350, 45);
 
                 SetDecimalSymbol(2);
             }

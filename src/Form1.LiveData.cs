@@ -223,7 +223,7 @@ namespace FlowPulsePC
                     if (AreaCount > 50)
                     {
                         Replayer.RHS_Area_thresh++;
-                        label27.Text = (Replayer.RHS_Area_thresh).ToString();
+                        AreaThreshDisplay.Text = (Replayer.RHS_Area_thresh).ToString();
                         Area_Threshold = true;
                     }
        
@@ -285,7 +285,7 @@ namespace FlowPulsePC
                                         // (50 - 35 - 15) = 8.
                                         temp = (-30 - FlowPulse.TraceNum[i + 255]) - 2 + ((-30 - FlowPulse.TraceNum[i]) - 35 - temp2); 
 
-                                        // STFT verication masking
+                                        // STFT verification masking
                                         if (((-30 - FlowPulse.TraceNum[i + 255]) > 0)
                                              && (temp > 0))
                                         {
@@ -372,10 +372,10 @@ namespace FlowPulsePC
                     // A rainflag other than 0 or 1 leaves the label unchanged.
                     if (FlowPulse.rainflag == 1)
                     {
-                        label29.Text = "Spike";
+                        SpikeStatusLabel.Text = "Spike";
                     }else if (FlowPulse.rainflag == 0)
                     {
-                        label29.Text = "Normal";
+                        SpikeStatusLabel.Text = "Normal";
                     }
                 }
                 else
@@ -517,7 +517,7 @@ namespace FlowPulsePC
                     {
                         RecordFlowRateDisplay2.Text = FlowPulse.FlowRate2.ToString("F0");
                         RecordFlowRateDisplay_r.Text = FlowPulse.FlowRate_r.ToString("F0");
-                        textBox1.Text = FlowPulse.FlowRate_abs.ToString("F0");
+                        FlowRateDisplay_abs.Text = FlowPulse.FlowRate_abs.ToString("F0");
                         FlowRateDisplay.Text = FlowPulse.FlowRate_abs.ToString("F0");
 
                         if ((FlowPulse.AccessLevel >= 1) | (FlowPulse.adminmode >= 1))
@@ -542,7 +542,7 @@ namespace FlowPulsePC
                     {
                         RecordFlowRateDisplay2.Text = FlowPulse.FlowRate2.ToString("F1");
                         RecordFlowRateDisplay_r.Text = FlowPulse.FlowRate_r.ToString("F1");
-                        textBox1.Text = FlowPulse.FlowRate_abs.ToString("F1");
+                        FlowRateDisplay_abs.Text = FlowPulse.FlowRate_abs.ToString("F1");
                         FlowRateDisplay.Text = FlowPulse.FlowRate_abs.ToString("F1");
 
                         if ((FlowPulse.AccessLevel >= 1) | (FlowPulse.adminmode >= 1))
@@ -567,7 +567,7 @@ namespace FlowPulsePC
                     {
                         RecordFlowRateDisplay2.Text = FlowPulse.FlowRate2.ToString("F2");
                         RecordFlowRateDisplay_r.Text = FlowPulse.FlowRate_r.ToString("F2");
-                        textBox1.Text = FlowPulse.FlowRate_abs.ToString("F2");
+                        FlowRateDisplay_abs.Text = FlowPulse.FlowRate_abs.ToString("F2");
                         FlowRateDisplay.Text = FlowPulse.FlowRate_abs.ToString("F2");
 
                         if ((FlowPulse.AccessLevel >= 1) | (FlowPulse.adminmode >= 1))
@@ -741,8 +741,8 @@ private void ProcessMicroFlowType()
 
             if ((FlowPulse.AccessLevel >= 1) | (FlowPulse.adminmode >= 1))
             {
-                label14.Visible = true;
-                label16.Visible = true;
+                RecordFlowLabel.Visible = true;
+                RecordFlow2Label.Visible = true;
                 RecordVolumetricText2.Visible = true;
                 RecordFlowRateDisplay2.Visible = true;
                 RecordFlowRateDisplay.Visible = true;
@@ -750,8 +750,8 @@ private void ProcessMicroFlowType()
             }
             else
             {
-                label14.Visible = false;
-                label16.Visible = false;
+                RecordFlowLabel.Visible = false;
+                RecordFlow2Label.Visible = false;
                 RecordFlowRateDisplay2.Visible = false;
                 RecordVolumetricText2.Visible = false;
 
@@ -772,8 +772,8 @@ private void ProcessMicroFlowType()
             this.Text = MyLanguage.Phrases[297] + " PC";
             flowPulsePCToolStripMenuItem.Text = MyLanguage.Phrases[297] + " PC";
             flowPulseDeviceToolStripMenuItem.Text = MyLanguage.Phrases[317];
-            label25.Text = MyLanguage.Phrases[297];
-            label26.Visible = true;
+            ProductLabel.Text = MyLanguage.Phrases[297];
+            TiltAngleLabel.Visible = true;
             TiltAngle.Visible = true;
             // The list is rebuilt only when item 311 is missing, so repeated calls keep the user's
             // selection.
@@ -795,10 +795,10 @@ private void ProcessMicroFlowType()
             // Access above 1 adds item 310 as a sixth entry along with the calibration controls.
             if (FlowPulse.AccessLevel > 1)
             {
-                label15.Visible = true;
+                RegistersLabel.Visible = true;
                 GetButton.Visible = true;
                 ClearButton.Visible = true;
-                label17.Visible = true;
+                CalibrationLabel.Visible = true;
                 CalibrateButton.Visible = true;
                 if (!AppTypeCombo.Items.Contains(MyLanguage.Phrases[310]))
                 {
@@ -818,10 +818,10 @@ private void ProcessMicroFlowType()
             }
             else
             {
-                label15.Visible = false;
+                RegistersLabel.Visible = false;
                 GetButton.Visible = false;
                 ClearButton.Visible = false;
-                label17.Visible = false;
+                CalibrationLabel.Visible = false;
                 CalibrateButton.Visible = false;
                 if (AppTypeCombo.Items.Contains(MyLanguage.Phrases[310]))
                 {
@@ -864,17 +864,17 @@ private void ProcessMicroFlowType()
         }
         else
         {
-            label14.Visible = false;
-            label16.Visible = false;
+            RecordFlowLabel.Visible = false;
+            RecordFlow2Label.Visible = false;
             RecordVolumetricText2.Visible = false;
             RecordFlowRateDisplay2.Visible = false;
             this.Text = MyLanguage.Phrases[0] + " PC";
             flowPulsePCToolStripMenuItem.Text = MyLanguage.Phrases[0] + " PC";
             flowPulseDeviceToolStripMenuItem.Text = MyLanguage.Phrases[91];
-            label25.Text = MyLanguage.Phrases[0];
-            label26.Visible = false;
+            ProductLabel.Text = MyLanguage.Phrases[0];
+            TiltAngleLabel.Visible = false;
             TiltAngle.Visible = false;
-            label17.Visible = false;
+            CalibrationLabel.Visible = false;
             CalibrateButton.Visible = false;
             if (AppTypeCombo.Items.Contains(MyLanguage.Phrases[311]))
             {

@@ -106,9 +106,9 @@ namespace FlowPulsePC
                                     {
                                         ParamFile.CurFileRec[ParamFile.CurRecIndex] = ParamFile.CurFileRec[ParamFile.CurRecIndex].Remove(ParamFile.CurFileRec[ParamFile.CurRecIndex].LastIndexOf(","));
                                         ParamFile.CurFileRec[ParamFile.CurRecIndex] = ParamFile.CurFileRec[ParamFile.CurRecIndex].Substring(ParamFile.CurFileRec[ParamFile.CurRecIndex].IndexOf(",") + 1);
-                                        String[] ReadLineSepa = ParamFile.CurFileRec[ParamFile.CurRecIndex].Split(',');
-                                        index = Convert.ToInt32(ReadLineSepa[0]);
-                                        last_result = Convert.ToInt32(ReadLineSepa[1]);
+                                        String[] lineFields = ParamFile.CurFileRec[ParamFile.CurRecIndex].Split(',');
+                                        index = Convert.ToInt32(lineFields[0]);
+                                        last_result = Convert.ToInt32(lineFields[1]);
                                         // Rows 191, 192 and 193 are inserted right after "/L", so
                                         // they come before every other row. Each insert goes in
                                         // front of the one before it, so these rows end up in
@@ -185,7 +185,7 @@ namespace FlowPulsePC
             }
         }
 
-        void label10_Click(object sender, EventArgs e)
+        void GainLabel_Click(object sender, EventArgs e)
         {
 
         }
@@ -462,12 +462,12 @@ namespace FlowPulsePC
                     // 123456. Negative codes are stored as 0.
                     if (FlowPulse.AccessLevel == 0)
                     {
-                        String myLvStr1 = UserPrompt.ShowDialog(MyLanguage.Phrases[243]+":", MyLanguage.Phrases[244], 0);
-                        if (myLvStr1.Length > 6)
+                        String accessCodeText = UserPrompt.ShowDialog(MyLanguage.Phrases[243]+":", MyLanguage.Phrases[244], 0);
+                        if (accessCodeText.Length > 6)
                         {
-                            myLvStr1 = myLvStr1.Substring(0, 6);
+                            accessCodeText = accessCodeText.Substring(0, 6);
                         }
-                        FlowPulse.AccessLevelCode = Convert.ToInt32(myLvStr1);
+                        FlowPulse.AccessLevelCode = Convert.ToInt32(accessCodeText);
                     }
                     else
                     {
@@ -598,59 +598,59 @@ namespace FlowPulsePC
                             + "\n\n" + MyLanguage.Phrases[151], MyLanguage.Phrases[152], MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
-        void secToolStripMenuItem_Click(object sender, EventArgs e)
+        void sec1ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The five interval items act as a radio group, with exactly one checked. The interval
             // is also written into each log line.
             RecordTimer.Interval = 1000;
-            secToolStripMenuItem.Checked = true;
-            secToolStripMenuItem1.Checked = false;
-            secToolStripMenuItem2.Checked = false;
-            toolStripMenuItem2.Checked = false;
-            secToolStripMenuItem3.Checked = false;
+            sec1ToolStripMenuItem.Checked = true;
+            sec2ToolStripMenuItem.Checked = false;
+            sec5ToolStripMenuItem.Checked = false;
+            sec10ToolStripMenuItem.Checked = false;
+            sec30ToolStripMenuItem.Checked = false;
         }
 
-        void secToolStripMenuItem1_Click(object sender, EventArgs e)
+        void sec2ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RecordTimer.Interval = 2000;
-            secToolStripMenuItem.Checked = false;
-            secToolStripMenuItem1.Checked = true;
-            secToolStripMenuItem2.Checked = false;
-            toolStripMenuItem2.Checked = false;
-            secToolStripMenuItem3.Checked = false;
+            sec1ToolStripMenuItem.Checked = false;
+            sec2ToolStripMenuItem.Checked = true;
+            sec5ToolStripMenuItem.Checked = false;
+            sec10ToolStripMenuItem.Checked = false;
+            sec30ToolStripMenuItem.Checked = false;
         }
 
-        void secToolStripMenuItem2_Click(object sender, EventArgs e)
+        void sec5ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RecordTimer.Interval = 5000;
-            secToolStripMenuItem.Checked = false;
-            secToolStripMenuItem1.Checked = false;
-            secToolStripMenuItem2.Checked = true;
-            toolStripMenuItem2.Checked = false;
-            secToolStripMenuItem3.Checked = false;
+            sec1ToolStripMenuItem.Checked = false;
+            sec2ToolStripMenuItem.Checked = false;
+            sec5ToolStripMenuItem.Checked = true;
+            sec10ToolStripMenuItem.Checked = false;
+            sec30ToolStripMenuItem.Checked = false;
         }
 
-        void toolStripMenuItem2_Click(object sender, EventArgs e)
+        void sec10ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RecordTimer.Interval = 10000;
-            secToolStripMenuItem.Checked = false;
-            secToolStripMenuItem1.Checked = false;
-            secToolStripMenuItem2.Checked = false;
-            toolStripMenuItem2.Checked = true;
-            secToolStripMenuItem3.Checked = false;
+            sec1ToolStripMenuItem.Checked = false;
+            sec2ToolStripMenuItem.Checked = false;
+            sec5ToolStripMenuItem.Checked = false;
+            sec10ToolStripMenuItem.Checked = true;
+            sec30ToolStripMenuItem.Checked = false;
         }
 
-        void secToolStripMenuItem3_Click(object sender, EventArgs e)
+        void sec30ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RecordTimer.Interval = 30000;
-            secToolStripMenuItem.Checked = false;
-            secToolStripMenuItem1.Checked = false;
-            secToolStripMenuItem2.Checked = false;
-            toolStripMenuItem2.Checked = false;
-            secToolStripMenuItem3.Checked = true;
+            sec1ToolStripMenuItem.Checked = false;
+            sec2ToolStripMenuItem.Checked = false;
+            sec5ToolStripMenuItem.Checked = false;
+            sec10ToolStripMenuItem.Checked = false;
+            sec30ToolStripMenuItem.Checked = true;
         }
 
-        void RecordTimer_Tick_1(object sender, EventArgs e)
+        void RecordTimer_Tick(object sender, EventArgs e)
         {
             if (Recorder.RecordOn == 1)
             {
@@ -777,29 +777,29 @@ namespace FlowPulsePC
                     {
                         RecordFlowRateDisplay.Visible = true;
                         RecordVolumetricText.Visible = true;
-                        label14.Visible = true;
+                        RecordFlowLabel.Visible = true;
                         RecordFlowRateDisplay2.Visible = true;
                         RecordVolumetricText2.Visible = true;
-                        label16.Visible = true;
+                        RecordFlow2Label.Visible = true;
                     }
                     else
                     {
                         RecordFlowRateDisplay.Visible = false;
                         RecordVolumetricText.Visible = false;
-                        label14.Visible = false;
+                        RecordFlowLabel.Visible = false;
                         RecordFlowRateDisplay2.Visible = false;
                         RecordVolumetricText2.Visible = false;
-                        label16.Visible = false;
+                        RecordFlow2Label.Visible = false;
                     }
                 }
                 else
                 {
                     RecordFlowRateDisplay.Visible = false;
                     RecordVolumetricText.Visible = false;
-                    label14.Visible = false;
+                    RecordFlowLabel.Visible = false;
                     RecordFlowRateDisplay2.Visible = false;
                     RecordVolumetricText2.Visible = false;
-                    label16.Visible = false;
+                    RecordFlow2Label.Visible = false;
                 }
 
             }
@@ -811,24 +811,24 @@ namespace FlowPulsePC
                 {
                     if ((FlowPulse.AccessLevel >= 1) || (FlowPulse.adminmode >= 1))
                     {
-                        label14.Visible = true;
+                        RecordFlowLabel.Visible = true;
                         RecordFlowRateDisplay2.Visible = true;
                         RecordVolumetricText2.Visible = true;
-                        label16.Visible = true;
+                        RecordFlow2Label.Visible = true;
                     }
                     else
                     {
-                        label14.Visible = false;
+                        RecordFlowLabel.Visible = false;
                         RecordFlowRateDisplay2.Visible = false;
                         RecordVolumetricText2.Visible = false;
-                        label16.Visible = false;
+                        RecordFlow2Label.Visible = false;
                     }
                 }
                 else{
-                        label14.Visible = false;
+                        RecordFlowLabel.Visible = false;
                         RecordFlowRateDisplay2.Visible = false;
                         RecordVolumetricText2.Visible = false;
-                        label16.Visible = false;
+                        RecordFlow2Label.Visible = false;
                 }
             }
             // Leaving the parameter tab with unsaved flagged changes while connected forces the

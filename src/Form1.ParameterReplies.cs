@@ -717,8 +717,8 @@ namespace FlowPulsePC
                     {
                         LowTrimBox.Visible = false;
                         HighTrimBox.Visible = false;
-                        label23.Visible = false;
-                        label24.Visible = false;
+                        LowTrimLabel.Visible = false;
+                        HighTrimLabel.Visible = false;
                         LowTrimBox.Enabled = false;
                         HighTrimBox.Enabled = false;
                     }
@@ -726,8 +726,8 @@ namespace FlowPulsePC
                     {
                         LowTrimBox.Visible = true;
                         HighTrimBox.Visible = true;
-                        label23.Visible = true;
-                        label24.Visible = true;
+                        LowTrimLabel.Visible = true;
+                        HighTrimLabel.Visible = true;
                         LowTrimBox.Enabled = true;
                         HighTrimBox.Enabled = true;
                     }

@@ -272,21 +272,21 @@ namespace FlowPulsePC
                 try
                 {
                     // Parsed with the current culture's number format.
-                    float testtoken = Convert.ToSingle(PipeIDEdit.Text);
+                    float typedValue = Convert.ToSingle(PipeIDEdit.Text);
                     // The comparison uses the number as typed, before any unit conversion. Without
                     // a connection, the edit is not stored.
-                    if (FlowPulse.PipeID != testtoken && ComPortSettings.ConnStatus == 1)
+                    if (FlowPulse.PipeID != typedValue && ComPortSettings.ConnStatus == 1)
                     {
                         FlowPulse.PipeIDPrev = FlowPulse.PipeID;
                         if (FlowPulse.LengthUnit == 0)
                         {
-                            FlowPulse.PipeID = testtoken;
+                            FlowPulse.PipeID = typedValue;
                         }
                         else if (FlowPulse.LengthUnit == 1)
                         {
                             // LengthUnit 1 entries are in inches and are stored in millimetres,
                             // e.g. 4 becomes 101.6.
-                            FlowPulse.PipeID = (float)testtoken * 25.4F;
+                            FlowPulse.PipeID = (float)typedValue * 25.4F;
                         }
                         UpdatePipeID(FlowPulse.LengthUnit);
                         
@@ -321,18 +321,18 @@ namespace FlowPulsePC
             {
                 try
                 {
-                    float testtoken = Convert.ToSingle(AdjFacEdit.Text);
+                    float typedValue = Convert.ToSingle(AdjFacEdit.Text);
                     // The accepted range is 0 to 5 inclusive. A value outside it is rejected
                     // without being stored.
-                    if (testtoken < 0 || testtoken > 5)
+                    if (typedValue < 0 || typedValue > 5)
                     {
                         MessageBox.Show(MyLanguage.Phrases[116]);
                         TabControl.SelectedTab = ParamTab;
                         AdjFacEdit.Focus();
                     }
-                    else if (FlowPulse.AdjFac != testtoken && ComPortSettings.ConnStatus == 1)
+                    else if (FlowPulse.AdjFac != typedValue && ComPortSettings.ConnStatus == 1)
                     {
-                        FlowPulse.AdjFac = testtoken;
+                        FlowPulse.AdjFac = typedValue;
                         FlowPulse.VelCalChanged = true;
                         if (FlowPulse.ManualSetParamFlag == false)
                         {
@@ -367,12 +367,12 @@ namespace FlowPulsePC
         {
             try
             {
-                float testtoken = Convert.ToSingle(box.Text);
-                if (rate != testtoken && ComPortSettings.ConnStatus == 1)
+                float typedValue = Convert.ToSingle(box.Text);
+                if (rate != typedValue && ComPortSettings.ConnStatus == 1)
                 {
-                    rate = testtoken;
-                    rateDec = (float)Math.Floor(testtoken);
-                    rateFrac = testtoken - rateDec;
+                    rate = typedValue;
+                    rateDec = (float)Math.Floor(typedValue);
+                    rateFrac = typedValue - rateDec;
                     changed = true;
                     FlowPulse.ManualSetParamFlag = true;
                 }
@@ -390,7 +390,7 @@ namespace FlowPulsePC
 
         }
 
-        private void label4_Click(object sender, EventArgs e)
+        private void AdjFacLabel_Click(object sender, EventArgs e)
         {
 
         }
@@ -476,9 +476,9 @@ namespace FlowPulsePC
                             Replayer.RHS_Area_thresh = 0;
                             Replayer.reset_count = 0;
                             stddev.Text = "0";
-                            label18.Text = "0";
-                            label27.Text = "0";
-                            label29.Text = "Normal";
+                            DelIndexDisplay.Text = "0";
+                            AreaThreshDisplay.Text = "0";
+                            SpikeStatusLabel.Text = "Normal";
                             Replayer.DateTimeList.Clear();
                             SiteText.Text = "-";
                             // The replay folder is the directory of the first chosen file. Every

@@ -289,7 +289,7 @@ namespace FlowPulsePC
             ParamSendButton.Enabled = true;
             // The interval is in milliseconds, so the record timer ticks every 2 seconds.
             RecordTimer.Interval = 2000;
-            secToolStripMenuItem1.Checked = true;
+            sec2ToolStripMenuItem.Checked = true;
 
             mAOutputText.ForeColor = Color.Gray;
 
@@ -863,9 +863,9 @@ namespace FlowPulsePC
                 Replayer.RHS_Area_thresh = 0;
                 Replayer.reset_count = 0;
                 stddev.Text = "0";
-                label18.Text = "0";
-                label27.Text = "0";
-                label29.Text = "Normal";
+                DelIndexDisplay.Text = "0";
+                AreaThreshDisplay.Text = "0";
+                SpikeStatusLabel.Text = "Normal";
 
                 FlowPulse.FlowVel_abs = 0;
                 FlowPulse.FlowRate_abs = 0;

@@ -55,7 +55,7 @@ namespace FlowPulsePC.Tests
                     Assert.True(Program.PumpUntil(() => tilt.Visible && tilt.Text != "0.0°", 8000), tilt.Text);
                     Assert.Equal(2, FlowPulse.MicroFlowType);
                     Assert.Equal("MicroFlow PC", form.Text);
-                    Assert.True(Program.Get<Label>(form, "label26").Visible);
+                    Assert.True(Program.Get<Label>(form, "TiltAngleLabel").Visible);
                 }
                 finally
                 {
@@ -102,7 +102,7 @@ namespace FlowPulsePC.Tests
                 try
                 {
                     Device.Connect(form);
-                    Program.Get<ToolStripMenuItem>(form, "secToolStripMenuItem").PerformClick();
+                    Program.Get<ToolStripMenuItem>(form, "sec1ToolStripMenuItem").PerformClick();
                     Assert.Equal(1000, Program.Get<Timer>(form, "RecordTimer").Interval);
                     Program.Get<Button>(form, "RecordButton").PerformClick();
                     Assert.Equal("SITE1", FlowPulse.SiteID);
