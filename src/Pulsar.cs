@@ -98,12 +98,12 @@ namespace FlowPulsePC
         /// 12000 / 1000 × 0.007854 × 1000 ≈ 94.25 for the default pipe. PipeIA must stay declared
         /// above this line; moved below, it would still be 0 here and the limit would be 0.
         /// </summary>
-        public static float MaxFlowRateAllowed = (float)(MaxFlowSpeedAllowed / 1000 * PipeIA * 1000);
+        public static float MaxFlowRateAllowed = MaxFlowSpeedAllowed / 1000 * PipeIA * 1000;
         /// <summary>
         /// 6000 / 1000 × 0.007854 × 1000 ≈ 47.12, half of MaxFlowRateAllowed because the speed is
         /// half.
         /// </summary>
-        public static float MaxFlowRate = (float)(MaxFlowSpeed / 1000 * PipeIA * 1000);
+        public static float MaxFlowRate = MaxFlowSpeed / 1000 * PipeIA * 1000;
         public static float MaxFlowRateDec = 0, MaxFlowRateFrac = 0;
         public static float MinFlowSpeed = 0;//2 for FlowPulse-C
         public static float MinFlowRate = 0, MinFlowRateDec = 0, MinFlowRateFrac = 0;
