@@ -32,7 +32,7 @@ namespace FlowPulsePC {
     public static StopBits StopBits = StopBits.One;
     public static Handshake Handshake = Handshake.None;
     public static string FileName = "ComPortSetting.ini";
-    public static string FileName2 = "DefaultFolder.ini";
+    public static string DefaultFolderFileName = "DefaultFolder.ini";
     public static int PortNameCount;
     /// <summary>
     /// MBID is a byte, so a device address here runs 0 to 255.

@@ -144,11 +144,11 @@ namespace FlowPulsePC
                 try
                 {
                     // Both subfolders are created and the chosen path is saved, by overwriting
-                    // ComPortSettings.FileName2, before any folder name changes, so a failure
+                    // ComPortSettings.DefaultFolderFileName, before any folder name changes, so a failure
                     // here leaves all names as they were.
                     System.IO.Directory.CreateDirectory(fd.SelectedPath + "\\Debug");
                     System.IO.Directory.CreateDirectory(fd.SelectedPath + "\\Param");
-                    using (StreamWriter sw = new StreamWriter(ComPortSettings.FolderName + "\\" + ComPortSettings.FileName2, false))
+                    using (StreamWriter sw = new StreamWriter(ComPortSettings.FolderName + "\\" + ComPortSettings.DefaultFolderFileName, false))
                     {
                         // Add some text to the file.
                         sw.WriteLine(fd.SelectedPath);

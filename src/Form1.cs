@@ -329,7 +329,7 @@ namespace FlowPulsePC
                 }
             }
             ComPortSettings.FolderName = FlowPulse.MyFolder + "\\Init";
-            string file_name = ComPortSettings.FolderName + "\\" + ComPortSettings.FileName2;
+            string file_name = ComPortSettings.FolderName + "\\" + ComPortSettings.DefaultFolderFileName;
 
             // The first line of this file is taken as the work folder. When the file is missing it
             // is created holding MyFolder, which is then the work folder for this run too.
