@@ -17,11 +17,11 @@ namespace FlowPulsePC
 
         private IContainer components;
 
-        private Button button1;
+        private Button OKButton;
 
-        private Label label1;
+        private Label ComPortLabel;
 
-        private Label label2;
+        private Label BaudRateLabel;
 
         internal ComboBox ComPort_Combo;
 
@@ -41,7 +41,7 @@ namespace FlowPulsePC
 
         private TextBox ValueBox;
 
-        private Button button2;
+        private Button CancelDialogButton;
 
         private Label DefValLabel;
 
@@ -203,10 +203,10 @@ namespace FlowPulsePC
                             this.ValueLabel.Visible = false;
                             this.MBID.Enabled = false;
                             this.MBID.Visible = false;
-                            this.label1.Enabled = false;
-                            this.label1.Visible = false;
-                            this.label2.Enabled = false;
-                            this.label2.Visible = false;
+                            this.ComPortLabel.Enabled = false;
+                            this.ComPortLabel.Visible = false;
+                            this.BaudRateLabel.Enabled = false;
+                            this.BaudRateLabel.Visible = false;
                             this.DefValLabel.Enabled = true;
                             this.DefValLabel.Visible = true;
                             this.DefValueBox.Enabled = true;
@@ -228,7 +228,7 @@ namespace FlowPulsePC
         }
 
         /// <summary>
-        /// Fills the type-3 fields from FlowPulse. Form2_Load resets button1.Text to Phrases[1] on
+        /// Fills the type-3 fields from FlowPulse. Form2_Load resets OKButton.Text to Phrases[1] on
         /// first show, so call this after the form has been shown once, or the Phrases[54] caption
         /// is lost.
         /// </summary>
@@ -238,7 +238,7 @@ namespace FlowPulsePC
             this.DefAddBox.Text = FlowPulse.DefParamAdd.ToString();
             this.CurValueBox.Text = FlowPulse.DefParamCurVal.ToString();
             this.DefValueBox.Text = FlowPulse.DefParamVal.ToString();
-            this.button1.Text = MyLanguage.Phrases[54];
+            this.OKButton.Text = MyLanguage.Phrases[54];
         }
 
         public void ReloadParam()
@@ -299,14 +299,14 @@ namespace FlowPulsePC
             }
             this.ComPort_Combo.SelectedIndex = ComPortSettings.ComPortComboIndex;
             this.BaudRate_Combo.SelectedIndex = ComPortSettings.BaudRateComboIndex;
-            this.button1.Text = MyLanguage.Phrases[1];
+            this.OKButton.Text = MyLanguage.Phrases[1];
         }
 
         /// <summary>
         /// Writes the final choices. Fields that were already written from the handlers are written
         /// again here with the same mapping.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void OKButton_Click(object sender, EventArgs e)
         {
             base.DialogResult = DialogResult.OK;
             // Stored without the space shown in the list ("COM5", not "COM 5"). ReloadParam relies
@@ -364,13 +364,13 @@ namespace FlowPulsePC
         /// Cancel only sets the result. Changes the combo, checkbox and text-box handlers already
         /// wrote to ComPortSettings stay in place.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void CancelDialogButton_Click(object sender, EventArgs e)
         {
             base.DialogResult = DialogResult.Cancel;
             base.Hide();
         }
 
-        private void label2_Click(object sender, EventArgs e)
+        private void BaudRateLabel_Click(object sender, EventArgs e)
         {
         }
 
@@ -380,18 +380,18 @@ namespace FlowPulsePC
 
         /// <summary>
         /// Applies the port as soon as the selection changes, using the same index-to-name rule as
-        /// button1_Click.
+        /// OKButton_Click.
         /// </summary>
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void ComPort_Combo_SelectedIndexChanged(object sender, EventArgs e)
         {
             ComPortSettings.ComPortComboIndex = this.ComPort_Combo.SelectedIndex;
             ComPortSettings.ComPort = "COM" + Convert.ToString(this.ComPort_Combo.SelectedIndex + 1);
         }
 
         /// <summary>
-        /// The same speed mapping as button1_Click. The two must be kept in step with Items.
+        /// The same speed mapping as OKButton_Click. The two must be kept in step with Items.
         /// </summary>
-        private void comboBox2_SelectedIndexChanged(object sender, EventArgs e)
+        private void BaudRate_Combo_SelectedIndexChanged(object sender, EventArgs e)
         {
             ComPortSettings.BaudRateComboIndex = this.BaudRate_Combo.SelectedIndex;
             int selectedIndex = this.BaudRate_Combo.SelectedIndex;
@@ -514,11 +514,11 @@ namespace FlowPulsePC
 
         private void InitializeComponent()
         {
-            this.button1 = new Button();
+            this.OKButton = new Button();
             this.ComPort_Combo = new ComboBox();
             this.BaudRate_Combo = new ComboBox();
-            this.label1 = new Label();
-            this.label2 = new Label();
+            this.ComPortLabel = new Label();
+            this.BaudRateLabel = new Label();
             this.ManualCom = new CheckBox();
             this.ModbusID = new Label();
             this.MBID = new TextBox();
@@ -526,7 +526,7 @@ namespace FlowPulsePC
             this.RegisterBox = new TextBox();
             this.ValueLabel = new Label();
             this.ValueBox = new TextBox();
-            this.button2 = new Button();
+            this.CancelDialogButton = new Button();
             this.DefValLabel = new Label();
             this.DefValueBox = new TextBox();
             this.CurValLabel = new Label();
@@ -535,13 +535,13 @@ namespace FlowPulsePC
             this.DefAddBox = new TextBox();
             this.ParamLabel = new Label();
             base.SuspendLayout();
-            this.button1.Location = new System.Drawing.Point(197, 150);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 0;
-            this.button1.Text = "OK";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new EventHandler(button1_Click);
+            this.OKButton.Location = new System.Drawing.Point(197, 150);
+            this.OKButton.Name = "OKButton";
+            this.OKButton.Size = new System.Drawing.Size(75, 23);
+            this.OKButton.TabIndex = 0;
+            this.OKButton.Text = "OK";
+            this.OKButton.UseVisualStyleBackColor = true;
+            this.OKButton.Click += new EventHandler(OKButton_Click);
             this.ComPort_Combo.DropDownStyle = ComboBoxStyle.DropDownList;
             this.ComPort_Combo.ForeColor = System.Drawing.Color.MediumBlue;
             this.ComPort_Combo.FormattingEnabled = true;
@@ -652,7 +652,7 @@ namespace FlowPulsePC
             this.ComPort_Combo.Size = new System.Drawing.Size(121, 21);
             this.ComPort_Combo.TabIndex = 1;
             this.ComPort_Combo.Tag = "";
-            this.ComPort_Combo.SelectedIndexChanged += new EventHandler(comboBox1_SelectedIndexChanged);
+            this.ComPort_Combo.SelectedIndexChanged += new EventHandler(ComPort_Combo_SelectedIndexChanged);
             this.BaudRate_Combo.DropDownStyle = ComboBoxStyle.DropDownList;
             this.BaudRate_Combo.ForeColor = System.Drawing.Color.MediumBlue;
             this.BaudRate_Combo.FormattingEnabled = true;
@@ -669,22 +669,22 @@ namespace FlowPulsePC
             this.BaudRate_Combo.Size = new System.Drawing.Size(121, 21);
             this.BaudRate_Combo.TabIndex = 2;
             this.BaudRate_Combo.Tag = "BaudRate_Combo";
-            this.BaudRate_Combo.SelectedIndexChanged += new EventHandler(comboBox2_SelectedIndexChanged);
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.label1.Location = new System.Drawing.Point(37, 23);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(79, 20);
-            this.label1.TabIndex = 4;
-            this.label1.Text = "Com Port:";
-            this.label2.AutoSize = true;
-            this.label2.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.label2.Location = new System.Drawing.Point(26, 57);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(90, 20);
-            this.label2.TabIndex = 5;
-            this.label2.Text = "Baud Rate:";
-            this.label2.Click += new EventHandler(label2_Click);
+            this.BaudRate_Combo.SelectedIndexChanged += new EventHandler(BaudRate_Combo_SelectedIndexChanged);
+            this.ComPortLabel.AutoSize = true;
+            this.ComPortLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            this.ComPortLabel.Location = new System.Drawing.Point(37, 23);
+            this.ComPortLabel.Name = "ComPortLabel";
+            this.ComPortLabel.Size = new System.Drawing.Size(79, 20);
+            this.ComPortLabel.TabIndex = 4;
+            this.ComPortLabel.Text = "Com Port:";
+            this.BaudRateLabel.AutoSize = true;
+            this.BaudRateLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            this.BaudRateLabel.Location = new System.Drawing.Point(26, 57);
+            this.BaudRateLabel.Name = "BaudRateLabel";
+            this.BaudRateLabel.Size = new System.Drawing.Size(90, 20);
+            this.BaudRateLabel.TabIndex = 5;
+            this.BaudRateLabel.Text = "Baud Rate:";
+            this.BaudRateLabel.Click += new EventHandler(BaudRateLabel_Click);
             this.ManualCom.AutoSize = true;
             this.ManualCom.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.ManualCom.Location = new System.Drawing.Point(41, 152);
@@ -742,13 +742,13 @@ namespace FlowPulsePC
             this.ValueBox.TabIndex = 12;
             this.ValueBox.Text = "100";
             this.ValueBox.Leave += new EventHandler(ValueBox_Leave);
-            this.button2.Location = new System.Drawing.Point(197, 116);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(75, 23);
-            this.button2.TabIndex = 13;
-            this.button2.Text = "Cancel";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new EventHandler(button2_Click);
+            this.CancelDialogButton.Location = new System.Drawing.Point(197, 116);
+            this.CancelDialogButton.Name = "CancelDialogButton";
+            this.CancelDialogButton.Size = new System.Drawing.Size(75, 23);
+            this.CancelDialogButton.TabIndex = 13;
+            this.CancelDialogButton.Text = "Cancel";
+            this.CancelDialogButton.UseVisualStyleBackColor = true;
+            this.CancelDialogButton.Click += new EventHandler(CancelDialogButton_Click);
             this.DefValLabel.AutoSize = true;
             this.DefValLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.DefValLabel.Location = new System.Drawing.Point(30, 114);
@@ -814,7 +814,7 @@ namespace FlowPulsePC
             base.Controls.Add(this.CurValLabel);
             base.Controls.Add(this.DefValueBox);
             base.Controls.Add(this.DefValLabel);
-            base.Controls.Add(this.button2);
+            base.Controls.Add(this.CancelDialogButton);
             base.Controls.Add(this.ValueBox);
             base.Controls.Add(this.ValueLabel);
             base.Controls.Add(this.RegisterBox);
@@ -822,11 +822,11 @@ namespace FlowPulsePC
             base.Controls.Add(this.MBID);
             base.Controls.Add(this.ModbusID);
             base.Controls.Add(this.ManualCom);
-            base.Controls.Add(this.label2);
-            base.Controls.Add(this.label1);
+            base.Controls.Add(this.BaudRateLabel);
+            base.Controls.Add(this.ComPortLabel);
             base.Controls.Add(this.BaudRate_Combo);
             base.Controls.Add(this.ComPort_Combo);
-            base.Controls.Add(this.button1);
+            base.Controls.Add(this.OKButton);
             base.Name = "Form2";
             base.Load += new EventHandler(Form2_Load);
             base.ResumeLayout(false);
@@ -859,22 +859,22 @@ namespace FlowPulsePC
             this.DefAddLabel.Text = MyLanguage.Phrases[194] + ":";
             this.CurValLabel.Text = MyLanguage.Phrases[224] + ":";
             this.DefValLabel.Text = MyLanguage.Phrases[72] + ":";
-            this.button2.Text = MyLanguage.Phrases[2];
+            this.CancelDialogButton.Text = MyLanguage.Phrases[2];
             this.ValueLabel.Text = MyLanguage.Phrases[53] + ":";
             this.RegisterLabel.Text = MyLanguage.Phrases[194] + ":";
             this.ModbusID.Text = MyLanguage.Phrases[193] + ":";
             this.ManualCom.Text = MyLanguage.Phrases[80];
-            this.label2.Text = MyLanguage.Phrases[4] + ":";
-            this.label1.Text = MyLanguage.Phrases[3] + ":";
-            this.button1.Text = MyLanguage.Phrases[1];
+            this.BaudRateLabel.Text = MyLanguage.Phrases[4] + ":";
+            this.ComPortLabel.Text = MyLanguage.Phrases[3] + ":";
+            this.OKButton.Text = MyLanguage.Phrases[1];
             // The language match is by substring. A language not listed keeps the designer layout
             // with the translated texts.
             if (MyLanguage.LanguageType.Contains("English"))
             {
                 this.ManualCom.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
                 this.ManualCom.Location = new System.Drawing.Point(41, 152);
-                this.label1.Location = new System.Drawing.Point(37, 23);
-                this.label2.Location = new System.Drawing.Point(34, 57);
+                this.ComPortLabel.Location = new System.Drawing.Point(37, 23);
+                this.BaudRateLabel.Location = new System.Drawing.Point(34, 57);
             }
             else if (MyLanguage.LanguageType.Contains("German"))
             {
@@ -889,15 +889,15 @@ namespace FlowPulsePC
                 this.ManualCom.Font = new System.Drawing.Font("Microsoft Sans Serif", 10f, FontStyle.Regular, GraphicsUnit.Point, 0);
                 this.ManualCom.Text = this.ManualCom.Text.Replace(" ", "\n");
                 this.ManualCom.Location = new System.Drawing.Point(41, 120);
-                this.label1.Location = new System.Drawing.Point(27, 23);
+                this.ComPortLabel.Location = new System.Drawing.Point(27, 23);
             }
             else if (MyLanguage.LanguageType.Contains("Spanish"))
             {
                 this.ManualCom.Font = new System.Drawing.Font("Microsoft Sans Serif", 10f, FontStyle.Regular, GraphicsUnit.Point, 0);
                 this.ManualCom.Text = this.ManualCom.Text.Replace(" ", "\n");
                 this.ManualCom.Location = new System.Drawing.Point(37, 120);
-                this.label1.Location = new System.Drawing.Point(18, 23);
-                this.label2.Location = new System.Drawing.Point(22, 57);
+                this.ComPortLabel.Location = new System.Drawing.Point(18, 23);
+                this.BaudRateLabel.Location = new System.Drawing.Point(22, 57);
             }
         }
 

@@ -13,9 +13,9 @@ namespace FlowPulsePC
     {
         private IContainer components;
 
-        private Label label1;
+        private Label ProgressLabel;
 
-        private ProgressBar progressBar1;
+        private ProgressBar InitProgressBar;
 
         public Form3()
         {
@@ -29,7 +29,7 @@ namespace FlowPulsePC
         /// </summary>
         public void UpdateBar(int value)
         {
-            this.progressBar1.Value = Math.Max(this.progressBar1.Minimum, Math.Min(this.progressBar1.Maximum, value));
+            this.InitProgressBar.Value = Math.Max(this.InitProgressBar.Minimum, Math.Min(this.InitProgressBar.Maximum, value));
         }
 
         protected override void Dispose(bool disposing)
@@ -43,19 +43,19 @@ namespace FlowPulsePC
 
         private void InitializeComponent()
         {
-            this.label1 = new Label();
-            this.progressBar1 = new ProgressBar();
+            this.ProgressLabel = new Label();
+            this.InitProgressBar = new ProgressBar();
             base.SuspendLayout();
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.label1.Location = new Point(20, 15);
-            this.label1.Name = "label1";
-            this.label1.Text = "Parameters";
-            this.progressBar1.Location = new Point(20, 45);
-            this.progressBar1.Name = "progressBar1";
-            this.progressBar1.Size = new Size(300, 23);
-            this.progressBar1.Minimum = 0;
-            this.progressBar1.Maximum = 100;
+            this.ProgressLabel.AutoSize = true;
+            this.ProgressLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            this.ProgressLabel.Location = new Point(20, 15);
+            this.ProgressLabel.Name = "ProgressLabel";
+            this.ProgressLabel.Text = "Parameters";
+            this.InitProgressBar.Location = new Point(20, 45);
+            this.InitProgressBar.Name = "InitProgressBar";
+            this.InitProgressBar.Size = new Size(300, 23);
+            this.InitProgressBar.Minimum = 0;
+            this.InitProgressBar.Maximum = 100;
             base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new System.Drawing.Size(340, 90);
@@ -63,8 +63,8 @@ namespace FlowPulsePC
             base.FormBorderStyle = FormBorderStyle.FixedDialog;
             base.StartPosition = FormStartPosition.CenterScreen;
             base.TopMost = true;
-            base.Controls.Add(this.progressBar1);
-            base.Controls.Add(this.label1);
+            base.Controls.Add(this.InitProgressBar);
+            base.Controls.Add(this.ProgressLabel);
             base.Name = "Form3";
             base.ResumeLayout(false);
             base.PerformLayout();
@@ -73,7 +73,7 @@ namespace FlowPulsePC
         public void LanguageCustomiseForm3()
         {
             this.Text = MyLanguage.Phrases[0] + " PC";
-            this.label1.Text = MyLanguage.Phrases[13];
+            this.ProgressLabel.Text = MyLanguage.Phrases[13];
         }
     }
 }

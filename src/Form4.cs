@@ -13,7 +13,7 @@ namespace FlowPulsePC
     {
         private IContainer components;
 
-        private Label label1;
+        private Label SavingLabel;
 
         public Form4()
         {
@@ -32,13 +32,13 @@ namespace FlowPulsePC
 
         private void InitializeComponent()
         {
-            this.label1 = new Label();
+            this.SavingLabel = new Label();
             base.SuspendLayout();
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.label1.Location = new Point(20, 20);
-            this.label1.Name = "label1";
-            this.label1.Text = "Save";
+            this.SavingLabel.AutoSize = true;
+            this.SavingLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            this.SavingLabel.Location = new Point(20, 20);
+            this.SavingLabel.Name = "SavingLabel";
+            this.SavingLabel.Text = "Save";
             base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new System.Drawing.Size(300, 60);
@@ -46,7 +46,7 @@ namespace FlowPulsePC
             base.FormBorderStyle = FormBorderStyle.FixedDialog;
             base.ShowInTaskbar = false;
             base.TopMost = true;
-            base.Controls.Add(this.label1);
+            base.Controls.Add(this.SavingLabel);
             base.Name = "Form4";
             base.ResumeLayout(false);
             base.PerformLayout();
@@ -55,7 +55,7 @@ namespace FlowPulsePC
         public void LanguageCustomiseForm4()
         {
             this.Text = MyLanguage.Phrases[0] + " PC";
-            this.label1.Text = MyLanguage.Phrases[41] + " ...";
+            this.SavingLabel.Text = MyLanguage.Phrases[41] + " ...";
         }
     }
 }

@@ -13,13 +13,13 @@ namespace FlowPulsePC
     {
         private IContainer components;
 
-        private Label label1;
+        private Label ModeLabel;
 
         internal ComboBox ModeCombo;
 
-        private Button button1;
+        private Button OKButton;
 
-        private Button button2;
+        private Button CancelDialogButton;
 
         public Form5(int adminmode)
         {
@@ -28,14 +28,14 @@ namespace FlowPulsePC
             this.ModeCombo.SelectedIndex = (adminmode >= 0 && adminmode <= 4) ? adminmode : 0;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void OKButton_Click(object sender, EventArgs e)
         {
             FlowPulse.adminmode = this.ModeCombo.SelectedIndex;
             base.DialogResult = DialogResult.OK;
             base.Close();
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void CancelDialogButton_Click(object sender, EventArgs e)
         {
             base.DialogResult = DialogResult.Cancel;
             base.Close();
@@ -52,43 +52,43 @@ namespace FlowPulsePC
 
         private void InitializeComponent()
         {
-            this.label1 = new Label();
+            this.ModeLabel = new Label();
             this.ModeCombo = new ComboBox();
-            this.button1 = new Button();
-            this.button2 = new Button();
+            this.OKButton = new Button();
+            this.CancelDialogButton = new Button();
             base.SuspendLayout();
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.label1.Location = new Point(20, 20);
-            this.label1.Name = "label1";
-            this.label1.Text = "Mode:";
+            this.ModeLabel.AutoSize = true;
+            this.ModeLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            this.ModeLabel.Location = new Point(20, 20);
+            this.ModeLabel.Name = "ModeLabel";
+            this.ModeLabel.Text = "Mode:";
             this.ModeCombo.DropDownStyle = ComboBoxStyle.DropDownList;
             this.ModeCombo.ForeColor = System.Drawing.Color.MediumBlue;
             this.ModeCombo.Items.AddRange(new object[] { "0", "1", "2", "3", "4" });
             this.ModeCombo.Location = new Point(100, 20);
             this.ModeCombo.Name = "ModeCombo";
             this.ModeCombo.Size = new Size(80, 21);
-            this.button1.Location = new Point(20, 60);
-            this.button1.Name = "button1";
-            this.button1.Size = new Size(75, 28);
-            this.button1.Text = "OK";
-            this.button1.Click += new EventHandler(button1_Click);
-            this.button2.Location = new Point(110, 60);
-            this.button2.Name = "button2";
-            this.button2.Size = new Size(75, 28);
-            this.button2.Text = "Cancel";
-            this.button2.Click += new EventHandler(button2_Click);
-            base.AcceptButton = this.button1;
-            base.CancelButton = this.button2;
+            this.OKButton.Location = new Point(20, 60);
+            this.OKButton.Name = "OKButton";
+            this.OKButton.Size = new Size(75, 28);
+            this.OKButton.Text = "OK";
+            this.OKButton.Click += new EventHandler(OKButton_Click);
+            this.CancelDialogButton.Location = new Point(110, 60);
+            this.CancelDialogButton.Name = "CancelDialogButton";
+            this.CancelDialogButton.Size = new Size(75, 28);
+            this.CancelDialogButton.Text = "Cancel";
+            this.CancelDialogButton.Click += new EventHandler(CancelDialogButton_Click);
+            base.AcceptButton = this.OKButton;
+            base.CancelButton = this.CancelDialogButton;
             base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new System.Drawing.Size(210, 105);
             base.FormBorderStyle = FormBorderStyle.FixedDialog;
             base.StartPosition = FormStartPosition.CenterParent;
-            base.Controls.Add(this.button2);
-            base.Controls.Add(this.button1);
+            base.Controls.Add(this.CancelDialogButton);
+            base.Controls.Add(this.OKButton);
             base.Controls.Add(this.ModeCombo);
-            base.Controls.Add(this.label1);
+            base.Controls.Add(this.ModeLabel);
             base.Name = "Form5";
             base.Text = "Administrator Mode";
             base.ResumeLayout(false);
@@ -97,8 +97,8 @@ namespace FlowPulsePC
 
         public void LanguageCustomiseForm5()
         {
-            this.button1.Text = MyLanguage.Phrases[1];
-            this.button2.Text = MyLanguage.Phrases[2];
+            this.OKButton.Text = MyLanguage.Phrases[1];
+            this.CancelDialogButton.Text = MyLanguage.Phrases[2];
         }
     }
 }

@@ -14,17 +14,17 @@ namespace FlowPulsePC
     {
         private IContainer components;
 
-        private Label label1;
+        private Label MaxScoreLabel;
 
         internal TextBox MaxScoreBox;
 
-        private Label label2;
+        private Label ScoreReductionLabel;
 
         internal TextBox ScoreReductionBox;
 
-        private Button button1;
+        private Button OKButton;
 
-        private Button button2;
+        private Button CancelDialogButton;
 
         public Form6(float max_score, float score_reduction)
         {
@@ -34,7 +34,7 @@ namespace FlowPulsePC
             this.ScoreReductionBox.Text = score_reduction.ToString(CultureInfo.InvariantCulture);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void OKButton_Click(object sender, EventArgs e)
         {
             float value;
             if (float.TryParse(this.MaxScoreBox.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
@@ -49,7 +49,7 @@ namespace FlowPulsePC
             base.Close();
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void CancelDialogButton_Click(object sender, EventArgs e)
         {
             base.DialogResult = DialogResult.Cancel;
             base.Close();
@@ -66,52 +66,52 @@ namespace FlowPulsePC
 
         private void InitializeComponent()
         {
-            this.label1 = new Label();
+            this.MaxScoreLabel = new Label();
             this.MaxScoreBox = new TextBox();
-            this.label2 = new Label();
+            this.ScoreReductionLabel = new Label();
             this.ScoreReductionBox = new TextBox();
-            this.button1 = new Button();
-            this.button2 = new Button();
+            this.OKButton = new Button();
+            this.CancelDialogButton = new Button();
             base.SuspendLayout();
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(20, 20);
-            this.label1.Name = "label1";
-            this.label1.Text = "Max score:";
+            this.MaxScoreLabel.AutoSize = true;
+            this.MaxScoreLabel.Location = new Point(20, 20);
+            this.MaxScoreLabel.Name = "MaxScoreLabel";
+            this.MaxScoreLabel.Text = "Max score:";
             this.MaxScoreBox.ForeColor = System.Drawing.Color.MediumBlue;
             this.MaxScoreBox.Location = new Point(140, 17);
             this.MaxScoreBox.Name = "MaxScoreBox";
             this.MaxScoreBox.Size = new Size(80, 20);
-            this.label2.AutoSize = true;
-            this.label2.Location = new Point(20, 50);
-            this.label2.Name = "label2";
-            this.label2.Text = "Score reduction:";
+            this.ScoreReductionLabel.AutoSize = true;
+            this.ScoreReductionLabel.Location = new Point(20, 50);
+            this.ScoreReductionLabel.Name = "ScoreReductionLabel";
+            this.ScoreReductionLabel.Text = "Score reduction:";
             this.ScoreReductionBox.ForeColor = System.Drawing.Color.MediumBlue;
             this.ScoreReductionBox.Location = new Point(140, 47);
             this.ScoreReductionBox.Name = "ScoreReductionBox";
             this.ScoreReductionBox.Size = new Size(80, 20);
-            this.button1.Location = new Point(20, 85);
-            this.button1.Name = "button1";
-            this.button1.Size = new Size(75, 28);
-            this.button1.Text = "OK";
-            this.button1.Click += new EventHandler(button1_Click);
-            this.button2.Location = new Point(110, 85);
-            this.button2.Name = "button2";
-            this.button2.Size = new Size(75, 28);
-            this.button2.Text = "Cancel";
-            this.button2.Click += new EventHandler(button2_Click);
-            base.AcceptButton = this.button1;
-            base.CancelButton = this.button2;
+            this.OKButton.Location = new Point(20, 85);
+            this.OKButton.Name = "OKButton";
+            this.OKButton.Size = new Size(75, 28);
+            this.OKButton.Text = "OK";
+            this.OKButton.Click += new EventHandler(OKButton_Click);
+            this.CancelDialogButton.Location = new Point(110, 85);
+            this.CancelDialogButton.Name = "CancelDialogButton";
+            this.CancelDialogButton.Size = new Size(75, 28);
+            this.CancelDialogButton.Text = "Cancel";
+            this.CancelDialogButton.Click += new EventHandler(CancelDialogButton_Click);
+            base.AcceptButton = this.OKButton;
+            base.CancelButton = this.CancelDialogButton;
             base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new System.Drawing.Size(245, 130);
             base.FormBorderStyle = FormBorderStyle.FixedDialog;
             base.StartPosition = FormStartPosition.CenterParent;
-            base.Controls.Add(this.button2);
-            base.Controls.Add(this.button1);
+            base.Controls.Add(this.CancelDialogButton);
+            base.Controls.Add(this.OKButton);
             base.Controls.Add(this.ScoreReductionBox);
-            base.Controls.Add(this.label2);
+            base.Controls.Add(this.ScoreReductionLabel);
             base.Controls.Add(this.MaxScoreBox);
-            base.Controls.Add(this.label1);
+            base.Controls.Add(this.MaxScoreLabel);
             base.Name = "Form6";
             base.Text = "Scoring System Options";
             base.ResumeLayout(false);
@@ -120,8 +120,8 @@ namespace FlowPulsePC
 
         public void LanguageCustomiseForm6()
         {
-            this.button1.Text = MyLanguage.Phrases[1];
-            this.button2.Text = MyLanguage.Phrases[2];
+            this.OKButton.Text = MyLanguage.Phrases[1];
+            this.CancelDialogButton.Text = MyLanguage.Phrases[2];
         }
     }
 }

@@ -48,7 +48,7 @@ namespace FlowPulsePC.Tests
                 if (!dialog.Visible) return;
                 dialog.VisibleChanged -= shown;
                 fill(dialog);
-                ((Button)dialog.Controls["button1"]).PerformClick();
+                ((Button)dialog.Controls["OKButton"]).PerformClick();
             };
             dialog.VisibleChanged += shown;
         }

@@ -221,7 +221,7 @@ namespace FlowPulsePC.Tests
                         if (dialog == null) return;
                         t.Stop();
                         dialog.ModeCombo.SelectedIndex = mode;
-                        ((Button)dialog.Controls["button1"]).PerformClick();
+                        ((Button)dialog.Controls["OKButton"]).PerformClick();
                     };
                     t.Start();
                     admin.PerformClick();
@@ -243,7 +243,7 @@ namespace FlowPulsePC.Tests
                     options.Stop();
                     dialog.MaxScoreBox.Text = "2500";
                     dialog.ScoreReductionBox.Text = "abc";
-                    ((Button)dialog.Controls["button1"]).PerformClick();
+                    ((Button)dialog.Controls["OKButton"]).PerformClick();
                 };
                 options.Start();
                 Program.Get<ToolStripMenuItem>(form, "scoringSystemOptionsToolStripMenuItem").PerformClick();

@@ -13,7 +13,7 @@ namespace FlowPulsePC.Tests
             form.Show();
             form.ComPort_Combo.SelectedIndex = 2;
             form.BaudRate_Combo.SelectedIndex = 4;
-            ((Button)form.Controls["button1"]).PerformClick();
+            ((Button)form.Controls["OKButton"]).PerformClick();
 
             Assert.Equal(DialogResult.OK, form.DialogResult);
             Assert.Equal("COM3", ComPortSettings.ComPort);
