@@ -21,14 +21,14 @@ namespace FlowPulsePC.Tests
             Form1 form = Program.Start(dir);
             try
             {
-                Assert.Equal(new object[] { "SITE2", 2026, 12, 13, 10, 30, 15 }, Parse(form, "MicroFlow-SITE2-13-12-2026-10-30-15.txt").Skip1());
+                Assert.Equal(new object[] { "SITE2", 2026, 12, 13, 10, 30, 15 }, Parse(form, "MicroFlow-SITE2-13-12-2026-10-30-15.txt").ParserOutputs());
                 // Without a site, and with nonsense fields falling back: month 13 to 1, year 1999 to 2012.
                 object[] fallback = Parse(form, "MicroFlow-5-13-1999-10-30.txt");
-                Assert.Equal(new object[] { "", 2012, 1, 5 }, fallback.Skip1().Take(4).ToArray());
+                Assert.Equal(new object[] { "", 2012, 1, 5 }, fallback.ParserOutputs().Take(4).ToArray());
 
                 string csv = Path.Combine(dir, "CSVParamFlowPulse-A-1-1-2026-0-0.csv");
                 File.WriteAllLines(csv, new[] { "sep=,", "System Parameter,51,0,    n/a ", "Date,9999,20261130,    n/a", "Time,9999,235958,    n/a" });
-                Assert.Equal(new object[] { "", 2026, 11, 30, 23, 59, 58 }, Parse(form, csv).Skip1());
+                Assert.Equal(new object[] { "", 2026, 11, 30, 23, 59, 58 }, Parse(form, csv).ParserOutputs());
             }
             finally
             {
@@ -61,7 +61,7 @@ namespace FlowPulsePC.Tests
     internal static class ArgsExtensions
     {
         /// <summary>The parser's outputs: every argument after the file name.</summary>
-        public static object[] Skip1(this object[] args)
+        public static object[] ParserOutputs(this object[] args)
         {
             return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Skip(args, 1));
         }
