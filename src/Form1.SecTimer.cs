@@ -376,20 +376,20 @@ namespace FlowPulsePC
                     {
                         if (ComPortSettings.Mode == 232 || (ComPortSettings.Mode == 485 && !FlowPulse.WaitingHDReply))
                         {
-                            string _str = "";
+                            string command = "";
                             if (FlowPulse.ModbusModeChanged)
                             {
                                 FlowPulse.ModbusModeChanged = false;
                                 FlowPulse.WaitingHDReply = true;
-                                _str = "/p51:" + FlowPulse.ModbusMode.ToString() + "\r";
-                                myComPort.Write(_str);
+                                command = "/p51:" + FlowPulse.ModbusMode.ToString() + "\r";
+                                myComPort.Write(command);
                             }
                             else if (FlowPulse.ModbusSlaveIDChanged)
                             {
                                 FlowPulse.ModbusSlaveIDChanged = false;
                                 FlowPulse.WaitingHDReply = true;
-                                _str = "/p52:" + FlowPulse.ModbusSlaveID.ToString() + "\r";
-                                myComPort.Write(_str);
+                                command = "/p52:" + FlowPulse.ModbusSlaveID.ToString() + "\r";
+                                myComPort.Write(command);
                             }
                             else if (FlowPulse.VelCalChanged)
                             {
@@ -397,13 +397,13 @@ namespace FlowPulsePC
                                 FlowPulse.WaitingHDReply = true;
                                 // The adjustment factor is sent as a whole number of hundredths.
                                 // For example, 1.05 is sent as "/p108:105".
-                                _str = "/p108:" + (Math.Round(FlowPulse.AdjFac * 100d)).ToString() + "\r";
-                                myComPort.Write(_str);
+                                command = "/p108:" + (Math.Round(FlowPulse.AdjFac * 100d)).ToString() + "\r";
+                                myComPort.Write(command);
                             }
                             else if (FlowPulse.UnitVolChanged)
                             {
                                 // The unit-volume change waits one extra tick. The first pass only
-                                // sets the delay and writes nothing, which leaves _str empty so
+                                // sets the delay and writes nothing, which leaves command empty so
                                 // nothing is logged. The second pass sends the value.
                                 if (FlowPulse.UnitVolChangeDelay == 0)
                                 {
@@ -417,8 +417,8 @@ namespace FlowPulsePC
                                     FlowPulse.WaitingHDReply = true;
                                     // The combo index is zero-based and the value sent is
                                     // one-based: index 0 is sent as 1.
-                                    _str = "/p192:" + (UnitVolumeCombo.SelectedIndex + 1).ToString("d") + "\r";
-                                    myComPort.Write(_str);
+                                    command = "/p192:" + (UnitVolumeCombo.SelectedIndex + 1).ToString("d") + "\r";
+                                    myComPort.Write(command);
                                 }
                             }
                             else if (FlowPulse.SensitivityChanged)
@@ -427,22 +427,22 @@ namespace FlowPulsePC
                                 FlowPulse.WaitingHDReply = true;
                                 // Sensitivity is sent multiplied by ten. For example, 3 is sent as
                                 // "/p102:30".
-                                _str = "/p102:" + (FlowPulse.Sensitivity * 10).ToString() + "\r";
-                                myComPort.Write(_str);
+                                command = "/p102:" + (FlowPulse.Sensitivity * 10).ToString() + "\r";
+                                myComPort.Write(command);
                             }
                             else if (FlowPulse.DampingChanged)
                             {
                                 FlowPulse.DampingChanged = false;
                                 FlowPulse.WaitingHDReply = true;
-                                _str = "/p109:" + FlowPulse.Damping.ToString() + "\r";
-                                myComPort.Write(_str);
+                                command = "/p109:" + FlowPulse.Damping.ToString() + "\r";
+                                myComPort.Write(command);
                             }
                             else if (FlowPulse.AppTypeChanged)
                             {
                                 FlowPulse.AppTypeChanged = false;
                                 FlowPulse.WaitingHDReply = true;
-                                _str = "/p125:" + FlowPulse.AppType.ToString() + "\r";
-                                myComPort.Write(_str);
+                                command = "/p125:" + FlowPulse.AppType.ToString() + "\r";
+                                myComPort.Write(command);
                             }
                             else if (FlowPulse.NoiseLogChanged)
                             {
@@ -450,9 +450,9 @@ namespace FlowPulsePC
                                 // Flags further down the chain stay set for a later save, and the
                                 // final else that hides the save form is not reached on this path.
                                 FlowPulse.NoiseLogChanged = false;
-                                _str = "/p230:" + FlowPulse.NoiseLog.ToString() + "\r";
+                                command = "/p230:" + FlowPulse.NoiseLog.ToString() + "\r";
                                 FlowPulse.WaitingHDReply = true;
-                                myComPort.Write(_str);
+                                myComPort.Write(command);
                                 FlowPulse.UserConfirmSaveSetting = false;
                             }
                             else if (FlowPulse.SimFlowChanged)
@@ -465,27 +465,27 @@ namespace FlowPulsePC
                                 // that last request reads.
                                 if (FlowPulse.SimFlowMode == 0)
                                 {
-                                    _str = "/p288:0\r";
-                                    myComPort.Write(_str);
+                                    command = "/p288:0\r";
+                                    myComPort.Write(command);
                                     FlowPulse.SimFlowChanged = false;
                                     FlowPulse.UserConfirmSaveSetting = false;
                                 }
                                 else if ((FlowPulse.SimFlowMode == 1) && (FlowPulse.SimFlowChangedSwitch == 0))
                                 {
-                                    _str = "/p288:1\r";
-                                    myComPort.Write(_str);
+                                    command = "/p288:1\r";
+                                    myComPort.Write(command);
                                     FlowPulse.SimFlowChangedSwitch = 1;
                                 }
                                 else if ((FlowPulse.SimFlowMode == 1) && (FlowPulse.SimFlowChangedSwitch == 1))
                                 {
-                                    _str = "/p289:0\r";
-                                    myComPort.Write(_str);
+                                    command = "/p289:0\r";
+                                    myComPort.Write(command);
                                     FlowPulse.SimFlowChangedSwitch = 2;
                                 }
                                 else if ((FlowPulse.SimFlowMode == 1) && (FlowPulse.SimFlowChangedSwitch == 2))
                                 {
-                                    _str = "/p165\r";
-                                    myComPort.Write(_str);
+                                    command = "/p165\r";
+                                    myComPort.Write(command);
                                     FlowPulse.SimFlowChanged = false;
                                     FlowPulse.SimFlowChangedSwitch = 0;
                                     FlowPulse.UserConfirmSaveSetting = false;
@@ -493,20 +493,20 @@ namespace FlowPulsePC
                                 }
                                 else if ((FlowPulse.SimFlowMode == 2) && (FlowPulse.SimFlowChangedSwitch == 0))
                                 {
-                                    _str = "/p288:1\r";
-                                    myComPort.Write(_str);
+                                    command = "/p288:1\r";
+                                    myComPort.Write(command);
                                     FlowPulse.SimFlowChangedSwitch = 1;
                                 }
                                 else if ((FlowPulse.SimFlowMode == 2) && (FlowPulse.SimFlowChangedSwitch == 1))
                                 {
-                                    _str = "/p289:4000\r";
-                                    myComPort.Write(_str);
+                                    command = "/p289:4000\r";
+                                    myComPort.Write(command);
                                     FlowPulse.SimFlowChangedSwitch = 2;
                                 }
                                 else if ((FlowPulse.SimFlowMode == 2) && (FlowPulse.SimFlowChangedSwitch == 2))
                                 {
-                                    _str = "/p166\r";
-                                    myComPort.Write(_str);
+                                    command = "/p166\r";
+                                    myComPort.Write(command);
                                     FlowPulse.SimFlowChanged = false;
                                     FlowPulse.SimFlowChangedSwitch = 0;
                                     FlowPulse.UserConfirmSaveSetting = false;
@@ -520,22 +520,22 @@ namespace FlowPulsePC
                             {
                                 FlowPulse.DampPersistChanged = false;
                                 FlowPulse.WaitingHDReply = true;
-                                _str = "/p116:" + FlowPulse.DampPersist.ToString() + "\r";
-                                myComPort.Write(_str);
+                                command = "/p116:" + FlowPulse.DampPersist.ToString() + "\r";
+                                myComPort.Write(command);
                             }
                             else if (FlowPulse.StepRespChanged)
                             {
                                 FlowPulse.StepRespChanged = false;
                                 FlowPulse.WaitingHDReply = true;
-                                _str = "/p113:" + FlowPulse.StepResp.ToString() + "\r";
-                                myComPort.Write(_str);
+                                command = "/p113:" + FlowPulse.StepResp.ToString() + "\r";
+                                myComPort.Write(command);
                             }
                             else if (FlowPulse.StepPersistChanged)
                             {
                                 FlowPulse.StepPersistChanged = false;
                                 FlowPulse.WaitingHDReply = true;
-                                _str = "/p115:" + FlowPulse.StepPersist.ToString() + "\r";
-                                myComPort.Write(_str);
+                                command = "/p115:" + FlowPulse.StepPersist.ToString() + "\r";
+                                myComPort.Write(command);
                             }
                             else if (FlowPulse.MinFlowChanged)
                             {
@@ -544,58 +544,58 @@ namespace FlowPulsePC
                                 // example, Dec 12 and Frac 0.345 give "/p176:12", then
                                 // "/p177:345". The integer part is truncated by the cast. The
                                 // fraction goes through Math.Round, which rounds halves to even.
-                                _str = "";
+                                command = "";
                                 if (FlowPulse.FlowType == 0)
                                 {
                                     // Math.Round rounds halves to even, so a speed of 12.5 is sent
                                     // as 12 and 13.5 as 14.
-                                    _str = "/p176:" + ((int)Math.Round(FlowPulse.MinFlowSpeed)).ToString("d") + "\r";
+                                    command = "/p176:" + ((int)Math.Round(FlowPulse.MinFlowSpeed)).ToString("d") + "\r";
                                 }
                                 else if (FlowPulse.FlowType == 1)
                                 {
                                     if (FlowPulse.MinFlowChangeStatus == 0)
                                     {
                                         FlowPulse.MinFlowChangeStatus = 1;
-                                        _str = "/p176:" + ((int)FlowPulse.MinFlowRateDec).ToString("d") + "\r";
+                                        command = "/p176:" + ((int)FlowPulse.MinFlowRateDec).ToString("d") + "\r";
                                     }
                                     else if (FlowPulse.MinFlowChangeStatus == 1)
                                     {
                                         FlowPulse.MinFlowChangeStatus = 0;
-                                        _str = "/p177:" + ((int)Math.Round((double)(FlowPulse.MinFlowRateFrac * 1000f))).ToString("d") + "\r";
+                                        command = "/p177:" + ((int)Math.Round((double)(FlowPulse.MinFlowRateFrac * 1000f))).ToString("d") + "\r";
                                         FlowPulse.MinFlowChanged = false;
                                     }
                                 }
                                 FlowPulse.WaitingHDReply = true;
 
-                                myComPort.Write(_str);
+                                myComPort.Write(command);
                             }
                             else if (FlowPulse.MaxFlowChanged)
                             {
                                 // Same two-tick split as the minimum flow: the integer part goes
                                 // to 178 and the fraction times 1000 goes to 179. MaxFlowChanged
                                 // is cleared only after the fraction has been sent.
-                                _str = "";
+                                command = "";
                                 if (FlowPulse.FlowType == 0)
                                 {
-                                    _str = "/p178:" + ((int)Math.Round(FlowPulse.MaxFlowSpeed)).ToString("d") + "\r";
+                                    command = "/p178:" + ((int)Math.Round(FlowPulse.MaxFlowSpeed)).ToString("d") + "\r";
                                 }
                                 else if (FlowPulse.FlowType == 1)
                                 {
                                     if (FlowPulse.MaxFlowChangeStatus == 0)
                                     {
                                         FlowPulse.MaxFlowChangeStatus = 1;
-                                        _str = "/p178:" + ((int)FlowPulse.MaxFlowRateDec).ToString("d") + "\r";
+                                        command = "/p178:" + ((int)FlowPulse.MaxFlowRateDec).ToString("d") + "\r";
                                     }
                                     else if (FlowPulse.MaxFlowChangeStatus == 1)
                                     {
                                         FlowPulse.MaxFlowChangeStatus = 0;
-                                        _str = "/p179:" + ((int)Math.Round((double)(FlowPulse.MaxFlowRateFrac * 1000f))).ToString("d") + "\r";
+                                        command = "/p179:" + ((int)Math.Round((double)(FlowPulse.MaxFlowRateFrac * 1000f))).ToString("d") + "\r";
                                         FlowPulse.MaxFlowChanged = false;
                                     }
                                 }
                                 FlowPulse.WaitingHDReply = true;
 
-                                myComPort.Write(_str);
+                                myComPort.Write(command);
                             }
                             else
                             {
@@ -607,10 +607,10 @@ namespace FlowPulsePC
                             }
 
                             // Log only when something was written this tick; a delayed or
-                            // completed step leaves _str empty.
-                            if (_str.Length > 1)
+                            // completed step leaves command empty.
+                            if (command.Length > 1)
                             {
-                                MsgParamBox("<UI> " + _str + "\n");
+                                MsgParamBox("<UI> " + command + "\n");
                             }
                         }
                     }
