@@ -144,7 +144,8 @@ namespace FlowPulsePC.Tests
         [Fact]
         public void ModbusCommandsWriteRegistersAndShowTheEcho()
         {
-            using (Device device = new Device())
+            // The write reads the first eight bytes that come, so no data line may be streamed.
+            using (Device device = new Device("--no-stream"))
             using (Dialogs dialogs = new Dialogs())
             {
                 Form1 form = Program.Start(device.Dir);
